@@ -1,0 +1,107 @@
+#pragma warning disable 1591
+
+namespace TELTATRO.SalesforceKit.Salesforce.Metadata {
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+    using System;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.3761.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://soap.sforce.com/2006/04/metadata")]
+    public class UiFormulaRule : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string booleanFilterField;
+        
+        private UiFormulaCriterion[] criteriaField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string booleanFilter {
+            get {
+                return this.booleanFilterField;
+            }
+            set {
+                this.booleanFilterField = value;
+                this.RaisePropertyChanged("booleanFilter");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("criteria", Order=1)]
+        public UiFormulaCriterion[] criteria {
+            get {
+                return this.criteriaField;
+            }
+            set {
+                this.criteriaField = value;
+                this.RaisePropertyChanged("criteria");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.3761.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://soap.sforce.com/2006/04/metadata")]
+    public class UiFormulaCriterion : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string leftValueField;
+        
+        private string operatorField;
+        
+        private string rightValueField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string leftValue {
+            get {
+                return this.leftValueField;
+            }
+            set {
+                this.leftValueField = value;
+                this.RaisePropertyChanged("leftValue");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string @operator {
+            get {
+                return this.operatorField;
+            }
+            set {
+                this.operatorField = value;
+                this.RaisePropertyChanged("operator");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string rightValue {
+            get {
+                return this.rightValueField;
+            }
+            set {
+                this.rightValueField = value;
+                this.RaisePropertyChanged("rightValue");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace TELTATRO.SalesforceKit.Salesforce.Metadata
+{
+	[Serializable]
+	[XmlType(Namespace = "http://soap.sforce.com/2006/04/metadata")]
+	[GeneratedCode("System.Xml", "4.8.3761.0")]
+	public enum ReportTypeCategory
+	{
+		accounts,
+		opportunities,
+		forecasts,
+		cases,
+		leads,
+		campaigns,
+		activities,
+		busop,
+		products,
+		admin,
+		territory,
+		other,
+		content,
+		usage_entitlement,
+		wdc,
+		calibration,
+		territory2,
+		quotes,
+		individual
+	}
+}

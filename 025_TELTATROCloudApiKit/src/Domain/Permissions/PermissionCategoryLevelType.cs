@@ -1,0 +1,12 @@
+namespace TELTATRO.CloudApiKit.Domain.Permissions
+{
+    /// <summary>
+    /// Scope at which a permission applies.
+    /// </summary>
+    public enum PermissionCategoryLevelType
+    {
+        LicenseLevel,
+
+        ProjectLevel,
+    }
+}

@@ -1,0 +1,14 @@
+namespace TELTATRO.CloudApiKit.Enums
+{
+    /// <summary>
+    /// Target kind for publishing output.
+    /// </summary>
+    public enum ConnectionType
+    {
+        Syndicate,
+
+        FTP,
+
+        SFTP
+    }
+}

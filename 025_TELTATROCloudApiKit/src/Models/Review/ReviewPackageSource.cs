@@ -1,0 +1,11 @@
+namespace TELTATRO.CloudApiKit.Models.Review
+{
+	/// <summary>
+	/// Tool the review package was created from.
+	/// </summary>
+	public enum ReviewPackageSource
+	{
+		Flare = 0,
+		Central = 1,
+	}
+}

@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+namespace TELTATRO.ServiceNowCommonKit
+{
+    /// <summary>
+    /// Request form of the article, with string references.
+    /// </summary>
+    [DataContract(Name = "kb_knowledge")]
+	public class KnowledgeBaseArticleRequest : KnowledgeBaseArticle<string> { }
+}
