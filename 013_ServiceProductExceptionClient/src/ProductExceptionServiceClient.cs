@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Net;
 
-using B3.CoreKit;
+using TELTATRO.CoreKit;
 
 using Service.ProductException.Client.Properties;
 using Service.ProductException.Client.ProductException;

@@ -3,8 +3,8 @@ using System.ServiceModel;
 using System.Threading.Tasks;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Discovery;
-using B3.CommonInterfacesKit;
-using B3.CoreKit;
+using TELTATRO.CommonInterfacesKit;
+using TELTATRO.CoreKit;
 using Service.BuildNotifications.Client.BuildService;
 
 namespace Service.BuildNotifications.Client

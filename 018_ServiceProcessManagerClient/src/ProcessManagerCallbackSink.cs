@@ -1,5 +1,5 @@
 using System;
-using B3.CommonInterfacesKit;
+using TELTATRO.CommonInterfacesKit;
 using Service.ProcessManager.Client.PMService;
 
 namespace Service.ProcessManager.Client

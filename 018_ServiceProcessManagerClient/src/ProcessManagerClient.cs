@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using B3.CommonInterfacesKit;
-using B3.CoreKit;
+using TELTATRO.CommonInterfacesKit;
+using TELTATRO.CoreKit;
 using TELTATRO.WcfKit;
 using Service.ProcessManager.Api;
 using Service.ProcessManager.Client.PMService;

@@ -1,4 +1,4 @@
-using B3.CoreKit;
+using TELTATRO.CoreKit;
 
 namespace Service.ProcessManager.Client
 {

@@ -1,7 +1,5 @@
 using TELTATRO.CorePcl;
-using TELTATRO.CorePcl.Jobs;
 using TELTATRO.ElasticPcl.Extensions;
-using TELTATRO.XmlPcl.Attributes;
 using Elasticsearch.Net;
 using Nest;
 using Nest.Specification.IngestApi;

@@ -1,4 +1,4 @@
-using B3.CommonInterfacesKit;
+using TELTATRO.CommonInterfacesKit;
 
 namespace Service.ProcessManager.Api
 {
@@ -16,6 +16,6 @@ namespace Service.ProcessManager.Api
         [System.Runtime.Serialization.DataMember]
         public string Url { get; set; }
         [System.Runtime.Serialization.DataMember]
-        public B3.CommonInterfacesKit.ProcessStateType State { get; set; }
+        public TELTATRO.CommonInterfacesKit.ProcessStateType State { get; set; }
     }
 }

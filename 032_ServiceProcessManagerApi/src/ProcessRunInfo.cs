@@ -1,5 +1,5 @@
 using System.Runtime.Serialization;
-using B3.CommonInterfacesKit;
+using TELTATRO.CommonInterfacesKit;
 
 namespace Service.ProcessManager.Api
 {

@@ -1,7 +1,7 @@
-using B3.AppKit;
-using B3.CommonInterfacesKit;
-using B3.CoreKit;
-using B3.WpfKit;
+using TELTATRO.AppKit;
+using TELTATRO.CommonInterfacesKit;
+using TELTATRO.CoreKit;
+using TELTATRO.WpfKit;
 
 namespace App.ProcessManager
 {

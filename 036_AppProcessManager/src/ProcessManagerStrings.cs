@@ -1,6 +1,6 @@
 namespace App.ProcessManager
 {
-    using B3.CoreKit;
+    using TELTATRO.CoreKit;
 
     abstract class ProcessManagerStrings : StringManager
     {

@@ -1,0 +1,16 @@
+namespace TELTATRO.CoreKit
+{
+    /// <summary>
+    /// The framework's string list; the loading, saving and set logic is CorePcl's.
+    /// </summary>
+    public class StringList : TELTATRO.CorePcl.StringList
+    {
+        public StringList()
+        {
+        }
+
+        public StringList(char del) : base(del)
+        {
+        }
+    }
+}
