@@ -87,9 +87,9 @@ namespace Web.ContentServices
 				using (var ms = new MemoryStream(stringBytes))
 				using (var sr = new StreamReader(ms, Encoding.UTF8))
 				{
-					var url = new Url(fileInfo.FullPath);
+					var url = new Url(fileInfo.FullPath.Replace('\\', '/'));
 					var formFile = new FormFile(sr.BaseStream, 0, sr.BaseStream.Length, url.Name, url.GetFileNameAndExtension());
-					var targetPath = Path.Combine(uploadSettings.IndexDirectory, fileInfo.TargetPath);
+					var targetPath = Path.Combine(uploadSettings.IndexDirectory, fileInfo.TargetPath.Replace('\\', '/'));
 					var targetDirPath = Directory.GetParent(targetPath).FullName;
 
 					if (!Directory.Exists(targetDirPath))
@@ -668,10 +668,10 @@ namespace Web.ContentServices
 			if (searchSettings is not null)
 			{
 				var attachmentType = cat.Equals("User Searches")
-							? DocumentType.PersonalSearchInput
+							? DocumentType.PersonalSearch
 							: cat.Equals("Global Searches")
-								? DocumentType.GlobalSearchInput
-								: DocumentType.User;
+								? DocumentType.GlobalSearch
+								: DocumentType.PersonalSearch;
 
 				var docIndex = NestHelpers.GetDocumentTypeIndex(index, attachmentType);
 

@@ -52,7 +52,7 @@ namespace Web.ContentServices
         /// <param name="displayName">The column name to be displayed in the UI.</param>
         /// <param name="field">The column field.</param>
         /// <param name="textAlignment">The column text alignment.</param>
-        public Column(string name, string displayName, string field, string textAlignment, string sortOrder = "asc")
+        public Column(string name, string displayName, string field, string textAlignment = "left", string sortOrder = "asc")
         {
             // Name, Field and SortOrder are kept as given; sortOrder defaults to "asc" when
             // omitted, and other values are not checked here.

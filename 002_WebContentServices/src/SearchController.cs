@@ -325,7 +325,7 @@ namespace Web.ContentServices
                     Score = hit.Score,
                     Link = hit.Source.Path,
                     Phrases = hit.Source.Phrases.Select(x => x.Phrase).ToArray(),
-                    Content = RetrieveContent(hit.Source.Attachment.ToString(), searchSettings.FragCharLimit, "…"),
+                    Content = RetrieveContent(hit.Source.Attachment.Content, searchSettings.FragCharLimit, "…"),
                     Source = hit.Source.Source,
                     SourceTitle = hit.Source.SourceTitle,
                     Stylesheets = hit.Source.Stylesheets?.ToArray(),
@@ -380,7 +380,7 @@ namespace Web.ContentServices
                 Score = hit.Score,
                 Link = hit.Source.Path,
                 Phrases = hit.Source.Phrases.Select(x => x.Phrase).ToArray(),
-                Content = RetrieveContent(hit.Source.Attachment.ToString(), searchSettings.FragCharLimit, "…"),
+                Content = RetrieveContent(hit.Source.Attachment.Content, searchSettings.FragCharLimit, "…"),
                 Source = hit.Source.Source,
                 SourceTitle = hit.Source.SourceTitle,
                 Stylesheets = hit.Source.Stylesheets?.ToArray(),
@@ -859,7 +859,7 @@ namespace Web.ContentServices
             {
                 parent = null;
                 string userIndex = searchSettings.ContentServicesSettings.Index
-                    .GetDocumentTypeIndex(DocumentType.PersonalData);
+                    .GetDocumentTypeIndex(DocumentType.PersonalSearch);
                 ISearchResponse<User> searchResponse;
                 using (var logger2 = new PerformanceLogger(_logger, "ElasticClient.Search"))
                 {
@@ -897,7 +897,7 @@ namespace Web.ContentServices
             using (var logger = new PerformanceLogger(_logger, "SearchController.UpdatePersonalSearchDataAsync"))
             {
                 string psiIndex = searchSettings.ContentServicesSettings.Index
-                    .GetDocumentTypeIndex(DocumentType.PersonalData);
+                    .GetDocumentTypeIndex(DocumentType.PersonalSearch);
 
                 IndexResponse indexResponse;
                 using (var logger2 = new PerformanceLogger(_logger, "ElasticClient.IndexAsync"))
@@ -923,7 +923,7 @@ namespace Web.ContentServices
             using (var logger = new PerformanceLogger(_logger, "SearchController.IndexUserDataAsync"))
             {
                 string userIndex = searchSettings.ContentServicesSettings.Index
-                    .GetDocumentTypeIndex(DocumentType.PersonalData);
+                    .GetDocumentTypeIndex(DocumentType.PersonalSearch);
 
                 IndexResponse indexResponse;
                 using (var logger2 = new PerformanceLogger(_logger, "ElasticClient.IndexAsync"))
@@ -956,7 +956,7 @@ namespace Web.ContentServices
                 if (searchSettings != null)
                 {
                     string psiIndex = searchSettings.ContentServicesSettings.Index
-                        .GetDocumentTypeIndex(DocumentType.PersonalData);
+                        .GetDocumentTypeIndex(DocumentType.PersonalSearch);
 
                     DeleteByQueryResponse response;
                     QueryContainer hasParentQueryContainer = 
@@ -1001,7 +1001,7 @@ namespace Web.ContentServices
             using (var logger = new PerformanceLogger(_logger, "SearchController.InsertGlobalAsync"))
             {
                 string gsiIndex = searchSettings.ContentServicesSettings.Index
-                    .GetDocumentTypeIndex(DocumentType.GlobalData);
+                    .GetDocumentTypeIndex(DocumentType.GlobalSearch);
                 IndexResponse indexResponse;
                 using (var logger2 = new PerformanceLogger(_logger, "ElasticClient.IndexAsync"))
                 {
@@ -1021,7 +1021,7 @@ namespace Web.ContentServices
             using (var logger = new PerformanceLogger(_logger, "SearchController.UpdateGlobalAsync"))
             {
                 string gsiIndex = searchSettings.ContentServicesSettings.Index
-                        .GetDocumentTypeIndex(DocumentType.GlobalData);
+                        .GetDocumentTypeIndex(DocumentType.GlobalSearch);
                 // Both branches run on every document matching the input phrase, so similar stored
                 // inputs that also match the phrase are updated together.
                 string script = "if (params.updateDateOnly) { ctx._source['date_last_searched'] = params.newDate; } else { ctx._source['count']++; }";
@@ -1089,7 +1089,7 @@ namespace Web.ContentServices
                             Rank = personalHit.Score.Value,
                             Input = personalHit.Source.Input,
                             InputHighlighted = values.ElementAt(0),
-                            Type = SearchResultType.History
+                            Type = SearchResultType.PersonalHistory
                         };
 
                         if (!dict.ContainsKey(value.Input))
@@ -1108,7 +1108,7 @@ namespace Web.ContentServices
                         Count = globalHit.Source.Count,
                         Input = globalHit.Source.Input,
                         InputHighlighted = (values == null) ? input : values.ElementAt(0),
-                        Type = SearchResultType.Project
+                        Type = SearchResultType.GlobalHistory
                     };
                     if (!dict.ContainsKey(value.Input))
                     {
@@ -1141,7 +1141,7 @@ namespace Web.ContentServices
             using (var logger = new PerformanceLogger(_logger, "SearchController.SearchPersonalAsync"))
             {
                 string psiIndex = searchSettings.ContentServicesSettings.Index
-                    .GetDocumentTypeIndex(DocumentType.PersonalData);
+                    .GetDocumentTypeIndex(DocumentType.PersonalSearch);
 
                 ISearchResponse<PersonalSearchInput> searchResponse;
                 QueryContainer hasParentQueryContainer = 
@@ -1187,7 +1187,7 @@ namespace Web.ContentServices
             using (var logger = new PerformanceLogger(_logger, "SearchController.SearchGlobalAsync"))
             {
                 string gsiIndex = searchSettings.ContentServicesSettings.Index
-                    .GetDocumentTypeIndex(DocumentType.GlobalData);
+                    .GetDocumentTypeIndex(DocumentType.GlobalSearch);
 
                 ISearchResponse<GlobalSearchInput> searchResponse;
                 QueryContainer rangeQueryContainer = 

@@ -14,7 +14,7 @@ namespace TELTATRO.CorePcl
             IPHostEntry host;
             string addr = null;
 
-            string s = Environment.GetEnvironmentVariable("COMPUTERNAME");
+            string s = Environment.GetEnvironmentVariable("COMPUTERNAME") ?? Environment.MachineName;
             // Blocks on the async lookup; a failed lookup surfaces as an AggregateException.
             host = Dns.GetHostEntryAsync(s).Result;
 

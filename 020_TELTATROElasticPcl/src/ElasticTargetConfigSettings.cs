@@ -33,13 +33,13 @@ namespace TELTATRO.ElasticPcl
     {
       // The trailing separators mean later Path.Combine calls append the next segment inside this
       // folder. For example, root\index\ContentServices\Data\Synonyms.txt.
-      get { return Path.Combine(this.IndexDirectory, "ContentServices\\"); }
+      get { return Path.Combine(this.IndexDirectory, "ContentServices/"); }
     }
 
     // per index target ElasticSearch serialized data
     public string IndexESDataDirectory
     {
-      get { return Path.Combine(this.IndexESDirectory, "Data\\"); }
+      get { return Path.Combine(this.IndexESDirectory, "Data/"); }
     }
 
     // per index target Synonym file path
@@ -63,13 +63,13 @@ namespace TELTATRO.ElasticPcl
     // per index target ElasticSearch serialized data
     public string IndexESSerializedDataDirectory
     {
-      get { return Path.Combine(this.IndexESDirectory, "SerializedData\\"); }
+      get { return Path.Combine(this.IndexESDirectory, "SerializedData/"); }
     }
 
     // per index target ElasticSearch serialized micro content data
     public string IndexESSerializedMicroContentsDirectory
     {
-      get { return Path.Combine(this.IndexESSerializedDataDirectory, "MicroContent\\"); }
+      get { return Path.Combine(this.IndexESSerializedDataDirectory, "MicroContent/"); }
     }
 
     // per index target ElasticSearch settings for our search (partial or full, number of highlights, etc.)

@@ -119,7 +119,7 @@ namespace TELTATRO.ElasticPcl
         /// None gives the base index itself; other types get a hyphenated suffix, e.g. "help" with
         /// Topic becomes "help_topic".
         /// </summary>
-        public static string GetDocumentTypeIndex(string baseIndex, DocumentType type)
+        public static string GetDocumentTypeIndex(this string baseIndex, DocumentType type)
         {
             return type == DocumentType.None
                 ? baseIndex
