@@ -19,6 +19,9 @@ namespace Cli.Catapult
         public Program()
         {
             _commands.Add(new Command("help", "help", S.Get(1, "Lists the commands."), (args, ct) => Task.FromResult(Help())));
+            AddProcessManagerCommands();
+            AddServiceNowCommands();
+            AddMarkdownCommands();
         }
 
         public static int Main(string[] args)

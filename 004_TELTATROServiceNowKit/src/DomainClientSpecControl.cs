@@ -39,6 +39,12 @@ namespace TELTATRO.ServiceNowKit
         #endregion
 
         /// <summary>
+        /// What follows the instance name in its host name; a setting, so that an instance can be
+        /// reached elsewhere (e.g. ":8443" for one on localhost:8443).
+        /// </summary>
+        public static string InstanceHostSuffix { get; set; } = ".service-now.com";
+
+        /// <summary>
         /// The registry key for ServiceNow domains and client info.
         /// </summary>
         protected static string ServiceNowKey => "ServiceNow";
@@ -156,10 +162,10 @@ namespace TELTATRO.ServiceNowKit
             }
 
             // The probe runs only after the domain is known to be non-empty, so it never checks
-            // ".service-now.com" alone. For example, "acme" is checked as "acme.service-now.com".
+            // the suffix alone. For example, "acme" is checked as "acme.service-now.com".
             // It runs before the client fields are checked, so an unreachable instance is reported
             // first.
-            if (!NetworkHelpers.IsHostAvailable(Domain + ".service-now.com"))
+            if (!NetworkHelpers.IsHostAvailable(Domain + InstanceHostSuffix))
             {
                 e.Cancel = true;
                 Dialog.UA.ReportException(S.Get(3, "The instance you entered does not exist or is unavailable."/* $NON-NLS-1$ */), S.Get(4, "Invalid instance" /* $NON-NLS-1$ */));
@@ -273,9 +279,9 @@ namespace TELTATRO.ServiceNowKit
         /// <returns>The client ID</returns>
         public static string GetClientID(IUrl host)
         {
-            // The instance name is the host up to its first dot, so "acme.service-now.com" gives
-            // "acme". This matches the key that SaveClientInfo writes.
-            using (Registry reg = CreateServiceNowDomainRegistry(host.Host.Substring(0, host.Host.IndexOf("."))))
+            // The instance name is the host up to its first dot (or port colon), so
+            // "acme.service-now.com" gives "acme". This matches the key that SaveClientInfo writes.
+            using (Registry reg = CreateServiceNowDomainRegistry(host.Host.Split('.', ':')[0]))
             {
                 return reg.GetAttributeString(ServiceNowClientKey);
             }
@@ -288,7 +294,7 @@ namespace TELTATRO.ServiceNowKit
         /// <returns>The client secret</returns>
         public static string GetClientSecret(IUrl host)
         {
-            using (Registry reg = CreateServiceNowDomainRegistry(host.Host.Substring(0, host.Host.IndexOf("."))))
+            using (Registry reg = CreateServiceNowDomainRegistry(host.Host.Split('.', ':')[0]))
             {
                 return reg.GetAttributeString(ServiceNowSecretKey);
             }

@@ -145,7 +145,7 @@ namespace TELTATRO.ServiceNowKit
       };
       try
       {
-        await client.InitAsync(clientId, clientSecret, username, password);
+        await client.InitAsync(clientId, clientSecret, password);
       }
       catch (ServiceNowUnexpectedResponseException)
       {
@@ -404,16 +404,16 @@ namespace TELTATRO.ServiceNowKit
       builder.AppendLine("Setup Requirements:");
       // Each mark relies on the VersioningStatus values being ordered from earliest failure to
       // success. A status greater than a failure value means that requirement passed. With
-      // EndpointError, the first two lines get ✓ and the rest get ✗.
-      builder.Append(GetMark(status > VersioningStatus.Empty));
+      // EndpointInvalidState, the first two lines get ✓ and the rest get ✗.
+      builder.Append(GetMark(status > VersioningStatus.EndpointRegistryUnavailable));
       builder.AppendLine("Endpoint registry (table 'sys_ws_definition') is accessible.");
-      builder.Append(GetMark(status > VersioningStatus.EndpointRegistryAccessError));
+      builder.Append(GetMark(status > VersioningStatus.EndpointNotRegistered));
       builder.AppendLine("Endpoint is available.");
-      builder.Append(GetMark(status > VersioningStatus.EndpointNotAvailable));
+      builder.Append(GetMark(status > VersioningStatus.EndpointInvalidState));
       builder.AppendLine("Endpoint responds correctly to test requests.");
-      builder.Append(GetMark(status > VersioningStatus.EndpointError));
+      builder.Append(GetMark(status > VersioningStatus.PluginInactive));
       builder.AppendLine("Knowledge Management Advanced plugin is installed.");
-      builder.Append(GetMark(status > VersioningStatus.KmaPluginIsNotInstalled));
+      builder.Append(GetMark(status > VersioningStatus.FeatureDisabled));
       builder.AppendLine("Article versioning feature is enabled.");
       builder.AppendLine();
       builder.Append("Please contact your ServiceNow administrator.");

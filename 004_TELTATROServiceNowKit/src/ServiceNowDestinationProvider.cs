@@ -179,17 +179,16 @@ namespace TELTATRO.ServiceNowKit
             using (ClientSpecAndLoginDialog csld = new ClientSpecAndLoginDialog())
             {
                 Url u = new Url(Options.ClickUrl, UrlParseOptions.None, UriKind.RelativeOrAbsolute);
-                // Takes the first host label as the instance name. A host with no "." makes
-                // IndexOf return -1 and Substring throw.
-                string usr = !u.IsEmpty ? u.Host.Substring(0, u.Host.IndexOf(".")) : String.Empty;
+                // Takes the first host label (before any "." or port) as the instance name.
+                string usr = !u.IsEmpty ? u.Host.Split('.', ':')[0] : String.Empty;
 
                 csld.DefaultDomain = usr;
 
                 if (csld.Run(Options) == DialogResult.OK)
                 {
                     // Only the instance name is entered; the full address is always built as https
-                    // on service-now.com.
-                    this.ServerUrl = new Url("https://" + csld.Domain + ".service-now.com", UrlParseOptions.None, UriKind.RelativeOrAbsolute);
+                    // with the instance host suffix (service-now.com).
+                    this.ServerUrl = new Url("https://" + csld.Domain + DomainClientSpecControl.InstanceHostSuffix, UrlParseOptions.None, UriKind.RelativeOrAbsolute);
                     // Saves scheme and host only, so the next login can suggest the same instance.
                     Options.ClickUrl = ServerUrl.Scheme + "://" + ServerUrl.Host;
                     this.User = csld.Username;
@@ -321,5 +320,8 @@ namespace TELTATRO.ServiceNowKit
         /// <param name="s">The value to set in the default case where the string id cannot be found. The default case occurs when the string ini file is missing.</param>
         /// <returns>The matching string for the current UI language or no loc lang sting if no matching language value is found.</returns>
         public static string GetSL(int id, string s) { return StringManager.GetSL(typeof(S), id, s); }
+
+        /// <summary>This method gets a string for this assembly that is keyed by its text.</summary>
+        public static string _(string s) { return StringManager.Get(typeof(S), s); }
     }
 }

@@ -10,7 +10,6 @@ using TELTATRO.HtmlKit;
 using TELTATRO.ServiceNowCommonKit;
 using TELTATRO.PublishingKit;
 using TELTATRO.XmlKit;
-using static TELTATRO.ServiceNowCommonKit.CommonStrings;
 
 namespace TELTATRO.ServiceNowKit
 {

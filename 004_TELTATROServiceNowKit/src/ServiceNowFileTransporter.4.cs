@@ -309,7 +309,7 @@ namespace TELTATRO.ServiceNowKit
       var path = Publisher.ProjectFolder.AddFile(link);
       var doc = new XmlDocument();
 
-      doc.Load(path);
+      doc.Load(path.ToFileSystemPath());
 
       // A replacing merge node adds no level of its own: its entries become direct children of the
       // parent, so at top level their parent is null.

@@ -165,7 +165,7 @@ namespace TELTATRO.ServiceNowKit
 											if (existingKeyword == null)
 											{
 												// Create the keyword resource and get the Sys ID
-												KnowledgeKeywordResponse newKeyword = await Client.CreateKnowledgeKeywordAsync(keyword);
+												KnowledgeKeywordResponse newKeyword = await Client.InsertKnowledgeKeywordAsync(keyword);
 
 												keyword.SysId = newKeyword.SysId;
 											}
@@ -347,14 +347,13 @@ namespace TELTATRO.ServiceNowKit
 									{
 										TagRequest tagRequest = new TagRequest()
 										{
-											Name = trimmed,
-											Value = trimmed
+											Name = trimmed
 										};
 
 										if (et == null)
 										{
 											// Create the tag resource and get the Sys ID
-											TagResponse tag = await Client.CreateTagAsync(tagRequest);
+											TagResponse tag = await Client.InsertTagAsync(tagRequest);
 
 											tagRequest.SysId = tag.SysId;
 										}
@@ -376,7 +375,7 @@ namespace TELTATRO.ServiceNowKit
 												TableKey = id
 											};
 
-											await Client.CreateTagEntryAsync(r);
+											await Client.InsertTagEntryAsync(r);
 										}
 									}, HandleError, u);
 

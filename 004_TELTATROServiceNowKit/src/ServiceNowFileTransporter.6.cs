@@ -140,9 +140,9 @@ namespace TELTATRO.ServiceNowKit
         private Dictionary<string, ArticleVersionInfo> _prePublishRemoteData =
             new Dictionary<string, ArticleVersionInfo>();
 
-        private List<(string relPath, string attSysId, string attFileName)>
+        private List<(string sysId, string fileName, string tableSysId)>
             _prePublishAttachments =
-                new List<(string relPath, string attSysId, string attFileName)>();
+                new List<(string sysId, string fileName, string tableSysId)>();
 
         private Dictionary<string, Actions> _publishActions = new Dictionary<string, Actions>();
         /// <summary>

@@ -1,7 +1,6 @@
 using TELTATRO.CommonInterfacesKit;
 using TELTATRO.CoreKit;
 using TELTATRO.PublishingKit;
-using TELTATRO.PublishingKit.Model;
 using TELTATRO.ServiceNowCommonKit;
 using TELTATRO.XmlConditionsKit;
 using System;
@@ -42,10 +41,9 @@ namespace TELTATRO.ServiceNowKit
                 // The list is filled inside the retry delegate, so a retry after a partial
                 // AddRange can leave duplicate entries in atts.
                 await RetryAsync(
-                    () =>
+                    async () =>
                     {
-                        atts.AddRange(Client.GetArticleAttachments(Mappings[topic]));
-                        return Task.CompletedTask;
+                        atts.AddRange(await Client.GetArticleAttachmentsAsync<KnowledgeBaseArticleResponse>(Mappings[topic]));
                     },
                     HandleError,
                     topic
@@ -145,7 +143,7 @@ namespace TELTATRO.ServiceNowKit
                 // null, up to the filter's count is fetched from the server.
                 List<KnowledgeKeywordResponse> kws =
                     keywords.Values.FirstOrDefault()
-                    ?? (await Client.GetKeywordsAsync(new Filters(100)));
+                    ?? (await Client.GetKnowledgeKeywordsAsync());
                 List<KnowledgeKeywordLinkResponse> links = keywordLinks.Values.FirstOrDefault() ?? new List<KnowledgeKeywordLinkResponse>();
                 foreach (IUrl u in keywords.Keys)
                 {

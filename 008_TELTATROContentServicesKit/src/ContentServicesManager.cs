@@ -3,7 +3,7 @@ using System.Collections.Specialized;
 using System.Threading.Tasks;
 using TELTATRO.CommonInterfacesKit;
 using TELTATRO.CoreKit;
-using TELTATRO.DotNetCoreKit;
+using Launcher.DotNetCoreKit;
 using TELTATRO.ElasticPcl;
 
 namespace TELTATRO.ContentServicesKit

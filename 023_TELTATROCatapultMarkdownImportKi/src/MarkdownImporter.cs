@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using TELTATRO.CoreKit;
 using TELTATRO.XmlKit;
 using TELTATRO.CssKit;
-using TELTATRO.XmlTextKit;
 using TELTATRO.XmlTableStyleKit;
 using System.Xml.Xsl;
 using TELTATRO.CatapultProjectKit;
@@ -1098,7 +1097,7 @@ namespace TELTATRO.CatapultMarkdownImportKit
 			IUrl url = defaultFolder.AddFile(linkedResource.GetFileNameAndExtension());
 			// With a specific resource folder, files go under the content folder instead of the
 			// default images or resources folder.
-			if (ImportDocument.ImportResourcesLocation == "SpecificFolder" && ImportDocument.ResourceFolder != null)
+			if (ImportDocument.ImportResourcesLocation == ImportResourcesLocation.SpecifiedFolder.ToString() && ImportDocument.ResourceFolder != null)
             {
 				url = new Url(TemporaryProject.ContentFolder, ImportDocument.ResourceFolder);
 				url = url.AddFile(linkedResource.GetFileNameAndExtension());

@@ -73,5 +73,6 @@ public enum WorkflowState
   [EnumMember(Value = "published")] Published,
   [EnumMember(Value = "pending_retirement")] PendingRetirement,
   [EnumMember(Value = "retired")] Retired,
-  [EnumMember(Value = "outdated")] Outdated
+  [EnumMember(Value = "outdated")] Outdated,
+  [EnumMember(Value = "review_accepted")] ReviewAccepted
 }

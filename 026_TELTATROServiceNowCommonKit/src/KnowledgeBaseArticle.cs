@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Runtime.Serialization;
 using TELTATRO.CoreKit;
-using TELTATRO.ServiceNowCommonKit.Kb_knowledge;
 namespace TELTATRO.ServiceNowCommonKit
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using TELTATRO.ServiceNowCommonKit.Kb_knowledge;
 namespace TELTATRO.ServiceNowCommonKit
 {
     /// <summary>

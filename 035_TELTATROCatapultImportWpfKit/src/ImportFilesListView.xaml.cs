@@ -103,7 +103,7 @@ namespace TELTATRO.CatapultImportWpfKit
 			
 			// Each Add Files run is wrapped in one edit operation, so the whole batch forms a
 			// single operation.
-			using (var dialog = AppComponentLoader.TryLoadFileDialog())
+			using (var dialog = ComponentLoader.TryLoadFileDialog())
 			{
 				dialog.MultiSelect = true;
 				dialog.CanSelectFolder = false;

@@ -3,7 +3,8 @@ namespace TELTATRO.CatapultImportWpfKit
     public enum PageType
     {
         Required,
-        Optional
+        Optional,
+        Filter
     }
 
     public enum OutputCategoryType

@@ -25,9 +25,9 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
 			// this wizard.
 			Importer = new MarkdownImporterViewModel(importFile, propertyBag, openedFromEditor, isNewProject, isInNewProjectWizard);
 
-			Wizard.Pages.Add(new GeneralImportSettingsPageViewModel(this, PageType.Basic, "General", S.Get("/Strings/MarkdownWizard/Creation_GeneralPageTitle", "General")));
-			Wizard.Pages.Add(new StylesImportSettingsPageViewModel(this, PageType.Advanced, "Styles", S.Get("/Strings/MarkdownWizard/Creation_StylesPageTitle", "Styles")));
-			Wizard.Pages.Add(new AdvancedImportSettingsPageViewModel(this, PageType.Advanced, "AdvancedOptions", S.Get("/Strings/MarkdownWizard/Creation_AdvancedOptionsPageTitle", "Advanced Options")));
+			Wizard.Pages.Add(new GeneralImportSettingsPageViewModel(this, PageType.Required, "General", S.Get("/Strings/MarkdownWizard/Creation_GeneralPageTitle", "General")));
+			Wizard.Pages.Add(new StylesImportSettingsPageViewModel(this, PageType.Optional, "Styles", S.Get("/Strings/MarkdownWizard/Creation_StylesPageTitle", "Styles")));
+			Wizard.Pages.Add(new AdvancedImportSettingsPageViewModel(this, PageType.Optional, "AdvancedOptions", S.Get("/Strings/MarkdownWizard/Creation_AdvancedOptionsPageTitle", "Advanced Options")));
 		}
 	}
 }

@@ -414,9 +414,9 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
             fileTypeFilesList = fileTypeFilesList + ";" + CatapultPageLayoutFile.FilePatterns;
             var nonOverwritableFiles =
                 FileSystem.Shared.CollectFiles(CatapultProject.ContentFolder, fileTypeFilesList,
-                    FileTreeOperation.Recursively);
+                    FileTreeOperation.Recursive);
             nonOverwritableFiles.AppendUnique(FileSystem.Shared.CollectFiles(CatapultProject.TocFolder, fileTypeFilesList,
-                FileTreeOperation.Recursively));
+                FileTreeOperation.Recursive));
 
             // Files scheduled for deletion may be regenerated, so they are dropped from the
             // protected list.

@@ -72,9 +72,9 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
             _sourceFilesCache = cache;
 
             // Earlier temp copies are deleted before the scan writes new ones.
-            if (SourceFiles != null)
+            if (MdFiles != null)
             {
-                foreach (var file in SourceFiles)
+                foreach (var file in MdFiles.Values)
                 {
                     if (file.DoesFileExist())
                     {

@@ -175,10 +175,10 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
 				StyleGroups.Add(GenerateStyleGroup<ImportBlockStyle>(styles, StyleCategory.Paragraph));
 
 				styles = stylesImporter.DefaultListStyles.Keys.ToList();
-				StyleGroups.Add(GenerateStyleGroup<ImportCssStyle>(styles, StyleCategory.ListItem));
+				StyleGroups.Add(GenerateStyleGroup<ImportCssStyle>(styles, StyleCategory.List));
 
 				styles = stylesImporter.DefaultDefinitionListStyles.Keys.ToList();
-				StyleGroups.Add(GenerateStyleGroup<ImportCssStyle>(styles, StyleCategory.DefinitionListTerm));
+				StyleGroups.Add(GenerateStyleGroup<ImportCssStyle>(styles, StyleCategory.DefinitionList));
 
 				styles = stylesImporter.DefaultInlineStyles.Keys.ToList();
 				StyleGroups.Add(GenerateStyleGroup<ImportInlineStyle>(styles, StyleCategory.Character));
@@ -202,8 +202,8 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
 
 			ImportDocument.BlockStyles = ToDictionary(StylesImporter.GetMappedStyles(StyleCategory.Paragraph));
 			ImportDocument.InlineStyles = ToDictionary(StylesImporter.GetMappedStyles(StyleCategory.Character));
-			ImportDocument.ListStyles = ToDictionary(StylesImporter.GetMappedStyles(StyleCategory.ListItem));
-			ImportDocument.DefinitionListStyles = ToDictionary(StylesImporter.GetMappedStyles(StyleCategory.DefinitionListTerm));
+			ImportDocument.ListStyles = ToDictionary(StylesImporter.GetMappedStyles(StyleCategory.List));
+			ImportDocument.DefinitionListStyles = ToDictionary(StylesImporter.GetMappedStyles(StyleCategory.DefinitionList));
 		}
 
 		/// <summary>
@@ -222,8 +222,8 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
 				case nameof(ImportDocument.Stylesheet):
 					RegenerateStyles(StyleCategory.Paragraph);
 					RegenerateStyles(StyleCategory.Character);
-					RegenerateStyles(StyleCategory.ListItem);
-					RegenerateStyles(StyleCategory.DefinitionListTerm);
+					RegenerateStyles(StyleCategory.List);
+					RegenerateStyles(StyleCategory.DefinitionList);
 					break;
 				case nameof(ImportDocument.BlockStyles):
 					RegenerateStyles(StyleCategory.Paragraph);
@@ -232,10 +232,10 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
 					RegenerateStyles(StyleCategory.Character);
 					break;
 				case nameof(ImportDocument.ListStyles):
-					RegenerateStyles(StyleCategory.ListItem);
+					RegenerateStyles(StyleCategory.List);
 					break;
 				case nameof(ImportDocument.DefinitionListStyles):
-					RegenerateStyles(StyleCategory.DefinitionListTerm);
+					RegenerateStyles(StyleCategory.DefinitionList);
 					break;
 			}
 		}
@@ -255,9 +255,9 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
 						return GenerateStyleGroup<ImportBlockStyle>(stylesImporter.DefaultBlockStyles.Keys.ToList(), elementType);
 					case StyleCategory.Character:
 						return GenerateStyleGroup<ImportInlineStyle>(stylesImporter.DefaultInlineStyles.Keys.ToList(), elementType);
-					case StyleCategory.ListItem:
+					case StyleCategory.List:
 						return GenerateStyleGroup<ImportCssStyle>(stylesImporter.DefaultListStyles.Keys.ToList(), elementType);
-					case StyleCategory.DefinitionListTerm:
+					case StyleCategory.DefinitionList:
 						return GenerateStyleGroup<ImportCssStyle>(stylesImporter.DefaultDefinitionListStyles.Keys.ToList(), elementType);
 				}
 

@@ -157,7 +157,7 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
         switch (styleCategory)
         {
           case StyleCategory.Paragraph:
-          case StyleCategory.CharacterLevel:
+          case StyleCategory.Character:
             infTags = flareStyles;
             break;
           default:
@@ -177,8 +177,8 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
           DisplaySourceStyleName = (!string.IsNullOrEmpty(styleName) ? styleName : markdownTag),
           SourceStyleTag = markdownTag,
           StyleCategory = styleCategory,
-          TargetTag = AutoMapStyle(markdownTag, styleCategory, DocumentType.TorbeTra),
-          DefaultTargetTag = AutoMapStyle(markdownTag, styleCategory, DocumentType.TorbeTra),
+          TargetTag = AutoMapStyle(markdownTag, styleCategory, DocumentType.Flare),
+          DefaultTargetTag = AutoMapStyle(markdownTag, styleCategory, DocumentType.Flare),
           StartNewTopic = ((!OpenedFromEditor || ImportDocument.GeneratedFiles.Count == 0) && markdownTag == "h1") || ImportDocument.NewTopicStyles.Contains(markdownTag)
         };
 
@@ -199,7 +199,7 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
           infTmpTags.Add(StyleTags.Equation);
         }
         // Handle "None", equation and hyperlink styles differently for character styles
-        if (styleCategory == StyleCategory.CharacterLevel)
+        if (styleCategory == StyleCategory.Character)
         {
           if (markdownTag == StyleTags.Equation)
           {
@@ -253,7 +253,7 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
         // When reopened from the editor, the earlier choice replaces the default selection. For
         // character styles an empty saved tag still counts, because it selects the "None" entry.
         // If no item matches, the default selection stays.
-        if (OpenedFromEditor && (!string.IsNullOrEmpty(targetTag) || (string.IsNullOrEmpty(targetTag) && styleCategory == StyleCategory.CharacterLevel)))
+        if (OpenedFromEditor && (!string.IsNullOrEmpty(targetTag) || (string.IsNullOrEmpty(targetTag) && styleCategory == StyleCategory.Character)))
         {
           foreach (var item in mappedStyle.StyleList)
           {
@@ -392,7 +392,7 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
         return SupportedParagraphTags;
       }
 
-      if (elementType == StyleCategory.CharacterLevel)
+      if (elementType == StyleCategory.Character)
       {
         return SupportedCharacterTags;
       }
@@ -418,7 +418,7 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
       // order makes sure only the dictionary for the given category is read. An unknown category
       // or a tag with no saved entry yields an empty string.
       if ((elementType == StyleCategory.Paragraph && ImportDocument.BlockStyles.TryGetValue(markdownStyle, out targetTag)) ||
-          (elementType == StyleCategory.CharacterLevel && ImportDocument.InlineStyles.TryGetValue(markdownStyle, out targetTag)) ||
+          (elementType == StyleCategory.Character && ImportDocument.InlineStyles.TryGetValue(markdownStyle, out targetTag)) ||
           (elementType == StyleCategory.List && ImportDocument.ListStyles.TryGetValue(markdownStyle, out targetTag)) ||
           (elementType == StyleCategory.DefinitionList && ImportDocument.DefinitionListStyles.TryGetValue(markdownStyle, out targetTag)))
       {
@@ -439,7 +439,7 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
         return GetAutoMappedImportStyle(DefaultBlockStyles, style, StyleTags.Paragraph);
       }
 
-      if (elementType == StyleCategory.CharacterLevel)
+      if (elementType == StyleCategory.Character)
       {
         // Use empty as the default value for character styles
         return GetAutoMappedImportStyle(DefaultInlineStyles, style, string.Empty);

@@ -22,12 +22,12 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
             {
                 switch (tableStyleOption)
                 {
-                    case TableStyleOption.LeaveTableUnchanged:
+                    case TableStyleOption.UseDefault:
                     {
                         returnValue = WizardStrings.LeaveTableStylesAsIs;
                         break;
                     }
-                    case TableStyleOption.SelectedStylesheet:
+                    case TableStyleOption.UseCustom:
                     {
                         returnValue = WizardStrings.ApplySelectedTableStylesheet;
                         break;

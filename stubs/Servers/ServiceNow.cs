@@ -346,7 +346,7 @@ namespace Stubs.Servers
         {
             var q = c.Request.Query;
             var fields = q["sysparm_fields"].ToString() is { Length: > 0 } s ? s.Split(',') : row.Keys.ToArray();
-            var links = q["sysparm_exclude_reference_link"] != "true";
+            var links = !string.Equals(q["sysparm_exclude_reference_link"], "true", StringComparison.OrdinalIgnoreCase);
             var o = new JsonObject();
             foreach (var f in fields)
             {

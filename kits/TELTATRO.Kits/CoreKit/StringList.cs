@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace TELTATRO.CoreKit
 {
     /// <summary>
@@ -10,6 +12,10 @@ namespace TELTATRO.CoreKit
         }
 
         public StringList(char del) : base(del)
+        {
+        }
+
+        public StringList(IEnumerable<string> list) : base(list)
         {
         }
     }

@@ -8,7 +8,7 @@ namespace TELTATRO.CoreKit
     /// own (English) text. No translated tables ship with this build, so every lookup answers
     /// with the given text.
     /// </summary>
-    public abstract class StringManager
+    public abstract partial class StringManager
     {
         public static string Get(Type table, int id, string s)
         {
@@ -16,6 +16,14 @@ namespace TELTATRO.CoreKit
         }
 
         public static string Get(StringList langs, Type table, int id, string s)
+        {
+            return s;
+        }
+
+        /// <summary>
+        /// A lookup keyed by the (English) text itself rather than by an id.
+        /// </summary>
+        public static string Get(Type table, string s)
         {
             return s;
         }

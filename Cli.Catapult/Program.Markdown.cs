@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using TELTATRO.AppKit;
+using TELTATRO.CatapultImportWpfKit;
+using TELTATRO.CatapultMarkdownImportUserInterfaceKit;
+using TELTATRO.CatapultProjectKit;
+using TELTATRO.CommonInterfacesKit;
+using TELTATRO.CoreKit;
+
+namespace Cli.Catapult
+{
+    /// <summary>
+    /// Markdown import (023's engine run by 037's controller), as the import wizard's Finish runs
+    /// it: the settings come from the options or the import file's defaults, with the style maps
+    /// the wizard's styles page starts with, and the import runs through 037's controller wrapper
+    /// without dialogs (a command-line build).
+    /// </summary>
+    public partial class Program
+    {
+        private void AddMarkdownCommands()
+        {
+            _commands.Add(new Command("import markdown", "import markdown <file.md>... --project <project-file> [--new] [Key=Value ...]",
+                S.Get(600, "Imports Markdown files (or re-imports a saved import file) into a project, or into a new one with --new."), ImportMarkdownAsync));
+        }
+
+        private async Task<int> ImportMarkdownAsync(string[] args, CancellationToken cancellationToken)
+        {
+            var sources = new List<string>();
+            var settings = new List<KeyValuePair<string, string>>();
+            string projectFile = null;
+            bool newProject = false;
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--project" && i + 1 < args.Length)
+                    projectFile = args[++i];
+                else if (args[i] == "--new")
+                    newProject = true;
+                else if (args[i].IndexOf('=') > 0)
+                    settings.Add(new KeyValuePair<string, string>(args[i].Substring(0, args[i].IndexOf('=')), args[i].Substring(args[i].IndexOf('=') + 1)));
+                else
+                    sources.Add(args[i]);
+            }
+            if (sources.Count == 0 || projectFile == null)
+                throw new CommandException(S.Get(601, "Usage: catapult import markdown <file.md>... --project <project-file> [--new] [Key=Value ...]"));
+            var project = new Url(Path.GetFullPath(projectFile));
+            if (!newProject && !project.DoesFileExist())
+                throw new CommandException(string.Format(S.Get(602, "No project at {0} (use --new to create it)."), project.ToFileSystemPath()));
+
+            // A saved import file is imported again with its own sources, settings and the files
+            // its last run produced; Markdown files start a new import file.
+            var importFile = new CatapultImportMarkdownFile();
+            bool reimport = sources.Count == 1 && new Url(sources[0]).HasExtensionIn(CatapultImportMarkdownFile.Extension);
+            if (reimport)
+                importFile.Load(new Url(Path.GetFullPath(sources[0])));
+            else
+            {
+                foreach (string source in sources)
+                    importFile.Files.AddUnique(new Url(Path.GetFullPath(source)));
+                SetDefaultStyleMaps(importFile);
+            }
+            foreach (var setting in settings)
+            {
+                if (setting.Key == nameof(CatapultImportMarkdownFile.NewTopicStyles))
+                    importFile.NewTopicStyles = new ValueStringList(setting.Value.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries));
+                else if (!importFile.TrySetSetting(setting.Key, setting.Value))
+                    throw new CommandException(string.Format(S.Get(603, "The import has no setting '{0}' that takes '{1}'."), setting.Key, setting.Value));
+            }
+
+            // The host's part: a command-line build (no dialog waits for a user) with an editor
+            // that has no project open.
+            GlobalVariables.IsMadbuild = true;
+            var application = Application.Shared ?? new Application();
+            application.PrimaryEditor = application.PrimaryEditor ?? new Editor();
+            application.PrimaryMdiEditor = application.PrimaryMdiEditor ?? new MdiEditor();
+
+            // The property bag as the wizard's importer view model fills it (HTML5 output).
+            var propertyBag = new PropertyBag();
+            string folder = project.ToFolder().ToFileSystemPath();
+            if (newProject)
+            {
+                propertyBag["attribute_Name"] = project.NameWithoutExtension;
+                propertyBag["attribute_Folder"] = Path.GetDirectoryName(folder.TrimEnd('/', '\\'));
+            }
+            else
+            {
+                propertyBag["ExistingProjectName"] = project.NameWithoutExtension;
+                propertyBag["ExistingProjectFolder"] = folder;
+            }
+            propertyBag["attribute_PrimaryTarget"] = $"/Project/Targets/HTML5.{CatapultTargetFile.Extension}";
+
+            var execContext = new ExecContext();
+            var wrapper = new UnattendedMarkdownImport(propertyBag, execContext, importFile, newProject);
+            try
+            {
+                if (!await wrapper.DoImportAsync(newProject))
+                {
+                    Console.Error.WriteLine(S.Get(604, "The import did not complete."));
+                    return 1;
+                }
+            }
+            catch (LogEntryException e)
+            {
+                Console.Error.WriteLine(string.Format(S.Get(605, "Error {0}: {1} ({2})"), e.LogEntry.ErrorID, e.LogEntry.Message, e.LogEntry.File));
+                return 1;
+            }
+            finally
+            {
+                wrapper.CleanUp();
+            }
+            Console.WriteLine(string.Format(S.Get(606, "Imported {0} file(s) into {1}"), importFile.GeneratedFiles.Count, project.ToFileSystemPath()));
+            foreach (var file in importFile.GeneratedFiles)
+                Console.WriteLine("  " + file.Url.ToRelative(project.ToFolder()).ToUrl().OriginalString);
+            return execContext.Exceptions.Count == 0 ? 0 : 1;
+        }
+
+        /// <summary>
+        /// The style maps the wizard's styles page starts with: 037's styles importer builds a
+        /// group for each category from the Markdown tags it supports, auto-mapped, and the import
+        /// file takes the groups' mappings and new-topic styles (MarkdownImporterViewModel's
+        /// ProcessFilesAsync and UpdateImportDocument).
+        /// </summary>
+        public static void SetDefaultStyleMaps(CatapultImportMarkdownFile importFile)
+        {
+            using (var styles = new MarkdownStylesImporter(importFile, null, false))
+            {
+                styles.StyleGroups.Clear();
+                styles.GenerateStyleGroup<ImportBlockStyle>(importFile.Stylesheet, styles.DefaultBlockStyles.Keys.ToList(), StyleCategory.Paragraph);
+                styles.GenerateStyleGroup<ImportCssStyle>(importFile.Stylesheet, styles.DefaultListStyles.Keys.ToList(), StyleCategory.List);
+                styles.GenerateStyleGroup<ImportCssStyle>(importFile.Stylesheet, styles.DefaultDefinitionListStyles.Keys.ToList(), StyleCategory.DefinitionList);
+                styles.GenerateStyleGroup<ImportInlineStyle>(importFile.Stylesheet, styles.DefaultInlineStyles.Keys.ToList(), StyleCategory.Character);
+                importFile.NewTopicStyles = styles.GetNewTopicStyles();
+                importFile.BlockStyles = (Dictionary<string, string>)styles.GetMappedStyles(StyleCategory.Paragraph);
+                importFile.InlineStyles = (Dictionary<string, string>)styles.GetMappedStyles(StyleCategory.Character);
+                importFile.ListStyles = (Dictionary<string, string>)styles.GetMappedStyles(StyleCategory.List);
+                importFile.DefinitionListStyles = (Dictionary<string, string>)styles.GetMappedStyles(StyleCategory.DefinitionList);
+            }
+        }
+
+        /// <summary>
+        /// 037's controller wrapper with controllers that show no dialog.
+        /// </summary>
+        private class UnattendedMarkdownImport : MarkdownImporterControllerWrapper
+        {
+            public UnattendedMarkdownImport(PropertyBag propertyBag, ExecContext execContext, CatapultImportMarkdownFile importFile, bool isNewProject)
+                : base(propertyBag, execContext, importFile, isNewProject)
+            {
+            }
+
+            protected override IImporterController CreateImporterController(ExecContext execContext)
+            {
+                var controller = (MarkdownImporterController)base.CreateImporterController(execContext);
+                controller.RunWithoutUI = true;
+                return controller;
+            }
+        }
+    }
+}

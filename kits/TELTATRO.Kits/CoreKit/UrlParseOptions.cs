@@ -1,0 +1,16 @@
+using System;
+
+namespace TELTATRO.CoreKit
+{
+    /// <summary>
+    /// How a string becomes a Url. Relative strings stay relative unless the kind given with them
+    /// asks for an absolute address.
+    /// </summary>
+    [Flags]
+    public enum UrlParseOptions
+    {
+        None = 0,
+        AllowRelative = 1,
+        Default = AllowRelative
+    }
+}

@@ -1,0 +1,31 @@
+using System.Threading.Tasks;
+using TELTATRO.CoreKit;
+
+namespace TELTATRO.PublishingKit
+{
+    /// <summary>
+    /// A transporter whose destination is licensed: while its plug-in is in trial it warns once
+    /// per publish, and it counts the files it lets through (UploadFileCount) for the trial's
+    /// limit, which each destination applies in Accepts.
+    /// </summary>
+    public abstract class LicensedFileTransporter : FileTransporter
+    {
+        protected int UploadFileCount { get; set; }
+
+        public override async Task InitializeAsync(string user, string password)
+        {
+            await base.InitializeAsync(user, password);
+            UploadFileCount = 0;
+            if (PluginLicenseController != null && PluginLicenseController.InTrial)
+            {
+                Publisher.ExecContext.LogWarning(new LogEntry
+                {
+                    Target = Publisher.Target?.Name,
+                    Message = "The destination's plug-in is not licensed and runs in its trial, which publishes only part of the output.",
+                    ErrorID = TrialWarningErrorID,
+                    Subsystem = "Publisher"
+                });
+            }
+        }
+    }
+}
