@@ -17,15 +17,9 @@ namespace TELTATRO.CatapultImportUserInterfaceKit
             ImportType = importType;
             Text = string.Format(StringManager.Get(typeof(ConfirmDeleteDialog), 1, "{0} Import: files changed since the last import"), importType);
             ClientSize = new System.Drawing.Size(480, 320);
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            var cancel = new Button { Text = StringManager.Get(typeof(ConfirmDeleteDialog), 2, "Cancel"), DialogResult = DialogResult.Cancel };
-            var accept = new Button { Text = StringManager.Get(typeof(ConfirmDeleteDialog), 3, "Replace"), DialogResult = DialogResult.OK };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(accept);
-            Controls.Add(_files);
-            Controls.Add(buttons);
-            AcceptButton = accept;
-            CancelButton = cancel;
+            LayOutWithButtons(_files,
+                StringManager.Get(typeof(ConfirmDeleteDialog), 3, "Replace"),
+                StringManager.Get(typeof(ConfirmDeleteDialog), 2, "Cancel"));
         }
 
         public string ImportType { get; }

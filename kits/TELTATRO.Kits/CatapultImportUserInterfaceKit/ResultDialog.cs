@@ -18,15 +18,9 @@ namespace TELTATRO.CatapultImportUserInterfaceKit
         {
             Text = StringManager.Get(typeof(ResultDialog), 1, "Import Results");
             ClientSize = new System.Drawing.Size(480, 320);
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            var cancel = new Button { Text = StringManager.Get(typeof(ResultDialog), 2, "Cancel"), DialogResult = DialogResult.Cancel };
-            var accept = new Button { Text = StringManager.Get(typeof(ResultDialog), 3, "Accept"), DialogResult = DialogResult.OK };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(accept);
-            Controls.Add(_files);
-            Controls.Add(buttons);
-            AcceptButton = accept;
-            CancelButton = cancel;
+            LayOutWithButtons(_files,
+                StringManager.Get(typeof(ResultDialog), 3, "Accept"),
+                StringManager.Get(typeof(ResultDialog), 2, "Cancel"));
         }
 
         public UrlTimeStampList OutUrls { get; set; }

@@ -17,15 +17,9 @@ namespace TELTATRO.FileBrowserKit
         {
             FileSystem = fileSystem;
             ClientSize = new System.Drawing.Size(360, 420);
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            var cancel = new Button { Text = StringManager.Get(typeof(CustomFolderDialog), 1, "Cancel"), DialogResult = DialogResult.Cancel };
-            var accept = new Button { Text = StringManager.Get(typeof(CustomFolderDialog), 2, "OK"), DialogResult = DialogResult.OK };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(accept);
-            Controls.Add(_tree);
-            Controls.Add(buttons);
-            AcceptButton = accept;
-            CancelButton = cancel;
+            LayOutWithButtons(_tree,
+                StringManager.Get(typeof(CustomFolderDialog), 2, "OK"),
+                StringManager.Get(typeof(CustomFolderDialog), 1, "Cancel"));
             _tree.BeforeExpand += (s, e) => Fill(e.Node);
         }
 
