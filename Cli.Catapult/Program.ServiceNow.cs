@@ -337,6 +337,24 @@ namespace Cli.Catapult
         });
 
         /// <summary>
+        /// Ends the window thread's message loop, if a command started it, and waits for the
+        /// thread, so that the program exits when its command is done.
+        /// </summary>
+        private static void EndWindowThread()
+        {
+            if (!WindowThread.IsValueCreated)
+                return;
+            Thread thread = null;
+            WindowThread.Value.Invoke((Action)(() =>
+            {
+                thread = Thread.CurrentThread;
+                WindowThread.Value.Dispose();
+                System.Windows.Forms.Application.ExitThread();
+            }));
+            thread.Join();
+        }
+
+        /// <summary>
         /// Runs windowed work on the program's window thread and waits for it, so that the
         /// console's async context stays free of Windows Forms.
         /// </summary>
@@ -366,6 +384,7 @@ namespace Cli.Catapult
         /// </summary>
         private class ConsoleUserAssistant : IUserAssistant
         {
+            public System.Windows.Forms.Control Owner => null;
             public void ReportException(string message, string title = null)
             {
                 Console.Error.WriteLine(message);

@@ -26,7 +26,9 @@ namespace Cli.Catapult
 
         public static int Main(string[] args)
         {
-            return new Program().Run(args);
+            int exitCode = new Program().Run(args);
+            EndWindowThread();
+            return exitCode;
         }
 
         public IReadOnlyList<Command> Commands => _commands;

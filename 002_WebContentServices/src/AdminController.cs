@@ -767,7 +767,7 @@ namespace Web.ContentServices
 
 			if (indices.Count == 0)
 			{
-				var added = await InsertIntoLocalDbAsync(appConfigSettings.SearchSettings, baseIndex);
+				var added = await InsertIntoLocalDbAsync(appConfigSettings.SearchSettings, baseIndex, true);
 
 				if (added)
 				{
@@ -920,6 +920,7 @@ namespace Web.ContentServices
 									Directory.Move(targetSettings.IndexDirectory, renamedIndexDirectory);
 								}
 
+								Directory.CreateDirectory(Path.GetDirectoryName(targetSettings.IndexDirectory)!);
 								Directory.Move(uploadSettings.IndexDirectory, targetSettings.IndexDirectory);
 
 								if (System.IO.File.Exists(targetSettings.IndexESDataHelpSystemXml))
@@ -941,7 +942,10 @@ namespace Web.ContentServices
 										var oldTargetDir = Path.Combine(configSettings.UploadsIdRootDir);
 
 										Directory.Delete(oldTargetDir, true);
-										Directory.Delete(renamedIndexDirectory, true);
+										if (Directory.Exists(renamedIndexDirectory))
+										{
+											Directory.Delete(renamedIndexDirectory, true);
+										}
 									}
 									else
 									{

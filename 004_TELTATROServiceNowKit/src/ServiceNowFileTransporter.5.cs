@@ -174,24 +174,29 @@ namespace TELTATRO.ServiceNowKit
 												keyword.SysId = existingKeyword.SysId;
 											}
 
-											// Takes the first keyword link for this article. The
-											// code then reads link.SysId and link.Keywords without
-											// checking for null, so each mapped article is
-											// expected to already have a link record.
+											// Takes the first keyword link for this article; an
+											// article without one gets a new link record.
 											KnowledgeKeywordLinkResponse link = links.Where(item => item.Knowledge.Value == id).FirstOrDefault();
+											if (link == null)
+											{
+												links.Add(await Client.InsertKnowledgeKeywordLinkAsync(keyword.SysId, id));
+												return;
+											}
 											KnowledgeKeywordLinkRequest kwLink = new KnowledgeKeywordLinkRequest()
 											{
-												Keywords = keyword.SysId + ","
+												Keywords = link.Keywords + "," + keyword.SysId
 
 											};
 											kwLink.Knowledge = id;
 											kwLink.SysId = link.SysId;
 
 											// The update is skipped when the link's comma list
-											// already holds this keyword's sys_id.
+											// already holds this keyword's sys_id; the cached
+											// record is swapped for the updated one.
 											if (!link.Keywords.Contains(keyword.SysId))
 											{
-												await Client.UpdateKnowledgeKeywordLinkAsync(kwLink);
+												links.Remove(link);
+												links.Add(await Client.UpdateKnowledgeKeywordLinkAsync(kwLink));
 											}
 										}, HandleError, u);
 

@@ -949,15 +949,6 @@ namespace TELTATRO.CatapultMarkdownImportKit
                                     {
 										pathS = string.Empty;
                                     }
-                                    else
-                                    {
-										// A fragment link to another topic keeps only the fragment
-										// unless this topic's URL is itself in Bookmarks.
-										if(!Bookmarks.TryGetValue(this.TargetUrl, out IUrl bk))
-                                        {
-											pathS = string.Empty;
-                                        }
-                                    }
 									pathS = new Url(pathS, url.Fragment).ToFullStringWithQuery();
                                 }
 								node.SetAttributeString("href", pathS, true);

@@ -98,6 +98,16 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void ALinkToAHeadingOfAnotherFileKeepsThatTopic()
+        {
+            string a = Source("a.md", "# A Topic\n\n[see](b.md#keeping-it-dry)\n");
+            string b = Source("b.md", "# B Topic\n\n## Keeping it DRY\n\nText.\n");
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "import", "markdown", a, b, "--project", Project, "--new"));
+            Assert.Contains("href=\"B Topic.htm#keeping-it-dry\"", File.ReadAllText(Output("Content/A Topic.htm")));
+        }
+
+        [Fact]
         public void ARefusedFileNameIsReportedWithItsErrorId()
         {
             string bad = Source("bad%name.md", "# Bad\n");

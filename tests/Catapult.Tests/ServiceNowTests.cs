@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -104,6 +105,25 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void AWindowedCommandExitsWhenItIsDone()
+        {
+            using (var server = new StandInServer("servicenow"))
+                for (int run = 0; run < 5; run++)
+                {
+                    var start = new ProcessStartInfo("mono", "\"" + Path.Combine(StandInServer.RepositoryRoot, "Cli.Catapult", "bin", "Debug", "net48", "Cli.Catapult.exe") + "\" login servicenow Host=" + server.Host + " ClientId=stand-in ClientSecret=stand-in-secret User=admin Password=password") { UseShellExecute = false };
+                    start.EnvironmentVariables["XDG_CONFIG_HOME"] = _folder;
+                    using (var process = Process.Start(start))
+                    {
+                        bool exited = process.WaitForExit(60000);
+                        if (!exited)
+                            process.Kill();
+                        Assert.True(exited, "run " + run + " did not exit");
+                        Assert.Equal(0, process.ExitCode);
+                    }
+                }
+        }
+
+        [Fact]
         public async Task OptionsListTheKnowledgeBasesAndCategoriesAndReturnTheChosenSettings()
         {
             using (var server = new StandInServer("servicenow"))
@@ -136,9 +156,8 @@ namespace Catapult.Tests
         [Fact]
         public Task PublishWithoutVersioningCreatesUpdatesAndDeletesArticles()
         {
-            // Without the scripted API the transporter runs its legacy steps, whose keyword step
-            // expects every article to have a keyword record already; keywords are left out here.
-            return PublishTwiceAsync(new[] { "--versioning", "unregistered" }, "KeywordsForKeywords=False", "KeywordsForTags=True");
+            // Without the scripted API the transporter runs its legacy steps.
+            return PublishTwiceAsync(new[] { "--versioning", "unregistered" }, "KeywordsForTags=True");
         }
 
         /// <summary>
@@ -173,8 +192,7 @@ namespace Catapult.Tests
                 Assert.Contains(attachments, a => a.FileName == "Sample-ServiceNow-PublishLog.xml");
                 Assert.Subset(new HashSet<string>((await client.GetTagsAsync()).Select(t => t.Name)), new HashSet<string> { "install", "setup", "settings", "welcome", "overview" });
                 Assert.Equal(6, (await client.GetTagEntriesAsync()).Count);
-                if (!settings.Contains("KeywordsForKeywords=False"))
-                    Assert.Contains((await client.GetKnowledgeKeywordLinksAsync()), link => link.Knowledge.Value == installing.SysId && link.Keywords.Split(',').Length == 2);
+                Assert.Contains((await client.GetKnowledgeKeywordLinksAsync()), link => link.Knowledge.Value == installing.SysId && link.Keywords.Split(',').Length == 2);
 
                 File.WriteAllText(Path.Combine(output, "Install.htm"), File.ReadAllText(Path.Combine(output, "Install.htm")).Replace("Run the installer", "Run the new installer"));
                 File.Delete(Path.Combine(output, "Welcome.htm"));

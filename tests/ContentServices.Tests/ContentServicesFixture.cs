@@ -176,13 +176,14 @@ namespace ContentServices.Tests
         }
 
         /// <summary>
-        /// Publishes as the desktop does: fetches the previous log file, posts each file, then
-        /// asks for the target to be upserted. Returns the upsert response.
+        /// Publishes as the desktop does: fetches the previous log file (unless told not to),
+        /// posts each file, then asks for the target to be upserted. Returns the upsert response.
         /// </summary>
-        public async Task<HttpResponseMessage> PublishAsync(string index, List<(string path, byte[] bytes)> files = null, string uploadId = null)
+        public async Task<HttpResponseMessage> PublishAsync(string index, List<(string path, byte[] bytes)> files = null, string uploadId = null, bool fetchLog = true)
         {
             uploadId ??= Guid.NewGuid().ToString("N");
-            (await Client.GetAsync($"/admin/downloadlogfile?guid={index}")).EnsureSuccessStatusCode();
+            if (fetchLog)
+                (await Client.GetAsync($"/admin/downloadlogfile?guid={index}")).EnsureSuccessStatusCode();
             foreach (var (path, bytes) in files ?? TargetFiles(index))
             {
                 string fullPath = @"C:\Users\author\Documents\Orchard\Output\HTML5\" + path;

@@ -83,6 +83,17 @@ namespace ContentServices.Tests
             Assert.Contains("Micro Content</a>: 1", target);
         }
 
+        [Fact]
+        public async Task A_first_publish_that_does_not_fetch_the_log_is_upserted_and_searchable()
+        {
+            string index = ContentServicesFixture.NewIndex();
+
+            Assert.Equal(HttpStatusCode.OK, (await _cs.PublishAsync(index, fetchLog: false)).StatusCode);
+
+            Assert.True(File.Exists(Path.Combine(TargetDir(index), "ContentServices", "Data", "HelpSystem.xml")));
+            Assert.Equal(3, (await EsHitsAsync(index + "_topic", new { match_all = new { } })).Count);
+        }
+
         // Job 3: query
         [Fact]
         public async Task Query_returns_highlighted_topics_and_the_micro_content_text_and_records_the_search()
@@ -214,23 +225,19 @@ namespace ContentServices.Tests
 
         // Job 4: deleteall
         [Fact]
-        public async Task Delete_all_deletes_the_main_index_targets_only()
+        public async Task Delete_all_deletes_the_published_targets()
         {
-            string main = await PublishedAsync(), other = await PublishedAsync();
-            using (var scope = _cs.Factory.Services.CreateScope())
-            {
-                var context = scope.ServiceProvider.GetRequiredService<TargetsContext>();
-                context.Indices.Single(x => x.Guid == main).MainIndex = true;
-                context.SaveChanges();
-            }
+            string first = await PublishedAsync(), second = await PublishedAsync();
 
             Assert.True(await PostAsync("/admin/deleteall", new Dictionary<string, string>()));
 
-            Assert.False(Directory.Exists(TargetDir(main)));
-            Assert.True(Directory.Exists(TargetDir(other)));
             string targets = await _cs.GetStringAsync("/admin/pagedtargets");
-            Assert.DoesNotContain(main, targets);
-            Assert.Contains(other, targets);
+            foreach (string index in new[] { first, second })
+            {
+                Assert.False(Directory.Exists(TargetDir(index)));
+                Assert.DoesNotContain(index, targets);
+                Assert.Equal(HttpStatusCode.NotFound, (await _cs.Es.GetAsync(index.GetDocumentTypeIndex(DocumentType.Topic))).StatusCode);
+            }
         }
 
         // Job 4: downloadlogfile
