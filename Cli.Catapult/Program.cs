@@ -20,8 +20,19 @@ namespace Cli.Catapult
         {
             _commands.Add(new Command("help", "help", S.Get(1, "Lists the commands."), (args, ct) => Task.FromResult(Help())));
             AddProcessManagerCommands();
+            AddDialogCommands();
+            AddExportCommands();
             AddServiceNowCommands();
+            AddZendeskCommands();
             AddMarkdownCommands();
+            AddServiceCommands();
+            AddConfluenceCommands();
+            AddExcelCommands();
+            AddSyndicateCommands();
+            AddSalesforceCommands();
+            AddWriterCommands();
+            AddWordCommands();
+            AddCloudCommands();
         }
 
         public static int Main(string[] args)

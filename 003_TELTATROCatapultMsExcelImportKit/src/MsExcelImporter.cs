@@ -1067,35 +1067,35 @@ namespace TELTATRO.CatapultMsExcelImportKit
 
         names[MsExcelTableStyleItemType.WholeTable] = tableDatum.Name;
 
-        names[MsExcelTableStyleItemType.RowHeader1] = "Header1";
-        names[MsExcelTableStyleItemType.RowFooter1] = "Footer1";
+        names[MsExcelTableStyleItemType.HeaderRow] = "Header1";
+        names[MsExcelTableStyleItemType.TotalRow] = "Footer1";
 
-        names[MsExcelTableStyleItemType.Column] = "Column1";
+        names[MsExcelTableStyleItemType.FirstColumn] = "Column1";
 
-        names[MsExcelTableStyleItemType.BodyOddRow] = "Body1";
-        names[MsExcelTableStyleItemType.BodyEvenRow] = "Body2";
+        names[MsExcelTableStyleItemType.FirstRowStripe] = "Body1";
+        names[MsExcelTableStyleItemType.SecondRowStripe] = "Body2";
 
-        ids[MsExcelTableStyleItemType.RowHeader1] = "1";
-        ids[MsExcelTableStyleItemType.RowFooter1] = "1";
+        ids[MsExcelTableStyleItemType.HeaderRow] = "1";
+        ids[MsExcelTableStyleItemType.TotalRow] = "1";
 
-        ids[MsExcelTableStyleItemType.Column] = "1";
+        ids[MsExcelTableStyleItemType.FirstColumn] = "1";
 
-        ids[MsExcelTableStyleItemType.BodyOddRow] = "1";
-        ids[MsExcelTableStyleItemType.BodyEvenRow] = "2";
+        ids[MsExcelTableStyleItemType.FirstRowStripe] = "1";
+        ids[MsExcelTableStyleItemType.SecondRowStripe] = "2";
 
         var default_BackgroundColor = tableDatum.StyleData[MsExcelTableStyleItemType.WholeTable].Color;
         var default_TextColor = tableDatum.StyleData[MsExcelTableStyleItemType.WholeTable].FontColor;
         var default_FontFamily = tableDatum.StyleData[MsExcelTableStyleItemType.WholeTable].Font;
         var default_FontType = tableDatum.StyleData[MsExcelTableStyleItemType.WholeTable].FontStyle;
 
-        foreach (var tableStyleItemType in new MsExcelTableStyleItemType[] { MsExcelTableStyleItemType.WholeTable, MsExcelTableStyleItemType.RowHeader1, MsExcelTableStyleItemType.RowFooter1, MsExcelTableStyleItemType.Column, MsExcelTableStyleItemType.BodyOddRow, MsExcelTableStyleItemType.BodyEvenRow })
+        foreach (var tableStyleItemType in new MsExcelTableStyleItemType[] { MsExcelTableStyleItemType.WholeTable, MsExcelTableStyleItemType.HeaderRow, MsExcelTableStyleItemType.TotalRow, MsExcelTableStyleItemType.FirstColumn, MsExcelTableStyleItemType.FirstRowStripe, MsExcelTableStyleItemType.SecondRowStripe })
         {
           XmlNode initial = null;
           if (tableStyleItemType == MsExcelTableStyleItemType.WholeTable)       initial = styleSheet.RootNode;
-          if (tableStyleItemType == MsExcelTableStyleItemType.RowHeader1)       initial = styleSheet.HeadStyles;
-          if (tableStyleItemType == MsExcelTableStyleItemType.RowFooter1)       initial = styleSheet.FootStyles;
-          if (tableStyleItemType == MsExcelTableStyleItemType.Column)           initial = styleSheet.ColumnStyles;
-          if (tableStyleItemType == MsExcelTableStyleItemType.BodyOddRow || tableStyleItemType == MsExcelTableStyleItemType.BodyEvenRow)  initial = styleSheet.BodyStyles;
+          if (tableStyleItemType == MsExcelTableStyleItemType.HeaderRow)       initial = styleSheet.HeadStyles;
+          if (tableStyleItemType == MsExcelTableStyleItemType.TotalRow)       initial = styleSheet.FootStyles;
+          if (tableStyleItemType == MsExcelTableStyleItemType.FirstColumn)           initial = styleSheet.ColumnStyles;
+          if (tableStyleItemType == MsExcelTableStyleItemType.FirstRowStripe || tableStyleItemType == MsExcelTableStyleItemType.SecondRowStripe)  initial = styleSheet.BodyStyles;
 
           if (!handled.ContainsKey(tableStyleItemType))
           {
@@ -1107,15 +1107,15 @@ namespace TELTATRO.CatapultMsExcelImportKit
             handled[tableStyleItemType].Item2["Id"] = ids[tableStyleItemType];
           }
           var tableStyleData = tableDatum.StyleData[tableStyleItemType];
-          if (tableStyleData.HasFormat || tableStyleItemType == MsExcelTableStyleItemType.BodyOddRow || tableStyleItemType == MsExcelTableStyleItemType.BodyEvenRow)
+          if (tableStyleData.HasFormat || tableStyleItemType == MsExcelTableStyleItemType.FirstRowStripe || tableStyleItemType == MsExcelTableStyleItemType.SecondRowStripe)
           {
             // An odd body row without its own format borrows the even row's format, and an even
             // row without one borrows the whole table's format.
-            if (tableStyleItemType == MsExcelTableStyleItemType.BodyOddRow && !tableStyleData.HasFormat)
+            if (tableStyleItemType == MsExcelTableStyleItemType.FirstRowStripe && !tableStyleData.HasFormat)
             {
-              tableStyleData = tableDatum.StyleData[MsExcelTableStyleItemType.BodyEvenRow];
+              tableStyleData = tableDatum.StyleData[MsExcelTableStyleItemType.SecondRowStripe];
             }
-            if (tableStyleItemType == MsExcelTableStyleItemType.BodyEvenRow && !tableStyleData.HasFormat)
+            if (tableStyleItemType == MsExcelTableStyleItemType.SecondRowStripe && !tableStyleData.HasFormat)
             {
               tableStyleData = tableDatum.StyleData[MsExcelTableStyleItemType.WholeTable];
             }
@@ -1123,7 +1123,7 @@ namespace TELTATRO.CatapultMsExcelImportKit
             var fallback = tableStyleData.Color == Color.Transparent ? default_BackgroundColor : tableStyleData.Color;
 
             // BackgroundColor
-            if ((tableStyleItemType != MsExcelTableStyleItemType.Column) || (!tableStyleData.HasFormat))
+            if ((tableStyleItemType != MsExcelTableStyleItemType.FirstColumn) || (!tableStyleData.HasFormat))
             {
               if (tableStyleData.Color != Color.Transparent)
               {
@@ -1190,7 +1190,7 @@ namespace TELTATRO.CatapultMsExcelImportKit
             // Separator...
             if (tableDatum.StyleData[tableStyleItemType].HasFormat)
             {
-              if (tableStyleItemType == MsExcelTableStyleItemType.RowHeader1 || tableStyleItemType == MsExcelTableStyleItemType.RowFooter1 || tableStyleItemType == MsExcelTableStyleItemType.BodyOddRow || tableStyleItemType == MsExcelTableStyleItemType.BodyEvenRow)
+              if (tableStyleItemType == MsExcelTableStyleItemType.HeaderRow || tableStyleItemType == MsExcelTableStyleItemType.TotalRow || tableStyleItemType == MsExcelTableStyleItemType.FirstRowStripe || tableStyleItemType == MsExcelTableStyleItemType.SecondRowStripe)
               {
                 foreach (var borderType in new MsExcelBorderType[] { MsExcelBorderType.Top, MsExcelBorderType.Bottom })
                 {
@@ -1202,7 +1202,7 @@ namespace TELTATRO.CatapultMsExcelImportKit
                   }
                 }
               }
-              if (tableStyleItemType == MsExcelTableStyleItemType.Column)
+              if (tableStyleItemType == MsExcelTableStyleItemType.FirstColumn)
               {
                 foreach (var borderType in new MsExcelBorderType[] { MsExcelBorderType.Right, MsExcelBorderType.Left })
                 {
@@ -1246,13 +1246,13 @@ namespace TELTATRO.CatapultMsExcelImportKit
                   if (borderType == MsExcelBorderType.InsideVertical)
                   {
                     setTo = styleSheet.ColumnStyles;
-                    setItemsTo = new MsExcelTableStyleItemType[] { MsExcelTableStyleItemType.Column };
+                    setItemsTo = new MsExcelTableStyleItemType[] { MsExcelTableStyleItemType.FirstColumn };
                   }
 
                   if (borderType == MsExcelBorderType.InsideHorizontal)
                   {
                     setTo = styleSheet.BodyStyles;
-                    setItemsTo = new MsExcelTableStyleItemType[] { MsExcelTableStyleItemType.BodyOddRow, MsExcelTableStyleItemType.BodyEvenRow };
+                    setItemsTo = new MsExcelTableStyleItemType[] { MsExcelTableStyleItemType.FirstRowStripe, MsExcelTableStyleItemType.SecondRowStripe };
                   }
 
                   foreach (var id in setItemsTo)

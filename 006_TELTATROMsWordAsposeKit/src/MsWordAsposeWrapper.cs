@@ -18,6 +18,7 @@ namespace TELTATRO.MsWordAsposeKit
     using System.Linq;
     using Aspose.Words.Layout;
     using Font = Aspose.Words.Font;
+    using Border = Aspose.Words.Border;
 
     /// <summary>
     /// An implementation of the MS Word wrapper which uses

@@ -174,11 +174,11 @@ namespace TELTATRO.MsExcelKit {
 		public static string GetStringForCellDirection(CellDirection cd) {
 			switch (cd) {
 				case CellDirection.TopDownLeftToRight:
-					return S.Get(1, "Top Down and Left to Right");
+					return LocalizedStrings.Get(1, "Top Down and Left to Right");
 				case CellDirection.LeftToRightTopDown:
-					return S.Get(2, "Left to Right and Top Down");
+					return LocalizedStrings.Get(2, "Left to Right and Top Down");
 				case CellDirection.ColumnChoice:
-					return S.Get(3, "Choose 2 columns as Source and Target");
+					return LocalizedStrings.Get(3, "Choose 2 columns as Source and Target");
 				default:
 					return string.Empty;
 			}
@@ -726,7 +726,7 @@ namespace TELTATRO.MsExcelKit {
 		#region Get Shapes
 
 		protected List<MsExcelShapeData> GetEquations(IUrl src) {
-			return GetShapesData(src, MsExcelShapeTypes.Eq, MsExcelShapeStorageTypes.ImageBmp);
+			return GetShapesData(src, MsExcelShapeTypes.Equation, MsExcelShapeStorageTypes.ImageBmp);
 		}
 
 		public List<MsExcelTableData> GetTablesData(IUrl wbUrl) {
@@ -757,7 +757,7 @@ namespace TELTATRO.MsExcelKit {
 
 				foreach (Worksheet ws in workbook.Worksheets) {
 					foreach(Shape shape in ws.Shapes) {
-						if((shape is ChartShape && type== MsExcelShapeTypes.Chart) || (shape is TextBox && type == MsExcelShapeTypes.Eq)) {
+						if((shape is ChartShape && type== MsExcelShapeTypes.Chart) || (shape is TextBox && type == MsExcelShapeTypes.Equation)) {
 							ImageFormat imf;
 							switch(format) {
 								case MsExcelShapeStorageTypes.ImageBmp:
@@ -939,7 +939,8 @@ namespace TELTATRO.MsExcelKit {
 
 			MsExcelTableStyleItemData ret = new MsExcelTableStyleItemData {
 				Color = Color.Transparent == innerColor ? Color.White : innerColor,
-				Pattern = style.Pattern,
+				HasFormat = true,
+				Pattern = style.Pattern.ToMsExcelPatternType(),
 				PatternColor = patternColor,
 				Borders = CreateBordersData(style.Borders)
 			};
@@ -954,8 +955,8 @@ namespace TELTATRO.MsExcelKit {
 				style.Font.Name, style.Font.Size));
 			ret.FontColor = style.Font.Color;
 			ret.FontStyle = fs;
-			ret.FontSuperscript = style.Font.IsSubscript;
-			ret.FontSubscript = style.Font.IsSuperscript;
+			ret.FontSuperscript = style.Font.IsSuperscript;
+			ret.FontSubscript = style.Font.IsSubscript;
 
 			return ret;
 		}
@@ -994,7 +995,7 @@ namespace TELTATRO.MsExcelKit {
 
 		public static Dictionary<MsExcelBorderType, MsExcelBorderData> CreateBordersData(BorderCollection bc) {
 			Dictionary<MsExcelBorderType, MsExcelBorderData> ret = new Dictionary<MsExcelBorderType, MsExcelBorderData>();
-			foreach (MsExcelBorderType bt in new MsExcelBorderType[] { MsExcelBorderType.EdgeBottom, MsExcelBorderType.EdgeTop, MsExcelBorderType.EdgeLeft, MsExcelBorderType.EdgeRight,
+			foreach (MsExcelBorderType bt in new MsExcelBorderType[] { MsExcelBorderType.Bottom, MsExcelBorderType.Top, MsExcelBorderType.Left, MsExcelBorderType.Right,
 				MsExcelBorderType.DiagonalDown, MsExcelBorderType.DiagonalUp }) {
 				ret[bt] = CreateBorderData(bc[bt.ToAsposeBorderType()]);
 			}
@@ -1003,8 +1004,8 @@ namespace TELTATRO.MsExcelKit {
 
 		public static Dictionary<MsExcelBorderType, MsExcelBorderData> CreateDefaultBordersData() {
 			Dictionary<MsExcelBorderType, MsExcelBorderData> ret = new Dictionary<MsExcelBorderType, MsExcelBorderData>();
-			foreach (MsExcelBorderType bt in new MsExcelBorderType[] { MsExcelBorderType.EdgeLeft, MsExcelBorderType.EdgeRight,
-				MsExcelBorderType.EdgeBottom, MsExcelBorderType.EdgeTop, MsExcelBorderType.DiagonalDown, MsExcelBorderType.DiagonalUp }) {
+			foreach (MsExcelBorderType bt in new MsExcelBorderType[] { MsExcelBorderType.Left, MsExcelBorderType.Right,
+				MsExcelBorderType.Bottom, MsExcelBorderType.Top, MsExcelBorderType.DiagonalDown, MsExcelBorderType.DiagonalUp }) {
 				ret[bt] = CreateDefaultBorderData();
 			}
 			return ret;
@@ -1014,7 +1015,7 @@ namespace TELTATRO.MsExcelKit {
 			return new MsExcelBorderData {
 
 				Color = border.Color,
-				LineStyle = border.LineStyle,
+				LineStyle = border.LineStyle.ToMsExcelLineStyle(),
 				ThemeColor = Color.Transparent,
 				TintAndShade = 0.0,
 				BorderWeight = MsExcelBorderWeight.Medium

@@ -44,10 +44,7 @@ namespace TELTATRO.SvgKit
             var paint = new SKPaint()
             {
                 IsAntialias = true,
-                SubpixelText = true,
-                LcdRenderText = true,
-                TextEncoding = SKTextEncoding.Utf8,
-                TextAlign = SKTextAlign.Left,
+                // SubpixelText, LcdRenderText, TextEncoding and TextAlign left SKPaint in SkiaSharp 3 (SKFont's now).
             };
             using (paint)
             {

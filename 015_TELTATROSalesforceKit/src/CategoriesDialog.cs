@@ -6,7 +6,6 @@ namespace TELTATRO.SalesforceKit
     using System.ComponentModel;
     using System.Windows.Forms;
     using TELTATRO.AppKit;
-    using SalesforceFileTransporter;
 
     /// <summary>
     /// Lets the user tick categories in each group's tree. Ticks are stored on the Category
@@ -33,7 +32,7 @@ namespace TELTATRO.SalesforceKit
 
         private TreeNode treeNode1;
 
-        public List<CategoryGroup> Groups { get; set; }
+        public List<SalesforceFileTransporter.CategoryGroup> Groups { get; set; }
 
         /// <summary>
         /// The text form is a comma-separated list of "root:category" pairs, built from
@@ -43,18 +42,18 @@ namespace TELTATRO.SalesforceKit
         {
             get
             {
-                List<Category> selected = new List<Category>();
+                List<SalesforceFileTransporter.Category> selected = new List<SalesforceFileTransporter.Category>();
 
-                Func<Category,List<Category>> topSelectedNodes = null;
+                Func<SalesforceFileTransporter.Category,List<SalesforceFileTransporter.Category>> topSelectedNodes = null;
 
                 // Stops at the first selected node on each path. A checked node implies its whole
                 // subtree, so only the topmost node is written. For example, a category "Phones"
                 // under root "Products" with all children ticked gives just "Products:Phones".
-                topSelectedNodes = (Category cat) =>
+                topSelectedNodes = (SalesforceFileTransporter.Category cat) =>
                 {
                     var category = cat;
 
-                    List<Category> nodes = new List<Category>();
+                    List<SalesforceFileTransporter.Category> nodes = new List<SalesforceFileTransporter.Category>();
 
                     if (category.Selected)
                     {
@@ -80,7 +79,7 @@ namespace TELTATRO.SalesforceKit
             }
             set
             {
-                void recursiveSelect(Category category)
+                void recursiveSelect(SalesforceFileTransporter.Category category)
                 {
                     category.Selected = true;
 
@@ -97,7 +96,7 @@ namespace TELTATRO.SalesforceKit
                 {
                     var groupAndCategory = str.Split(new string[] { ":" }, StringSplitOptions.RemoveEmptyEntries);
 
-                    Category category = Groups.FirstOrDefault(x => x.FullName == groupAndCategory[0])?.Categories?.FirstOrDefault(x => x.FullName == groupAndCategory[1]);
+                    SalesforceFileTransporter.Category category = Groups.FirstOrDefault(x => x.FullName == groupAndCategory[0])?.Categories?.FirstOrDefault(x => x.FullName == groupAndCategory[1]);
 
                     if (category != null)
                     {
@@ -142,7 +141,7 @@ namespace TELTATRO.SalesforceKit
             // Checked is already false here, so the BeforeCheck rule lets the children follow.
             mCategoryTree.AfterCheck += (object o, TreeViewEventArgs args) =>
             {
-                (args.Node.Tag as Category).Selected = args.Node.Checked;
+                (args.Node.Tag as SalesforceFileTransporter.Category).Selected = args.Node.Checked;
 
                 RecursiveCheck(args.Node.Nodes, args.Node.Checked);
             };
@@ -165,7 +164,7 @@ namespace TELTATRO.SalesforceKit
             // Binding happens only here, so Groups must be set before the dialog becomes visible.
             // Reassigning Groups later is not picked up.
             mGroupList.DataSource = Groups;
-            mGroupList.DisplayMember = nameof(CategoryGroup.Name);
+            mGroupList.DisplayMember = nameof(SalesforceFileTransporter.CategoryGroup.Name);
         }
 
         private void mGroupList_SelectedValueChanged(object sender, EventArgs e)
@@ -178,7 +177,7 @@ namespace TELTATRO.SalesforceKit
                 mCategoryTree.Nodes.Clear();
                 // The tree is rebuilt from the model each time, so check marks come from
                 // Category.Selected.
-                mCategoryTree.Nodes.Add((mGroupList.SelectedValue as CategoryGroup).Category.ToTreeNode());
+                mCategoryTree.Nodes.Add((mGroupList.SelectedValue as SalesforceFileTransporter.CategoryGroup).Category.ToTreeNode());
                 mCategoryTree.ExpandAll();
                 return;
             }
@@ -333,7 +332,7 @@ namespace TELTATRO.SalesforceKit
         /// <summary>
         /// Builds nodes recursively. Tag holds the Category that the AfterCheck handler casts back.
         /// </summary>
-        public static TreeNode ToTreeNode(this Category cat)
+        public static TreeNode ToTreeNode(this SalesforceFileTransporter.Category cat)
         {
             TreeNode treeNode = new TreeNode()
             {

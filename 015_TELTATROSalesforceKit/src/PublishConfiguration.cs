@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using TELTATRO.CoreKit;
+using PublishStatus = TELTATRO.SalesforceKit.SalesforceFileTransporter.PublishStatus;
 
 namespace TELTATRO.SalesforceKit;
 

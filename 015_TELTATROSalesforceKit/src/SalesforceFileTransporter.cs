@@ -16,7 +16,6 @@ using System.IO.Compression;
 using System.Web.Services.Protocols;
 using TELTATRO.AppKit;
 using TELTATRO.CatapultProjectKit;
-using TELTATRO.CatapultProjectKit.ObjectModel;
 using TELTATRO.CommonInterfacesKit;
 using TELTATRO.CoreKit;
 using TELTATRO.PublishingKit;
@@ -342,7 +341,7 @@ namespace TELTATRO.SalesforceKit
 
 			// With no category mapping, pruning is always on, so selections that differ from the
 			// defaults are removed.
-			PruneCategories = CategoryMappingType == CategoryMappingType.None || bool.Parse(settings["PruneCategories"]);
+			PruneCategories = CategoryMappingType == CategoryMappingType.Default || bool.Parse(settings["PruneCategories"]);
 
 			UrlGenerator = settings["UrlGenerator"];
 			UrlAffix = settings["UrlAffix"];
@@ -403,7 +402,7 @@ namespace TELTATRO.SalesforceKit
 			{
 				// This only reports the problem. Initialization goes on with the empty
 				// credentials.
-				new UserAssistent(Publisher.ExecContext.IConsole as Control).ReportException(S.Get(32, "User credentials are required to publish to salesforce."));
+				new UserAssistant { Owner = Publisher.ExecContext.IConsole as Control }.ReportException(S.Get(32, "User credentials are required to publish to salesforce."));
 			}
 			
 			var textFilter = new TransformFilter { Transform = new Url("resources:Salesforce/Transforms/SalesforceUpsertFilter.xslt").ToFileSystemPath() };
@@ -882,7 +881,7 @@ namespace TELTATRO.SalesforceKit
 
 				// With no mapping type, every article gets the default categories from settings.
 				// The default dictionary instance is shared, not copied.
-				if (CategoryMappingType == CategoryMappingType.None)
+				if (CategoryMappingType == CategoryMappingType.Default)
 				{
 					TocDefinedCategories[id] = DefaultCategories;
 					continue;

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using TELTATRO.CoreKit;
+using PublishStatus = TELTATRO.SalesforceKit.SalesforceFileTransporter.PublishStatus;
 
 namespace TELTATRO.SalesforceKit;
 

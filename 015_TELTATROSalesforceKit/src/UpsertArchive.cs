@@ -288,7 +288,7 @@ namespace TELTATRO.SalesforceKit
             // Keeps an anchor such as "#part" so it survives path resolution; a leading "#" alone
             // is not split off.
             string frag = rel.IndexOf("#") > 0 ? rel.Substring(rel.IndexOf("#")) : string.Empty;
-            if (IsValidPathName(rel))
+            if (IsValidPathName(rel) && !Path.IsPathRooted(rel))
             {
                 // Relative paths resolve against the folder of CurrentPath; strings with invalid
                 // path characters, such as full URLs, are returned unchanged.

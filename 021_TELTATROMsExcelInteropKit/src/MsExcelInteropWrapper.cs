@@ -55,8 +55,7 @@ namespace TELTATRO.MsExcelInteropKit
                         // Created by CLSID through late binding so the installed application of
                         // any version is used.
                         mApplication =
-                            (Application)Activator.CreateInstance(
-                                Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                            new Application(); // the CoClass of Excel.Application (CLSID 00024500-0000-0000-C000-000000000046)
                         References.Add(mApplication);
                     }
 
@@ -76,7 +75,7 @@ namespace TELTATRO.MsExcelInteropKit
                     // FinalReleaseComObject drops all reference counts at once; an object added
                     // twice is simply released again with no effect, but any use of a listed
                     // object after Dispose throws.
-                    Marshal.FinalReleaseComObject(reference);
+                    if (Marshal.IsComObject(reference)) Marshal.FinalReleaseComObject(reference);
                 }
             }
 
@@ -180,7 +179,7 @@ namespace TELTATRO.MsExcelInteropKit
                                             Name = $"{ws.Name}_{shape.Name}",
                                             ShapeName = shape.Name,
                                             Sheet = ws.Name,
-                                            ExportType = MsExcelShapeStorageTypes.WordMl,
+                                            ExportType = MsExcelShapeStorageTypes.MathML,
                                             Data = Encoding.UTF8.GetBytes(clipData)
                                         });
                                     }

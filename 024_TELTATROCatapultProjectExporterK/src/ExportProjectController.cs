@@ -1,3 +1,5 @@
+using UserAssistent = TELTATRO.AppKit.IUserAssistant;  // the static entry points name the user assistant by this spelling
+using Application = TELTATRO.AppKit.Application;  // System.Windows.Forms has an Application too
 using TELTATRO.AppKit;
 using TELTATRO.CatapultProjectExporterKit.Extensions;
 using TELTATRO.CatapultProjectKit;

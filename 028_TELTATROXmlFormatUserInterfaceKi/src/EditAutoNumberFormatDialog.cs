@@ -11,6 +11,7 @@ using TELTATRO.CoreKit;
 using TELTATRO.CssKit;
 using TELTATRO.XmlKit;
 using TELTATRO.XmlFormatKit;
+using S = TELTATRO.XmlFormatUserInterfaceKit.LocalStrings;  // 028's string class is LocalStrings
 
 
 namespace TELTATRO.XmlFormatUserInterfaceKit
@@ -452,7 +453,7 @@ namespace TELTATRO.XmlFormatUserInterfaceKit
 			this.mOffset.RotateImageOnChecked = false;
 			this.mOffset.Size = new System.Drawing.Size(148, 21);
 			this.mOffset.TabIndex = 12;
-			this.mOffset.TextAlignment = TELTATRO.AppKit.TextAlignment.MiddleLeft;
+			this.mOffset.TextAlignment = System.Drawing.ContentAlignment.MiddleLeft;
 			this.mOffset.TextImageRelation = System.Windows.Forms.TextImageRelation.TextBeforeImage;
 			this.mOffset.UseAltHotState = false;
 			this.mOffset.Value = null;

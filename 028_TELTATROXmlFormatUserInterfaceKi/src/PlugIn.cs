@@ -104,8 +104,8 @@ namespace TELTATRO.XmlFormatUserInterfaceKit {
         public override void InitLocalizedStrings()
         {
             base.InitLocalizedStrings();
-            mCancel.Text = SharedStrings.DialogCancel;
-            mOK.Text = SharedStrings.DialogOK;
+            mCancel.Text = AppKit.SharedStrings.DialogCancel;
+            mOK.Text = AppKit.SharedStrings.DialogOK;
             Text = LocalStrings.Get(37, "Variables");
         }
 

@@ -10,7 +10,9 @@ using System.Xml;
 using TELTATRO.AppKit;
 using TELTATRO.ControlsKit;
 using TELTATRO.CoreKit;
+using TELTATRO.CssKit;  // Value and Unit (NormalizeBagValue)
 using TELTATRO.XmlKit;
+using S = TELTATRO.XmlFormatUserInterfaceKit.LocalStrings;  // 028's string class is LocalStrings
 
 
 namespace TELTATRO.XmlFormatUserInterfaceKit
@@ -156,8 +158,8 @@ namespace TELTATRO.XmlFormatUserInterfaceKit
 		{
 			base.InitLocalizedStrings();
 
-			mCancel.Text = SharedStrings.DialogCancel;
-			mOK.Text = SharedStrings.DialogOK;
+			mCancel.Text = AppKit.SharedStrings.DialogCancel;
+			mOK.Text = AppKit.SharedStrings.DialogOK;
 			mReset.Text = S.Get(76, "Restore Defaults...");
 			mEdit.Text = S.Get(61, "Edit Set");
 			Text = S.Get(37, "Variables");

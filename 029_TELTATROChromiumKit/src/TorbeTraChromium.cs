@@ -21,6 +21,7 @@ using CefSharp.Handler;
 using CefSharp.Wpf;
 using Cookie = System.Net.Cookie;
 using DownloadHandler = TELTATRO.ChromiumKit.ResourceHandlers.DownloadHandler;
+using IWebBrowser = TELTATRO.AppKit.WebBrowser.IWebBrowser;
 
 namespace TELTATRO.ChromiumKit
 {

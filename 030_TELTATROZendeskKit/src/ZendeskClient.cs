@@ -37,7 +37,7 @@ namespace TELTATRO.ZendeskKit
         {
             get
             {
-                if (ResponseContentHeaders.TryGetValue("Respond-After", out var vals) && vals.Length > 0 && int.TryParse(vals[0], out int seconds))
+                if (ResponseHeaders.TryGetValue("Respond-After", out var vals) && vals.Length > 0 && int.TryParse(vals[0], out int seconds))
                 {
                     if (seconds >= 0 && seconds <= 120)
                         return seconds;
@@ -77,7 +77,7 @@ namespace TELTATRO.ZendeskKit
         /// </summary>
         internal async Task InitializeAsync(string refreshToken, Action<string, string> saveTokensAction)
         {
-            var t = this["/oauth/tokens"][Requests.Post];
+            var t = this["/oauth/tokens"][Requests.POST];
 
             TokenRequest v = new()
             {
@@ -102,7 +102,7 @@ namespace TELTATRO.ZendeskKit
         /// </summary>
         internal async Task InitializeWithClientCredentialsAsync(string clientId, string clientSecret)
         {
-            var t = this["/oauth/tokens"][Requests.Post];
+            var t = this["/oauth/tokens"][Requests.POST];
 
             TokenRequest v = new()
             {
@@ -319,7 +319,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id);
             return await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Get];
+                var t = this[ep][Requests.GET];
                 return await t.InvokeAsync<UploadResult>();
             });
         }
@@ -352,7 +352,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id, locale, ae);
             return await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Post];
+                var t = this[ep][Requests.POST];
 
                 var v = await t.InvokeAsync<ArticleEnvelope, ArticleEnvelope>(ae);
                 return v.Article;
@@ -365,7 +365,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id, sid);
             await RetryAsync(async () =>
             {
-               var t = this[ep][Requests.Put];
+               var t = this[ep][Requests.PUT];
                // Draft follows Publish, so moving an article while Publish is false also sets it
                // back to draft.
                var a = new Article() { Id = id, SectionId = sid, Draft = !Publish };
@@ -381,7 +381,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id, position);
             await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Put];
+                var t = this[ep][Requests.PUT];
 
                 var a = new Article() { Id = id, Position = position, Draft = !Publish };
 
@@ -397,7 +397,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id, sid, usid, pgid, pos);
             await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Put];
+                var t = this[ep][Requests.PUT];
 
                 // This overload sends no Draft value, unlike the two-argument one, so the
                 // article's draft state is left as the server has it.
@@ -415,7 +415,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id, sid, usid, pgid);
             await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Put];
+                var t = this[ep][Requests.PUT];
 
                 var a = new Article() { Id = id, SectionId = sid, UserSegmentId = usid, PermissionGroupId = pgid };
 
@@ -432,7 +432,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id);
             await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Delete];
+                var t = this[ep][Requests.DELETE];
 
                 await t.InvokeAsync();
             });
@@ -446,7 +446,7 @@ namespace TELTATRO.ZendeskKit
         public async Task<Article> GetArticleAsync(ulong id)
         {
             var ep = GetEndpoint(id);
-            var t = this[ep][Requests.Get];
+            var t = this[ep][Requests.GET];
 
             return (await t.InvokeAsync<ArticleEnvelope>())?.Article;
         }
@@ -507,7 +507,7 @@ namespace TELTATRO.ZendeskKit
 
             return RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Post];
+                var t = this[ep][Requests.POST];
 
                 var v = await t.InvokeAsync<AttachmentEnvelope>(item, parameters);
                 return v.Attachment;
@@ -534,7 +534,7 @@ namespace TELTATRO.ZendeskKit
             var ep = $"/api/v2/help_center/{locale}/articles/{articleId}/labels";
             return RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Post];
+                var t = this[ep][Requests.POST];
                 var le = new LabelEnvelope { Label = new Label { Name = label } };
                 return (await t.InvokeAsync<LabelEnvelope, LabelEnvelope>(le)).Label;
             });
@@ -553,7 +553,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id, atids);
             await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Post];
+                var t = this[ep][Requests.POST];
 
                 var a = new BulkAttachments { AttachmentIds = atids };
 
@@ -566,7 +566,7 @@ namespace TELTATRO.ZendeskKit
             var ep = $"/api/v2/help_center/sections/{id}.json";
             return RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Get];
+                var t = this[ep][Requests.GET];
                 var se = await t.InvokeAsync<SectionsEnvelope>();
                 return se.Section;
             });
@@ -605,7 +605,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id, name, description, position);
             return await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Post];
+                var t = this[ep][Requests.POST];
 
                 // With position -1 the section goes after the existing ones: three sections
                 // already in the category give position 3. The count is taken inside the retry, so
@@ -624,7 +624,7 @@ namespace TELTATRO.ZendeskKit
         public async Task<Section> AddSectionToSectionAsync(ulong id, ulong sid, string name, string description, int position = -1)
         {
             var ep = GetEndpoint(id, sid, name, description, position);
-            var t = this[ep][Requests.Post];
+            var t = this[ep][Requests.POST];
 
             var sections = await GetSectionsAsync(Locale?.Name?.ToLower(), id);
             var pos = position == -1 ? sections.Count : position;
@@ -638,7 +638,7 @@ namespace TELTATRO.ZendeskKit
         public async Task UpdateSectionAsync(ulong id, string name, string description, ulong? pid = null)
         {
             var ep = GetEndpoint(id, name, description, pid);
-            var t = this[ep][Requests.Put];
+            var t = this[ep][Requests.PUT];
 
             var se = new SectionsEnvelope() { Section = new Section() { Id = id, ParentSectionId = pid, Name = name, Description = description } };
 
@@ -652,7 +652,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id);
             await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Delete];
+                var t = this[ep][Requests.DELETE];
 
                 await t.InvokeAsync();
             });
@@ -669,7 +669,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(section_id, title, description, locale);
             var v = await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Post];
+                var t = this[ep][Requests.POST];
                 var te = new TranslationEnvelope() { Translation = new Translation() {  Locale = locale, Title = title, Body = description } };
 
                 return await t.InvokeAsync<TranslationEnvelope, TranslationEnvelope>(te);
@@ -689,7 +689,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(section_id, title, description, locale);
             var v = await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Put];
+                var t = this[ep][Requests.PUT];
                 var te = new TranslationEnvelope() { Translation = new Translation() { Title = title, Body = description } };
 
                 return await t.InvokeAsync<TranslationEnvelope, TranslationEnvelope>(te);
@@ -729,7 +729,7 @@ namespace TELTATRO.ZendeskKit
             var ep = $"/api/v2/help_center/categories/{id}.json";
             return RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Get];
+                var t = this[ep][Requests.GET];
                 var ce = await t.InvokeAsync<CategoryEnvelope>();
                 return ce.Category;
             });
@@ -744,7 +744,7 @@ namespace TELTATRO.ZendeskKit
 
             return RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Post];
+                var t = this[ep][Requests.POST];
                 var ret = await t.InvokeAsync<CategoryEnvelope, CategoryEnvelope>(data);
                 return ret.Category;
             });
@@ -757,7 +757,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id, name, description);
             await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Put];
+                var t = this[ep][Requests.PUT];
 
                 var data = new CategoryEnvelope() { Category = new Category { Id = id, Name = name, Description = description } };
 
@@ -772,7 +772,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id);
             await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Delete];
+                var t = this[ep][Requests.DELETE];
 
                 await t.InvokeAsync();
             });
@@ -790,7 +790,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(category_id, title, description, locale);
             var v = await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Post];
+                var t = this[ep][Requests.POST];
                 var te = new TranslationEnvelope() { Translation = new Translation() { Locale = locale, Title = title, Body = description } };
 
                 return await t.InvokeAsync<TranslationEnvelope, TranslationEnvelope>(te);
@@ -809,7 +809,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(category_id, title, description, locale);
             var v = await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Put];
+                var t = this[ep][Requests.PUT];
                 var te = new TranslationEnvelope() { Translation = new Translation() { Title = title, Body = description } };
 
                 return await t.InvokeAsync<TranslationEnvelope, TranslationEnvelope>(te);
@@ -831,7 +831,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(article_id, title, locale);
             return await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Post];
+                var t = this[ep][Requests.POST];
                 var te = new TranslationEnvelope() { Translation = new Translation() { Locale = CultureInfoCache.Shared.GetCultureInfo(locale), Title = title, Draft = true } };
 
                 var v = await t.InvokeAsync<TranslationEnvelope, TranslationEnvelope>(te);
@@ -849,7 +849,7 @@ namespace TELTATRO.ZendeskKit
 
             return RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Put];
+                var t = this[ep][Requests.PUT];
                 // Draft follows Publish, so with Publish false an updated translation is saved as
                 // a draft.
                 var te = new TranslationEnvelope() { Translation = new Translation() { Title = title, Body = content, Draft = !Publish } };
@@ -872,7 +872,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id);
             await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Delete];
+                var t = this[ep][Requests.DELETE];
 
                 await t.InvokeAsync();
             });
@@ -885,7 +885,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint(id);
             return await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Get];
+                var t = this[ep][Requests.GET];
 
                 var uses = await t.InvokeAsync<UserSegmentEnvelope>();
                 return uses.UserSegment;
@@ -911,7 +911,7 @@ namespace TELTATRO.ZendeskKit
             var ep = GetEndpoint();
             return await RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Get];
+                var t = this[ep][Requests.GET];
 
                 var perms = await t.InvokeAsync<PermssionGroupsEnvelope>();
                 return perms.PermissionGroups;
@@ -924,7 +924,7 @@ namespace TELTATRO.ZendeskKit
             var ep = $"/api/v2/guide/permission_groups/{id}.json";
             return RetryAsync(async () =>
             {
-                var t = this[ep][Requests.Get];
+                var t = this[ep][Requests.GET];
 
                 var perms = await t.InvokeAsync<PermssionGroupsEnvelope>();
                 return perms.PermissionGroup;
@@ -936,7 +936,7 @@ namespace TELTATRO.ZendeskKit
         {
             var ep = GetEndpoint();
 
-            var t = this[ep][Requests.Get];
+            var t = this[ep][Requests.GET];
 
             // ConfigureAwait(false) lets the rest of this method run off the caller's
             // synchronization context. No other method here does this.
@@ -956,7 +956,7 @@ namespace TELTATRO.ZendeskKit
 
             async Task PageAsync()
             {
-                var d = await this[ep][Requests.Get].InvokeAsync<V>();
+                var d = await this[ep][Requests.GET].InvokeAsync<V>();
 
                 // Envelopes that are not a PageListBase<T> for this T are treated as a single
                 // page. Their content is not added to the result, and the loop ends after one

@@ -14,6 +14,7 @@ using TELTATRO.CoreKit;
 using TELTATRO.PublishingKit;
 using TELTATRO.XmlConditionsKit;
 using TELTATRO.XmlKit;
+using Value = TELTATRO.CssKit.Value;  // the framework's value conversions
 
 namespace TELTATRO.ZendeskKit
 {
@@ -2448,7 +2449,7 @@ namespace TELTATRO.ZendeskKit
         sourceLocaleFolder = SourceFolder;
       }
 
-      sourceLocaleFolder = sourceLocaleFolder.AddFolder("Resources");
+      sourceLocaleFolder = new Url(sourceLocaleFolder.AddFolder("Resources"));
       var resources = FileSystem.Shared.CollectFiles(sourceLocaleFolder, "*.js", FileTreeOperation.Recursive, HiddenAttributeOperation.None);
       // Without the runtime script, nothing is added to the theme.
       if (resources.Where(u => u.GetFileNameAndExtension() == "TorbeTraAll.js").Count() == 0)

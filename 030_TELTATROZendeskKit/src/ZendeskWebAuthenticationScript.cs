@@ -32,7 +32,7 @@ namespace TELTATRO.ZendeskKit
 				// Only headers are awaited; after redirects RequestUri holds the final host, so a
 				// redirected site name resolves to its real domain.
 				using var response = await httpClient.GetAsync(uri, HttpCompletionOption.ResponseHeadersRead, cts.Token);
-				host = response.RequestMessage.RequestUri.Host;
+				host = response.RequestMessage.RequestUri.Authority;
 			}
 			catch (Exception)
 			{

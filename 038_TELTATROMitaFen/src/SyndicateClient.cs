@@ -143,7 +143,7 @@ namespace TELTATRO.MitaFen
 
         public async Task<AuthResponse> PostCreateSessionSimpleAsync(string username, string password)
         {
-            AuthResponse response = await this["/api/v3/authenticate"][Requests.Post].
+            AuthResponse response = await this["/api/v3/authenticate"][Requests.POST].
                 InvokeAsync<AuthResponse, SimpleAuth>
                     (
                       new SimpleAuth
@@ -171,14 +171,14 @@ namespace TELTATRO.MitaFen
                 ["client_secret"] = clientSecret
             };
 
-            return this["/api/v1/oauth2/token"][Requests.Post].
+            return this["/api/v1/oauth2/token"][Requests.POST].
                 InvokeAsync<
                     TELTATRO.MitaFen.Models.OAuthResponse
                 >
                     (new System.Net.Http.FormUrlEncodedContent(k));
         }
 
-        public Task<UploadResult> PostUploadFileAsync(IUrl file) => this["/api/v3/upload/toFiles"][Requests.Post].InvokeAsync<UploadResult>(file, null);
+        public Task<UploadResult> PostUploadFileAsync(IUrl file) => this["/api/v3/upload/toFiles"][Requests.POST].InvokeAsync<UploadResult>(file, null);
 
         public Task<UploadResult> PostUploadFileToFolderAsync(IUrl file, string folderId, string json)
         {
@@ -188,7 +188,7 @@ namespace TELTATRO.MitaFen
             if (json != null)
                 k["metadata"] = json;
 
-            return this["/api/v3/upload/toFolder/" + folderId + "?coobs=set&async=true"][Requests.Post].InvokeAsync<UploadResult>(file, k);
+            return this["/api/v3/upload/toFolder/" + folderId + "?coobs=set&async=true"][Requests.POST].InvokeAsync<UploadResult>(file, k);
         }
 
 
@@ -198,9 +198,9 @@ namespace TELTATRO.MitaFen
             if (json != null)
                 k["metadata"] = json;
 
-            return this[string.Format("/api/v3/upload/toDocument/{0}?coobs=set&async=true", documentId)][Requests.Post].InvokeAsync<UploadResult>(file, k);
+            return this[string.Format("/api/v3/upload/toDocument/{0}?coobs=set&async=true", documentId)][Requests.POST].InvokeAsync<UploadResult>(file, k);
         }
 
-        public Task<DocumentVersion> PutUpdateVersionAsync(int versionId, DocumentDetails details) => this[string.Format("/api/v3/documentVersions/{0}", versionId)][Requests.Put].InvokeAsync<DocumentVersion, DocumentDetails>(details);
+        public Task<DocumentVersion> PutUpdateVersionAsync(int versionId, DocumentDetails details) => this[string.Format("/api/v3/documentVersions/{0}", versionId)][Requests.PUT].InvokeAsync<DocumentVersion, DocumentDetails>(details);
     }
 }

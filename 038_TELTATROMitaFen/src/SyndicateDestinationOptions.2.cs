@@ -42,7 +42,7 @@ public class SyndicateWebAuthenticationScript : WpfKit.WebAuthenticationControlS
             
             // Only scheme and host are kept, so any path or port on the authorization URI is
             // dropped for the config request.
-            Url url = new Url($"{uri.Scheme}://{uri.DnsSafeHost}");
+            Url url = new Url($"{uri.Scheme}://{uri.Authority}");
             using (SyndicateClient client = new()
             {
                 Root = url,
@@ -244,7 +244,7 @@ public class SyndicateDestinationProvider : DestinationProvider
                 {
                     // Stored under the host the user finally authenticated against, which may
                     // differ from the starting host if the domain was changed in the page.
-                    safe.AddCredential(dialog.AuthorizationUri.Uri.Host, directory, aea.Token.Scope, aea.Token.AccessToken);
+                    safe.AddCredential(dialog.AuthorizationUri.Uri.Authority, directory, aea.Token.Scope, aea.Token.AccessToken);
                     safe.Save();
                     isAuthenticated = true;
                 }
@@ -259,7 +259,7 @@ public class SyndicateDestinationProvider : DestinationProvider
             // isAuthenticated is set only by the Authenticated handler with a non-null token.
             if (isAuthenticated)
             {
-                this.Options.ClickUrl = $"{dialog.AuthorizationUri.Uri.Scheme}://{dialog.AuthorizationUri.Uri.Host}";
+                this.Options.ClickUrl = $"{dialog.AuthorizationUri.Uri.Scheme}://{dialog.AuthorizationUri.Uri.Authority}";
             }
             return isAuthenticated;
         }

@@ -13,7 +13,6 @@ using TELTATRO.PublishingKit;
 using TELTATRO.ReplicatedFileSystemKit;
 using TELTATRO.XmlKit;
 using Newtonsoft.Json;
-using TargetProject = TELTATRO.CommonInterfacesKit.TargetProject;
 
 namespace TELTATRO.MitaFen
 {
@@ -409,7 +408,7 @@ namespace TELTATRO.MitaFen
         protected async Task<Document> FindDocumentAsync(Folder folder, string name)
         {
             // Ordered by descending id, so among documents with the same name the newest one wins.
-            List<Document> documents = await Client.GetFolderDocumentsAsync(folder.Id.ToString(), filter: name, limit: 999, orderBy: "id", orderByDirection: "desc");
+            List<Document> documents = await Client.GetFolderDocumentsAsync(folder.Id.ToString(), filterText: name, max: 999, orderBy: "id", orderDirection: "desc");
 
             foreach (Document doc in documents)
             {

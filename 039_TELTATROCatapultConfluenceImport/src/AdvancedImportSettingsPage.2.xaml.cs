@@ -57,7 +57,7 @@ namespace TELTATRO.CatapultConfluenceImportUserInterfaceKit
             if (this.Importer != null)
             {
                 // The folder the user picks is stored relative to the project content folder.
-                this.Importer.ImportDocument.ResourceFolder = this.Importer.ToRelativeProjectContentFolder(new Url(this.Importer.RunBrowseContentFolderCommand(this.GetWin32Window(), this.Importer.CurrentProjectContentRootFolder, this.Importer.ImportDocument.ImportFolder), UrlParseOptions.PreserveFragment, UriKind.RelativeOrAbsolute));
+                this.Importer.ImportDocument.ResourceFolder = this.Importer.ToRelativeProjectContentFolder(new Url(this.Importer.RunBrowseContentFolderCommand(this.GetWin32Window(), this.Importer.CurrentProjectContentRootFolder, this.Importer.ImportDocument.ImportFolder), UrlParseOptions.PreserveFragment, UriKind.RelativeOrAbsolute)).ToFileSystemPath();
             }
 
             return true;

@@ -29,11 +29,11 @@ namespace TELTATRO.CatapultConfluenceImportUserInterfaceKit
         {
             // The importer must exist before the pages, which read it through this wizard.
             this.Importer = new ConfluenceImporterViewModel(this, importFile, propertyBag, openedFromEditor, isNewProject, isInNewProjectWizard);
-            this.Wizard.Pages.Add(new GeneralImportSettingsPageViewModel(this, PageType.InputPage, "General", S.Get(3, "General")));
+            this.Wizard.Pages.Add(new GeneralImportSettingsPageViewModel(this, PageType.Required, "General", S.Get(3, "General")));
             // The name "WorkspaceSelection" is used to jump to this page after a successful login,
             // so both must match.
-            this.Wizard.Pages.Add(new ConfluenceSelectContentPageViewModel(this, PageType.InputPage, "WorkspaceSelection", S.Get(4, "Workspace Selection")));
-            this.Wizard.Pages.Add(new AdvancedImportSettingsPageViewModel(this, PageType.OptionsPage, "AdvancedOptions", S.Get(5, "Advanced Options")));
+            this.Wizard.Pages.Add(new ConfluenceSelectContentPageViewModel(this, PageType.Required, "WorkspaceSelection", S.Get(4, "Workspace Selection")));
+            this.Wizard.Pages.Add(new AdvancedImportSettingsPageViewModel(this, PageType.Optional, "AdvancedOptions", S.Get(5, "Advanced Options")));
         }
     }
 }

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
+using TELTATRO.AppKit;
 using TELTATRO.CatapultConfluenceImportKit;
 using TELTATRO.CatapultConfluenceImportKit.Models;
 using TELTATRO.CatapultImportWpfKit;
@@ -23,7 +24,7 @@ namespace TELTATRO.CatapultConfluenceImportUserInterfaceKit
     [SuppressMessage("ReSharper", "MemberCanBePrivate.Global")]
     public class ConfluenceImporterViewModel : ImporterViewModel
     {
-        public override DocumentType DocumentType => DocumentType.Serimate;
+        public override DocumentType DocumentType => DocumentType.Confluence;
 
         /// <summary>
         /// Null when the import file is not a Confluence import file; the constructor dereferences
@@ -302,24 +303,24 @@ namespace TELTATRO.CatapultConfluenceImportUserInterfaceKit
         /// </summary>
         public bool ImportToProjectResourcesFolder
         {
-            get => this.ImportDocument.ImportResourcesLocation != ImportResourcesLocation.ImportToSpecificFolder.ToString();
+            get => this.ImportDocument.ImportResourcesLocation != ImportResourcesLocation.SpecifiedFolder.ToString();
             set
             {
                 if (value)
                 {
-                    this.ImportDocument.ImportResourcesLocation = ImportResourcesLocation.ImportToProjectResourcesFolder.ToString();
+                    this.ImportDocument.ImportResourcesLocation = ImportResourcesLocation.ProjectResourcesLocation.ToString();
                 }
             }
         }
 
         public bool ImportToSpecificResourcesFolder
         {
-            get => this.ImportDocument.ImportResourcesLocation == ImportResourcesLocation.ImportToSpecificFolder.ToString();
+            get => this.ImportDocument.ImportResourcesLocation == ImportResourcesLocation.SpecifiedFolder.ToString();
             set
             {
                 if (value)
                 {
-                    this.ImportDocument.ImportResourcesLocation = ImportResourcesLocation.ImportToSpecificFolder.ToString();
+                    this.ImportDocument.ImportResourcesLocation = ImportResourcesLocation.SpecifiedFolder.ToString();
                 }
             }
         }
@@ -332,7 +333,7 @@ namespace TELTATRO.CatapultConfluenceImportUserInterfaceKit
         {
             // Passes the workspace's display label on to the import, falling back to its key when
             // it is not in the list.
-            this.PropertyBag["SelectedSpace"] = this.Spaces.FirstOrDefault(item => item.Value.ToString() == this.ImportDocument.SelectedSpace)?.Label ?? this.ImportDocument.SelectedSpace;
+            this.PropertyBag["SelectedSpace"] = this.Spaces.FirstOrDefault(item => item.Value.ToString() == this.ImportDocument.SelectedSpace)?.Text ?? this.ImportDocument.SelectedSpace;
             return base.DoImportAsync();
         }
 

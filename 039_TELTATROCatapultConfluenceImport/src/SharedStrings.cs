@@ -1,4 +1,3 @@
-using S = TELTATRO.CoreKit.ResourcesKit.Resources;
 
 namespace TELTATRO.CatapultConfluenceImportUserInterfaceKit
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TELTATRO.FileBrowserKit;
+using TELTATRO.AppKit;
 using TELTATRO.CatapultImportUserInterfaceKit;
 using System.Windows.Forms;
 using TELTATRO.CommonInterfacesKit;
@@ -52,7 +53,7 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
                 // Without the Excel wrapper, the workbook node has no worksheet children.
                 if (msExcelWrapper != null)
                 {
-                    string[] wsNames = msExcelWrapper.GetWorksheetNames(el);
+                    List<string> wsNames = msExcelWrapper.GetWorksheetNames(el);
 
                     foreach (string wsName in wsNames)
                     {

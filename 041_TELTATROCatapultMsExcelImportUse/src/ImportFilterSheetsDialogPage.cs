@@ -320,7 +320,7 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
 				Browser.Open(new RfsNativeFileSystem(this.Root), this.Root, false);
 				AugmentFilesOfConcern();
 				UpdateFilesOfConcern();
-				SetControl(Browser, this.RootDialog.PropertyBag.TryGetProperty(new TELTATRO.CoreKit.PropertyPath("attribute", "ExclusionFilters")));
+				SetControl1(Browser, this.RootDialog.PropertyBag.TryGetProperty(new TELTATRO.CoreKit.PropertyPath("attribute", "ExclusionFilters")));
 			}
 
 			if (mInitEvent)
@@ -399,7 +399,7 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
 				{
 					if (mSemaphore.WaitOne())
 					{
-						if (this.PropertiesDialog != null && this.RunOperation(Browser, GetControl(Browser)))
+						if (this.PropertiesDialog != null && this.RunOperation(Browser, GetControl1(Browser)))
 						{
 							this.OnMainUpdateUI(this);
 						}

@@ -93,8 +93,8 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
             this.PropertyBag["attribute_PersistFirstRowAsHeader"] = ImportDocument.PersistFirstRowAsHeader;
             this.PropertyBag["attribute_LimitRows"] = ImportDocument.LimitRows;
             this.PropertyBag["attribute_LimitRowsCount"] = ImportDocument.LimitRowsCount;
-            this.PropertyBag["attribute_SaveChartAs"] = ImportDocument.SaveChartsAs;
-            this.PropertyBag["attribute_SaveChartAsType"] = ImportDocument.SaveChartsAsType;
+            this.PropertyBag["attribute_SaveChartsAs"] = ImportDocument.SaveChartsAs;
+            this.PropertyBag["attribute_SaveChartsAsType"] = ImportDocument.SaveChartsAsType;
             this.PropertyBag["attribute_ConvertEquations"] = ImportDocument.ConvertEquations;
             this.PropertyBag["attribute_Stylesheet"] = ImportDocument.Stylesheet;
             this.PropertyBag["attribute_PreserveSourceStyles"] = ImportDocument.PreserveSourceStyles;

@@ -193,7 +193,7 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
                         }
                         if (convertSourceUrl.HasExtensionIn("xlsx;xls;csv"))
                         {
-                            UrlFolder destFolder = convertSourceUrl.ToFolder();
+                            IUrl destFolder = convertSourceUrl.ToFolder();
                             // The converted file takes the source name with its extension changed
                             // to "xml" in the same folder. For example, Book1.xlsx becomes
                             // Book1.xml. Tag keeps the file it was converted from.

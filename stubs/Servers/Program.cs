@@ -18,6 +18,12 @@ namespace Stubs.Servers
             {
                 "elasticsearch" => Elasticsearch.Map,
                 "servicenow" => ServiceNow.Map,
+                "productexception" => ProductException.Map,
+                "buildnotifications" => BuildNotifications.Map,
+                "zendesk" => Zendesk.Map,
+                "salesforce" => Salesforce.Map,
+                "confluence" => Confluence.Map,
+                "syndicate" => Syndicate.Map,
                 _ => null
             };
 

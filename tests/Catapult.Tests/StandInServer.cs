@@ -9,7 +9,8 @@ namespace Catapult.Tests
     /// <summary>
     /// One stand-in server of stubs/Servers (its built Stubs.Servers.dll), started on a free port
     /// of 127.0.0.1 with the given arguments and stopped on Dispose. Host is how clients address
-    /// it: "localhost:PORT" (the stand-ins' certificate is for localhost).
+    /// it: "localhost:PORT" (the stand-ins' certificate is for localhost). Arguments
+    /// "--urls http://127.0.0.1:0" start a plain HTTP stand-in instead.
     /// </summary>
     public sealed class StandInServer : IDisposable
     {
@@ -27,7 +28,7 @@ namespace Catapult.Tests
             _process = Process.Start(start);
             _process.ErrorDataReceived += (o, e) => { };
             _process.BeginErrorReadLine();
-            var listening = new Regex(@"Now listening on: https://127\.0\.0\.1:(\d+)");
+            var listening = new Regex(@"Now listening on: https?://127\.0\.0\.1:(\d+)");
             var read = Task.Run(() =>
             {
                 string line;

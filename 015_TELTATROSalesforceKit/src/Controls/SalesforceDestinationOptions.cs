@@ -6,7 +6,6 @@ using System.Net;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using TELTATRO.AppKit;
-using TELTATRO.AppKit.UserAssistent;
 using TELTATRO.CommonInterfacesKit;
 using TELTATRO.CoreKit;
 using TELTATRO.PublishingKit;
@@ -526,9 +525,6 @@ namespace TELTATRO.SalesforceKit.Controls
         return await TryTransporterMethodAsync(Transporter,
         async trans =>
         {
-          if (string.IsNullOrEmpty(Dialog.GetControlString(mAssetLibraries)))
-            return null;
-
           return (await trans.GetLibrariesAsync()).Select(x => new DialogItem(x.Id, x.Name)).ToList();
         },
         S.Get(96, "Load libraries failed."));

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TELTATRO.CloudApiKit.Models;
 using TELTATRO.CoreKit;
-using TELTATRO.CoreKit.FilePathKit;
 
 namespace TELTATRO.CloudApiKit.Helpers
 {

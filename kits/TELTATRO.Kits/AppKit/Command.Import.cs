@@ -52,7 +52,7 @@ namespace TELTATRO.AppKit
     /// Finds where a command goes next: the responder a control's parents (or its owner form)
     /// make, and the editor that holds a control.
     /// </summary>
-    public static class CommandRouter
+    public static partial class CommandRouter
     {
         /// <summary>
         /// The nearest parent of the element that is a responder, or null. Windows Forms controls

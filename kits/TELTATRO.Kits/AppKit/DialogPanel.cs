@@ -8,7 +8,7 @@ namespace TELTATRO.AppKit
     /// A part of a dialog's content with its own initialisation and validation; the dialog it is
     /// placed in calls OnDialogInit on load and OnValidateInput when its input is accepted.
     /// </summary>
-    public class DialogPanel : UserControl
+    public partial class DialogPanel : UserControl
     {
         private Dialog _dialog;
 
@@ -29,6 +29,7 @@ namespace TELTATRO.AppKit
         {
             _dialog = dialog;
             OnDialogInit(e);
+            HookControls();
         }
 
         internal void ValidatePanel(CancelEventArgs e)

@@ -5,7 +5,7 @@ namespace TELTATRO.AppKit
     /// <summary>
     /// The path of a dialog property; a control named "sync_" + path shows that property.
     /// </summary>
-    public class DialogPropertyPath : PropertyPath
+    public partial class DialogPropertyPath : PropertyPath
     {
         public const string SyncPrefix = "sync_";
 

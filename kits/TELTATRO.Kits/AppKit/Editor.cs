@@ -31,7 +31,7 @@ namespace TELTATRO.AppKit
     /// An editor of the program: a document it shows (SourceUrl) or, for the primary editor, the
     /// current project and what it opened.
     /// </summary>
-    public class Editor
+    public partial class Editor
     {
         /// <summary>
         /// Above zero while a job changes many files, so that the editor does not follow each
@@ -98,7 +98,7 @@ namespace TELTATRO.AppKit
     /// <summary>
     /// The window that holds the open documents, an editor each.
     /// </summary>
-    public class MdiEditor : Editor
+    public partial class MdiEditor : Editor
     {
         public List<Editor> Editors { get; } = new List<Editor>();
 

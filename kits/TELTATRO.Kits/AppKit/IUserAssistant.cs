@@ -5,7 +5,7 @@ namespace TELTATRO.AppKit
     /// <summary>
     /// How the program tells the user about errors and asks for attention.
     /// </summary>
-    public interface IUserAssistant
+    public partial interface IUserAssistant
     {
         void ReportException(string message, string title = null);
 
@@ -16,7 +16,7 @@ namespace TELTATRO.AppKit
     /// The user assistant of a desktop program: message boxes. Shared is the one dialogs use
     /// when none is given to them; a program without windows replaces it.
     /// </summary>
-    public class UserAssistant : IUserAssistant
+    public partial class UserAssistant : IUserAssistant
     {
         public static IUserAssistant Shared { get; set; } = new UserAssistant();
 

@@ -8,7 +8,7 @@ namespace TELTATRO.AppKit
     /// Shows progress while its BackgroundJob runs on another thread, and closes with OK when the
     /// job is done (Abort when it threw; the exception is kept in Error).
     /// </summary>
-    public class ThreadProgressDialog : Dialog
+    public partial class ThreadProgressDialog : Dialog
     {
         private readonly ProgressBar _progress = new ProgressBar { Dock = DockStyle.Top, Style = ProgressBarStyle.Marquee };
 

@@ -10,7 +10,7 @@ namespace TELTATRO.AppKit
     /// FormEncodedQuery sends every field that is set.
     /// </summary>
     [DataContract]
-    public class TokenRequest
+    public partial class TokenRequest
     {
         [DataMember(Name = "grant_type", EmitDefaultValue = false)]
         public virtual string GrantType { get; set; }
@@ -28,7 +28,7 @@ namespace TELTATRO.AppKit
         public virtual string Code { get; set; }
 
         [DataMember(Name = "redirect_uri", EmitDefaultValue = false)]
-        public virtual string RedirectUri { get; set; }
+        public virtual Uri RedirectUri { get; set; }
 
         [DataMember(Name = "scope", EmitDefaultValue = false)]
         public virtual string Scope { get; set; }
@@ -77,7 +77,7 @@ namespace TELTATRO.AppKit
     /// <summary>
     /// Where and what to send to get a token.
     /// </summary>
-    public class TokenRequestUri
+    public partial class TokenRequestUri
     {
         public TokenRequest TokenRequestPayload { get; set; }
     }

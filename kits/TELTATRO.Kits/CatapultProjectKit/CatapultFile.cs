@@ -8,7 +8,7 @@ namespace TELTATRO.CatapultProjectKit
     /// <summary>
     /// A file of a project, held as an XML document: loaded from and saved to its SourceUrl.
     /// </summary>
-    public class CatapultFile : ViewModelBase
+    public partial class CatapultFile : ViewModelBase
     {
         public CatapultFile()
         {
@@ -23,7 +23,7 @@ namespace TELTATRO.CatapultProjectKit
 
         public virtual IUrl SourceUrl { get; set; }
 
-        public XmlDocument Document { get; protected set; }
+        public XmlDocument Document { get; set; }
 
         /// <summary>
         /// The root element a new, empty file of this kind starts with.

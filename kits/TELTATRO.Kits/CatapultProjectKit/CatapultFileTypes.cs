@@ -3,7 +3,7 @@ namespace TELTATRO.CatapultProjectKit
     /// <summary>
     /// A topic (XHTML) file of the project's content folder.
     /// </summary>
-    public class CatapultTopicFile : CatapultFile
+    public partial class CatapultTopicFile : CatapultFile
     {
         public CatapultTopicFile()
         {
@@ -46,7 +46,7 @@ namespace TELTATRO.CatapultProjectKit
     /// <summary>
     /// A table of contents: a TocEntry tree with a Title and a Link ("/Content/a.htm") each.
     /// </summary>
-    public class CatapultTocFile : CatapultFile
+    public partial class CatapultTocFile : CatapultFile
     {
         public CatapultTocFile()
         {
@@ -113,13 +113,16 @@ namespace TELTATRO.CatapultProjectKit
     {
         Standard,
         HTML5,
-        FlareMobileSkin
+        FlareMobileSkin,
+        Flare,
+        WebHelp2,
+        WebHelpMobile
     }
 
     /// <summary>
     /// A skin of the project (its kind is the root's Type attribute).
     /// </summary>
-    public class CatapultSkinFile : CatapultFile
+    public partial class CatapultSkinFile : CatapultFile
     {
         public CatapultSkinFile(CatapultProject project) : base(project)
         {

@@ -2,23 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using TELTATRO.CommonInterfacesKit;
 using TELTATRO.CommonInterfacesKit.SourceControl;
 using TELTATRO.CoreKit;
 using TELTATRO.XmlKit;
 
 namespace TELTATRO.CatapultProjectKit
 {
-    /// <summary>
-    /// What the import wizards need of the project open in the editor.
-    /// </summary>
-    public interface IFlareProject
-    {
-        IUrl SourceUrl { get; }
-        Url BaseUrl { get; }
-        IUrl ContentFolder { get; }
-        IUrl GetMasterStylesheetUrl();
-    }
-
     /// <summary>
     /// A project: its project file (root CatapultProject, whose attributes hold the project's
     /// properties: MasterStylesheet, DefaultTarget, xml:lang, source-control binding) and the

@@ -13,7 +13,7 @@ namespace TELTATRO.CatapultProjectKit
     /// (Project); it records what it writes (OutputUrls, the topics in TopicUrls) and never takes
     /// a name the project's own files hold (NonOverwritableFiles, paths from the project folder).
     /// </summary>
-    public abstract class ImporterBase : Controller, IImporter
+    public abstract partial class ImporterBase : Controller, IImporter
     {
         protected CatapultProject mProject;
         protected CatapultProject mTemporaryProject;

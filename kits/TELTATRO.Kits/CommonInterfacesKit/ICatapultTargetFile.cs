@@ -7,7 +7,7 @@ namespace TELTATRO.CommonInterfacesKit
     /// A project's target (the settings a build and a publish run with), as the publishing code
     /// reads it.
     /// </summary>
-    public interface ICatapultTargetFile
+    public partial interface ICatapultTargetFile
     {
         /// <summary>
         /// The target's name (its file name without extension).

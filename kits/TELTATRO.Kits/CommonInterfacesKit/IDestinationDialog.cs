@@ -19,8 +19,44 @@ namespace TELTATRO.CommonInterfacesKit
         void GetCredentials(string host, out string user, out string password);
 
         /// <summary>
+        /// Saves credentials for the host (new tokens a service handed out, say).
+        /// </summary>
+        void SaveCredentials(string host, string user, string password);
+
+        /// <summary>
         /// Forgets the saved credentials of the dialog's host, so the user is asked again.
         /// </summary>
         void ClearCredentials();
+
+        /// <summary>
+        /// The destination's host ("host[:port]").
+        /// </summary>
+        string Host { get; }
+
+        /// <summary>
+        /// Whether the user logs in to the host with a user name and password rather than on the
+        /// service's web page.
+        /// </summary>
+        bool BasicLogin { get; }
+
+        /// <summary>
+        /// Whether credentials for the host are saved.
+        /// </summary>
+        bool HasCredentials { get; }
+
+        /// <summary>
+        /// The type of the destination (its provider's DestinationType, e.g. "salesforce").
+        /// </summary>
+        string DestinationType { get; }
+
+        /// <summary>
+        /// Whether the destination is a sandbox of its service rather than the production one.
+        /// </summary>
+        bool IsSandbox { get; }
+
+        /// <summary>
+        /// Raised when what the panes have loaded from the server is to be loaded anew.
+        /// </summary>
+        event EventHandler CacheCleared;
     }
 }

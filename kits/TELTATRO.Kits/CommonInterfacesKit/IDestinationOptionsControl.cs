@@ -10,10 +10,5 @@ namespace TELTATRO.CommonInterfacesKit
         /// at hand; the pane then loads (or disables) what it shows from the server.
         /// </summary>
         bool HasCredentials { set; }
-
-        /// <summary>
-        /// The address of the destination's server as the pane shows it.
-        /// </summary>
-        string ClickUrl { get; set; }
     }
 }

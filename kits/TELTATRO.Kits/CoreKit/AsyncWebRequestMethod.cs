@@ -28,6 +28,11 @@ namespace TELTATRO.CoreKit
         Task<R> InvokeAsync<R>(string formEncodedBody);
 
         /// <summary>
+        /// Sends the content as it is (a FormUrlEncodedContent, say).
+        /// </summary>
+        Task<R> InvokeAsync<R>(HttpContent content);
+
+        /// <summary>
         /// Sends the item encoded with the root's codec.
         /// </summary>
         Task<R> InvokeAsync<R, I>(I item);
@@ -67,6 +72,11 @@ namespace TELTATRO.CoreKit
         public Task<R> InvokeAsync<R>(string formEncodedBody)
         {
             return SendAndDecodeAsync<R>(new StringContent(formEncodedBody ?? string.Empty, Encoding.UTF8, "application/x-www-form-urlencoded"));
+        }
+
+        public Task<R> InvokeAsync<R>(HttpContent content)
+        {
+            return SendAndDecodeAsync<R>(content);
         }
 
         public Task<R> InvokeAsync<R, I>(I item)
@@ -127,6 +137,8 @@ namespace TELTATRO.CoreKit
             request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue(Root.Encoder.ContentType));
             foreach (var header in Root.RequestHeaders)
                 request.Headers.TryAddWithoutValidation(HeaderName(header.Key), header.Value);
+            foreach (var header in Root.CustomRequestHeaders)
+                request.Headers.TryAddWithoutValidation(header.Key, header.Value);
 
             var response = await Root.HttpClient.SendAsync(request);
             var headers = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);

@@ -24,6 +24,14 @@ namespace TELTATRO.CoreKit
     {
         public static ICodec Json { get; } = new JsonCodec();
 
+        /// <summary>
+        /// Encoded bytes as the UTF-8 text they hold.
+        /// </summary>
+        public static string Utf8String(byte[] bytes)
+        {
+            return Encoding.UTF8.GetString(bytes);
+        }
+
         private class JsonCodec : ICodec
         {
             private static readonly DataContractJsonSerializerSettings Settings = new DataContractJsonSerializerSettings { UseSimpleDictionaryFormat = true };
@@ -40,14 +48,22 @@ namespace TELTATRO.CoreKit
             }
 
             /// <summary>
-            /// An empty body decodes to the type's default value.
+            /// An empty body decodes to the type's default value; a body that does not decode as T
+            /// throws a DecodeException (a SerializationException) holding it.
             /// </summary>
             public T Decode<T>(byte[] content)
             {
                 if (content == null || content.Length == 0)
                     return default(T);
-                using (var stream = new MemoryStream(content))
-                    return (T)new DataContractJsonSerializer(typeof(T), Settings).ReadObject(stream);
+                try
+                {
+                    using (var stream = new MemoryStream(content))
+                        return (T)new DataContractJsonSerializer(typeof(T), Settings).ReadObject(stream);
+                }
+                catch (System.Exception e) when (!(e is DecodeException))
+                {
+                    throw new DecodeException(e.Message, content, e);
+                }
             }
 
             public T Decode<T>(string content)

@@ -4,7 +4,7 @@ namespace TELTATRO.CoreKit
     /// Base of the objects that run a job (publishers, importers, exporters): they carry the
     /// context the job logs to.
     /// </summary>
-    public class Controller
+    public partial class Controller
     {
         public ExecContext ExecContext { get; set; } = new ExecContext();
     }

@@ -4,6 +4,8 @@ namespace TELTATRO.CoreKit
     {
         public static string MarkdownFile => "md;markdown";
 
+        public static string ExcelFile => "xls;xlsx;csv";
+
         public static string HtmlFile => TELTATRO.CorePcl.FileExtensions.HtmlFile;
 
         public static string Image => TELTATRO.CorePcl.FileExtensions.Image;

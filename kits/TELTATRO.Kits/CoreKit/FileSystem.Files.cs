@@ -218,7 +218,7 @@ namespace TELTATRO.CoreKit
             FolderCopy folderCopy, ReadOnlyAction readOnlyAction, PostCopyAction postCopyAction, object progress)
         {
             var excluded = SplitPatterns(exclude).Select(StringHelpers.GetRegexFromWildcard).ToList();
-            string sourceRoot = source.ToFolder().ToFileSystemPath();
+            string sourceRoot = (source.DoesDirectoryExist() ? source : source.ToFolder()).ToFileSystemPath().TrimEnd('/', '\\');
             if (folderCopy == FolderCopy.All && Directory.Exists(sourceRoot))
             {
                 var option = operation == FileTreeOperation.Recurse ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly;
@@ -260,7 +260,7 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public void SendFile(string verb, IUrl file)
         {
-            Process.Start(new ProcessStartInfo(file.ToFileSystemPath()) { UseShellExecute = true, Verb = verb == "default" ? string.Empty : verb });
+            try { Process.Start(new ProcessStartInfo(file.ToFileSystemPath()) { UseShellExecute = true, Verb = verb == "default" ? string.Empty : verb }); } catch (System.ComponentModel.Win32Exception) { /* no program opens it here */ }
         }
 
         private static IEnumerable<string> SplitPatterns(string patterns)

@@ -7,7 +7,7 @@ namespace TELTATRO.CoreKit
     /// Makes the HttpClients that code outside a WebRequestRoot uses (downloads of links a
     /// service returned); the caller disposes them.
     /// </summary>
-    public class HttpClientFactory
+    public partial class HttpClientFactory
     {
         public static HttpClientFactory Shared { get; } = new HttpClientFactory();
 
@@ -18,7 +18,7 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public HttpClient CreateClient(string url)
         {
-            return new HttpClient { Timeout = Timeout };
+            return new HttpClient { Timeout = Timeout, BaseAddress = Uri.TryCreate(url, UriKind.Absolute, out Uri baseAddress) ? baseAddress : null };
         }
     }
 }

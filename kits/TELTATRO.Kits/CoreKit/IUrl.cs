@@ -23,7 +23,7 @@ namespace TELTATRO.CoreKit
         IUrl AddFolder(string folder);
         IUrl ToFolder();
         IUrl ToBaseUrl();
-        IUrl ToRelative(IUrl folder);
+        Url ToRelative(IUrl folder);
         IUrl ToNormalizedPlainPath();
         Url ToUrl();
         string GetFileName();

@@ -31,6 +31,7 @@ namespace TELTATRO.CoreKit
             foreach (var change in _changes)
                 change.Do();
             _originator?.Record(this);
+            Ran?.Invoke(this, System.EventArgs.Empty);
         }
 
         public void Undo()

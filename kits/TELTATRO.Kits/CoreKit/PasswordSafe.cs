@@ -9,7 +9,7 @@ namespace TELTATRO.CoreKit
     /// are made in memory and Save writes them back. The file lies in the user's profile and is
     /// only as private as that profile.
     /// </summary>
-    public class PasswordSafe
+    public partial class PasswordSafe
     {
         private const string UserValue = "User";
         private const string PasswordValue = "Password";

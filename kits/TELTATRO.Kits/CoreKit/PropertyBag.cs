@@ -22,17 +22,17 @@ namespace TELTATRO.CoreKit
 
         public bool Contains(PropertyPath path)
         {
-            return _values.ContainsKey(path);
+            return _values.ContainsKey(Key(path));
         }
 
         public object TryGetProperty(PropertyPath path)
         {
-            return _values.TryGetValue(path, out var value) ? value : null;
+            return _values.TryGetValue(Key(path), out var value) ? value : null;
         }
 
         public void SetProperty(PropertyPath path, object value)
         {
-            _values[path] = value;
+            _values[path = Key(path)] = value;
             PropertyChanged?.Invoke(this, path);
         }
     }

@@ -6,14 +6,14 @@ namespace TELTATRO.CoreKit
     /// The name of a property in a property holder, e.g. "attribute_DefaultKnowledgeBase";
     /// paths compare by text.
     /// </summary>
-    public class PropertyPath : IEquatable<PropertyPath>
+    public partial class PropertyPath : IEquatable<PropertyPath>
     {
         public PropertyPath(string path)
         {
             Path = path;
         }
 
-        public string Path { get; }
+        public string Path { get; protected set; }
 
         public bool Equals(PropertyPath other)
         {

@@ -9,7 +9,8 @@ namespace TELTATRO.CoreKit
     {
         public string GetString(string name, string defaultValue)
         {
-            return GetAttributeString(name) ?? defaultValue;
+            // A name with '/' may also be "Key/Sub/Name", a value of a key below this one.
+            return GetAttributeString(name) ?? GetValueAtPath(name) ?? defaultValue;
         }
 
         public void Set(string name, string value)

@@ -1,8 +1,7 @@
 namespace TELTATRO.CoreKit
 {
     /// <summary>
-    /// The HTTP methods a WebRequestEndpoint is indexed by. The parts spell them both ways
-    /// (Requests.GET and Requests.Get); both name the same method.
+    /// The HTTP methods a WebRequestEndpoint is indexed by, spelled as HTTP does (Requests.GET).
     /// </summary>
     public static class Requests
     {
@@ -12,10 +11,9 @@ namespace TELTATRO.CoreKit
         public const string PATCH = "PATCH";
         public const string DELETE = "DELETE";
 
-        public const string Get = GET;
-        public const string Post = POST;
-        public const string Put = PUT;
-        public const string Patch = PATCH;
-        public const string Delete = DELETE;
+        /// <summary>
+        /// The label some clients give their GET requests.
+        /// </summary>
+        public const string Handshake = GET;
     }
 }

@@ -5,7 +5,7 @@ namespace TELTATRO.CoreKit
     /// <summary>
     /// The framework's string list; the loading, saving and set logic is CorePcl's.
     /// </summary>
-    public class StringList : TELTATRO.CorePcl.StringList
+    public partial class StringList : TELTATRO.CorePcl.StringList
     {
         public StringList()
         {

@@ -30,9 +30,16 @@ namespace TELTATRO.CoreKit
                 PublicUri = new Uri(OriginalString, UriKind.Relative);
         }
 
+        /// <summary>
+        /// A rooted address with a query, or one whose first folder is not at the file system's
+        /// root ("/Content/a.htm", a project's link), is site-relative, not a file.
+        /// </summary>
         private static bool IsSiteRelative(string s)
         {
-            return s.StartsWith("/") && !s.StartsWith("//") && s.IndexOf('?') > 0;
+            if (!s.StartsWith("/") || s.StartsWith("//"))
+                return false;
+            int end = s.IndexOfAny(new[] { '/', '?', '#' }, 1);
+            return s.IndexOf('?') > 0 || (end > 1 && !Directory.Exists(s.Substring(0, end)));
         }
 
         public Url(Uri uri) : base(uri.IsAbsoluteUri ? uri.AbsoluteUri : uri.OriginalString)
@@ -61,10 +68,10 @@ namespace TELTATRO.CoreKit
         /// A new, not yet existing file in the temporary folder; an empty extension gives a name
         /// without one.
         /// </summary>
-        public static IUrl GenerateTemporary(string extension)
+        public static Url GenerateTemporary(string extension)
         {
             string name = Guid.NewGuid().ToString("N") + (string.IsNullOrEmpty(extension) ? string.Empty : "." + extension.TrimStart('.'));
-            return ApplicationTempPath.AddFile(name);
+            return ApplicationTempPath.AddFile(name).ToUrl();
         }
 
         private static string Prepare(string url, UriKind kind)
@@ -265,7 +272,7 @@ namespace TELTATRO.CoreKit
         /// This address relative to the folder (taken as a folder whether or not it ends with
         /// '/'), with '/' separators and unescaped; a relative address is returned as it is.
         /// </summary>
-        public IUrl ToRelative(IUrl folder)
+        public Url ToRelative(IUrl folder)
         {
             if (!IsAbsolute)
                 return this;
@@ -280,7 +287,9 @@ namespace TELTATRO.CoreKit
             return new Url(text + Fragment);
         }
 
-        public IUrl ToNormalizedPlainPath()
+        IUrl IUrl.ToNormalizedPlainPath() => ToNormalizedPlainPath();
+
+        public Url ToNormalizedPlainPath()
         {
             if (!IsAbsolute)
                 return new Url(PlainPath);

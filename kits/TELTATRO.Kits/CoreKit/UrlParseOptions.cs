@@ -10,7 +10,12 @@ namespace TELTATRO.CoreKit
     public enum UrlParseOptions
     {
         None = 0,
+        AllowNone = None,
+        OptionNone = None,
         AllowRelative = 1,
+        PreserveFragment = 2,
+        NoNormalize = 4,
+        KeepUrlPartsEscaped = 8,
         Default = AllowRelative
     }
 }

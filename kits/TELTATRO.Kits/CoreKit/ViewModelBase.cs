@@ -8,7 +8,7 @@ namespace TELTATRO.CoreKit
     /// SetProperty(name, old, new, setter) while its operation manager has an operation open
     /// becomes a change of that operation.
     /// </summary>
-    public class ViewModelBase : PropertyChangedBase
+    public partial class ViewModelBase : PropertyChangedBase
     {
         public virtual IOperationManager OperationManager { get; set; }
 

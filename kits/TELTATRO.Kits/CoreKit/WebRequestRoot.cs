@@ -17,7 +17,7 @@ namespace TELTATRO.CoreKit
     /// <c>this[endpoint][Requests.X].InvokeAsync...</c>. Endpoints are paths below Root or
     /// absolute addresses; the headers of the last reply are kept in ResponseHeaders.
     /// </summary>
-    public class WebRequestRoot : IDisposable
+    public partial class WebRequestRoot : IDisposable
     {
         private HttpClient _httpClient;
 
@@ -54,7 +54,7 @@ namespace TELTATRO.CoreKit
 
         public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(100);
 
-        internal HttpClient HttpClient => _httpClient ??= new HttpClient { Timeout = Timeout };
+        protected internal HttpClient HttpClient => _httpClient ?? CreateHttpClient();
 
         public WebRequestEndpoint this[string endpoint] => new WebRequestEndpoint(this, endpoint);
 
@@ -67,8 +67,9 @@ namespace TELTATRO.CoreKit
         }
 
         /// <summary>
-        /// The calling method's [Endpoint] template with its {placeholders} replaced, in order, by
-        /// the escaped arguments; arguments beyond the placeholders are not used.
+        /// The calling method's [Endpoint] template with its {placeholders} replaced by the escaped
+        /// arguments: a placeholder named like a parameter of that method by the argument in that
+        /// parameter's place, the others in order; arguments beyond the placeholders are not used.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected string GetEndpoint(params object[] args)
@@ -79,11 +80,15 @@ namespace TELTATRO.CoreKit
                 throw new InvalidOperationException("The calling method has no [Endpoint] attribute.");
 
             int i = 0;
+            var parameters = caller.GetParameters();
             return Regex.Replace(attribute.Endpoint, @"\{[^}]*\}", m =>
             {
-                if (args == null || i >= args.Length)
+                // A placeholder named like a parameter of the calling method takes that argument.
+                var named = parameters.FirstOrDefault(p => "{" + p.Name + "}" == m.Value);
+                int index = named != null ? named.Position : i++;
+                if (args == null || index >= args.Length)
                     return m.Value;
-                return Uri.EscapeDataString(Convert.ToString(args[i++], System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty);
+                return Uri.EscapeDataString(Convert.ToString(args[index], System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty);
             });
         }
 

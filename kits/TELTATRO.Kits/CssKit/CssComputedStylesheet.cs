@@ -12,7 +12,7 @@ namespace TELTATRO.CssKit
     /// selectors (type, class, id, descendant and child combinators) applied by specificity and
     /// order, with the inherited properties taken from the parent.
     /// </summary>
-    public class CssComputedStylesheet
+    public partial class CssComputedStylesheet
     {
         private static readonly HashSet<string> Inherited = new HashSet<string>
         {
@@ -113,6 +113,7 @@ namespace TELTATRO.CssKit
                 foreach (var declaration in rule.Item3.Declarations)
                     style.Properties[declaration.Key] = declaration.Value;
             }
+            ApplyLocalStyle(node, style);
             return style;
         }
 

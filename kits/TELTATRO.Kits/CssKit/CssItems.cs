@@ -48,7 +48,7 @@ namespace TELTATRO.CssKit
     /// <summary>
     /// Selectors with their declarations: "h1, p.note { color: red; }".
     /// </summary>
-    public class CssRulesetItem : CssItem
+    public partial class CssRulesetItem : CssItem
     {
         public string SelectorString { get; set; }
 

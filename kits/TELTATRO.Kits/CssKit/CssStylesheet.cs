@@ -10,7 +10,7 @@ namespace TELTATRO.CssKit
     /// A stylesheet as a list of items (comments, rule sets, other statements) that can be read
     /// from a file, changed and written back.
     /// </summary>
-    public class CssStylesheet
+    public partial class CssStylesheet
     {
         public IUrl SourceUrl { get; set; }
 

@@ -25,13 +25,19 @@ namespace TELTATRO.CssKit
         Vw,
         Percentage,
         Token,
-        FontSizeUnit
+        FontSizeUnit,
+        FlexibleUnit,
+        NoUnit = None,
+        Rem = 100,
+        // The spellings of the SVG kit (CSS's own unit names) and of the PowerPoint kit.
+        px = Px, pt = Pt, pc = Pc, @in = In, cm = Cm, mm = Mm, em = Em, ex = Ex, vw = Vw, rem = Rem,
+        percent = Percentage, ident = Token, number = None, Point = Pt, Pixel = Px
     }
 
     /// <summary>
     /// A CSS value: a number with its unit, or a keyword.
     /// </summary>
-    public class Value
+    public partial class Value
     {
         private static readonly Regex NumberPattern = new Regex(@"^(-?[0-9]*\.?[0-9]+)\s*([a-zA-Z%]*)$");
 
@@ -43,8 +49,11 @@ namespace TELTATRO.CssKit
 
         public Value(string token)
         {
-            Token = token;
-            Unit = Unit.Token;
+            // A number with a unit ("150%", "2rem") is read as such; anything else is a keyword.
+            var parsed = IsNumberText(token) ? Parse(token) : null;
+            Token = parsed != null ? parsed.Token : token;
+            Unit = parsed != null ? parsed.Unit : Unit.Token;
+            NumberValue = parsed != null ? parsed.NumberValue : 0;
         }
 
         public float NumberValue { get; }
@@ -79,6 +88,7 @@ namespace TELTATRO.CssKit
                 case "ex": return new Value(number, Unit.Ex);
                 case "ch": return new Value(number, Unit.Ch);
                 case "vw": return new Value(number, Unit.Vw);
+                case "rem": return new Value(number, Unit.Rem);
                 default: return new Value(text.Trim());
             }
         }
@@ -103,7 +113,7 @@ namespace TELTATRO.CssKit
                 case Unit.CH: return NumberValue * 6;
                 case Unit.FontSizeUnit: return NumberValue * 0.75f;
                 case Unit.Vw: return NumberValue * reference / 100;
-                case Unit.Percentage: return NumberValue * 12 / 100;
+                case Unit.Percentage: return NumberValue * (reference > 0 ? reference : 12) / 100;
                 case Unit.None: return NumberValue;
                 default: return 0;
             }
@@ -121,7 +131,7 @@ namespace TELTATRO.CssKit
 
         public override string ToString()
         {
-            return Unit == Unit.Token ? Token : NumberValue.ToString(CultureInfo.InvariantCulture) + Unit.ToString().ToLowerInvariant();
+            return Unit == Unit.Token ? Token : NumberValue.ToString(CultureInfo.InvariantCulture) + UnitName(Unit);
         }
     }
 
@@ -155,7 +165,7 @@ namespace TELTATRO.CssKit
     /// <summary>
     /// A CSS colour; Empty when none is given.
     /// </summary>
-    public struct CssColor
+    public partial struct CssColor
     {
         private readonly Color _color;
 

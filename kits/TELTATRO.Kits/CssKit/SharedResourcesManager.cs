@@ -17,7 +17,7 @@ namespace TELTATRO.CssKit
     /// <summary>
     /// Hands out fonts, one per family, size and style, shared until it is disposed.
     /// </summary>
-    public class SharedResourcesManager : IDisposable
+    public partial class SharedResourcesManager : IDisposable
     {
         private readonly Dictionary<string, SharedFont> _fonts = new Dictionary<string, SharedFont>();
 

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using TELTATRO.AppKit;
 using TELTATRO.CoreKit;
 using TELTATRO.ReplicatedFileSystemKit;
@@ -7,53 +6,64 @@ using TELTATRO.ReplicatedFileSystemKit;
 namespace TELTATRO.FileBrowserKit
 {
     /// <summary>
-    /// Lets the user pick a folder of a file system (a tree that opens as it is expanded).
+    /// Lets the user pick a folder of a file system, shown in a FileBrowser (CreateFileBrowser
+    /// makes it) that opens folders as they are expanded.
     /// </summary>
     public class CustomFolderDialog : Dialog
     {
-        private readonly TreeView _tree = new TreeView { Dock = DockStyle.Fill };
-
         public CustomFolderDialog(RfsFileSystem fileSystem)
         {
             FileSystem = fileSystem;
+            Browser = CreateFileBrowser();
+            Browser.Dock = System.Windows.Forms.DockStyle.Fill;
             ClientSize = new System.Drawing.Size(360, 420);
-            LayOutWithButtons(_tree,
+            LayOutWithButtons(Browser,
                 StringManager.Get(typeof(CustomFolderDialog), 2, "OK"),
                 StringManager.Get(typeof(CustomFolderDialog), 1, "Cancel"));
-            _tree.BeforeExpand += (s, e) => Fill(e.Node);
         }
 
         public RfsFileSystem FileSystem { get; }
 
+        public FileBrowser Browser { get; }
+
         /// <summary>
-        /// The folder to show first.
+        /// The folder to show first: its path from the root node (the root's url followed by the
+        /// folder names).
         /// </summary>
         public string InitialDirectory { get; set; }
 
-        public IUrl SelectedFolder => FileSystem.ToUrl(_tree.SelectedNode?.Tag as string ?? string.Empty);
+        /// <summary>
+        /// Whether the browser may rename, drag, show source-control marks, offer its context menu
+        /// and create folders; this dialog's browser does none of these, so all stay false.
+        /// </summary>
+        public bool AllowRename { get; set; }
+
+        public bool CanDrag { get; set; }
+
+        public bool CanNodesDisplaySourceControl { get; set; }
+
+        public bool CanBrowserDisplayContextMenu { get; set; }
+
+        public bool CanCreateFolders { get; set; }
+
+        /// <summary>
+        /// The chosen folder's url (with its Tag, when the file system gives one); null when none
+        /// is selected.
+        /// </summary>
+        public IUrl SelectedFolder => Browser.SelectedNode?.Url;
+
+        protected virtual FileBrowser CreateFileBrowser()
+        {
+            return new FileBrowser();
+        }
 
         protected override void OnDialogInit(EventArgs e)
         {
             base.OnDialogInit(e);
-            var root = new TreeNode(FileSystem.Root.ToFileSystemPath()) { Tag = string.Empty };
-            _tree.Nodes.Add(root);
-            Fill(root);
-            root.Expand();
-            _tree.SelectedNode = root;
-        }
-
-        private void Fill(TreeNode node)
-        {
-            if (node.Nodes.Count > 0 && node.Nodes[0].Tag != null)
-                return;
-            node.Nodes.Clear();
-            string path = (string)node.Tag;
-            foreach (string name in FileSystem.CollectFolders(path))
-            {
-                var child = new TreeNode(name) { Tag = path.Length == 0 ? name : path + "/" + name };
-                child.Nodes.Add(new TreeNode());
-                node.Nodes.Add(child);
-            }
+            Browser.Open(FileSystem);
+            var initial = string.IsNullOrEmpty(InitialDirectory) ? null : Browser.LookupNode(new Url(InitialDirectory), true);
+            if (initial != null)
+                Browser.TreeView.SelectedNode = initial;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace TELTATRO.PublishingKit
     /// credentials registry, and the pane is told whether there are any when the dialog is shown
     /// and after every login.
     /// </summary>
-    public class DestinationDialog : Dialog, IDestinationDialog
+    public partial class DestinationDialog : Dialog, IDestinationDialog
     {
         public const string AttributePrefix = "attribute_";
 
@@ -93,7 +93,7 @@ namespace TELTATRO.PublishingKit
         /// </summary>
         public bool Login()
         {
-            bool loggedIn = Provider.Login(this, UA, Directory, _credentialsRegistry);
+            bool loggedIn = Provider.Login(this, UA, Directory, _credentialsRegistry, false, BasicLogin);
             if (loggedIn)
             {
                 CredentialsChanged?.Invoke(this, EventArgs.Empty);

@@ -8,7 +8,7 @@ namespace TELTATRO.PublishingKit
     /// A kind of publish destination as the host lists it: its name and type, its options pane,
     /// the server it talks to and how the user logs in and out.
     /// </summary>
-    public abstract class DestinationProvider
+    public abstract partial class DestinationProvider
     {
         /// <summary>
         /// The type written into a destination file, e.g. "servicenow".
@@ -54,7 +54,7 @@ namespace TELTATRO.PublishingKit
         /// </summary>
         public abstract bool Login(object refw, IUserAssistant ua, string directory, Registry passwordRegistryRoot, bool isSandbox = false, bool isBasicLogin = false);
 
-        public virtual bool Logout(object refw, IUserAssistant ua, string directory, Registry passwordRegistryRoot, bool isSandbox = false)
+        public virtual bool Logout(object refw, IUserAssistant ua, string directory, Registry passwordRegistryRoot, bool isSandbox = false, bool isBasicLogin = false)
         {
             var safe = new PasswordSafe(Publisher.SafeRegistryFolder, passwordRegistryRoot);
             safe.Load();

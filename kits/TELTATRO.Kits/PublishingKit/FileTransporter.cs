@@ -21,7 +21,7 @@ namespace TELTATRO.PublishingKit
     {
         public Publisher Publisher { get; set; }
 
-        public IUrl SourceFolder => Publisher?.SourceFolder;
+        public Url SourceFolder => (Url)Publisher?.SourceFolder;
 
         public string DestinationName { get; set; }
 
@@ -197,9 +197,9 @@ namespace TELTATRO.PublishingKit
         /// <summary>
         /// The url relative to the output folder; a relative url is returned as it is.
         /// </summary>
-        protected IUrl ToRelative(IUrl url)
+        protected Url ToRelative(IUrl url)
         {
-            return url.IsRelative ? url : url.ToRelative(SourceFolder);
+            return (Url)(url.IsRelative ? url : url.ToRelative(SourceFolder));
         }
 
         /// <summary>

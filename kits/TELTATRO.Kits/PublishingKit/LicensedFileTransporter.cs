@@ -8,7 +8,7 @@ namespace TELTATRO.PublishingKit
     /// per publish, and it counts the files it lets through (UploadFileCount) for the trial's
     /// limit, which each destination applies in Accepts.
     /// </summary>
-    public abstract class LicensedFileTransporter : FileTransporter
+    public abstract partial class LicensedFileTransporter : FileTransporter
     {
         protected int UploadFileCount { get; set; }
 
@@ -16,7 +16,7 @@ namespace TELTATRO.PublishingKit
         {
             await base.InitializeAsync(user, password);
             UploadFileCount = 0;
-            if (PluginLicenseController != null && PluginLicenseController.InTrial)
+            if (Publisher != null && PluginLicenseController != null && PluginLicenseController.InTrial)
             {
                 Publisher.ExecContext.LogWarning(new LogEntry
                 {

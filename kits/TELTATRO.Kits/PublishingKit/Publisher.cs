@@ -17,7 +17,7 @@ namespace TELTATRO.PublishingKit
     /// what the transporter keeps for the whole project. The log of the last publish tells which
     /// files changed and which were removed since.
     /// </summary>
-    public class Publisher : Controller
+    public partial class Publisher : Controller
     {
         public const string LogRootName = "CatapultPublishLog";
         public const string LogFileNode = "f";

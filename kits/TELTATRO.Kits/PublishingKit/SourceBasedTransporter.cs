@@ -17,39 +17,6 @@ namespace TELTATRO.PublishingKit
         private const string LinkedTitlePlaceholder = "[%=System.LinkedTitle%]";
 
         /// <summary>
-        /// The language the output is in, in lower case ("en-us").
-        /// </summary>
-        public string TargetLocale => (string.IsNullOrEmpty(Publisher.Language) ? "en-us" : Publisher.Language).ToLowerInvariant();
-
-        /// <summary>
-        /// The project's own language; the output's first language.
-        /// </summary>
-        public string ProjectLocale => TargetLocale;
-
-        /// <summary>
-        /// The output's languages: the project's, then those of its translations.
-        /// </summary>
-        public IEnumerable<string> TargetLocales
-        {
-            get
-            {
-                yield return TargetLocale;
-                foreach (string language in Publisher.TargetLanguages.Select(l => l.ToLowerInvariant()).Distinct())
-                {
-                    if (language != TargetLocale)
-                        yield return language;
-                }
-            }
-        }
-
-        public IEnumerable<string> NonProjectLocales => TargetLocales.Where(locale => locale != ProjectLocale);
-
-        /// <summary>
-        /// Whether the output holds several languages, each in a folder named after it.
-        /// </summary>
-        public bool Localized => NonProjectLocales.Any();
-
-        /// <summary>
         /// The projects exported for the output's other languages, by language; removed again by
         /// CleanupExportedProjectsAsync.
         /// </summary>

@@ -7,16 +7,16 @@ namespace TELTATRO.ReplicatedFileSystemKit
 {
     /// <summary>
     /// A tree of folders and files that the file browsers show, rooted somewhere: a local folder
-    /// (Create) or a remote store that a subclass reaches. Paths are relative to the root, with '/'.
+    /// (Create) or a remote store that a subclass reaches; files and folders are Urls below Root.
     /// </summary>
-    public class RfsFileSystem
+    public partial class RfsFileSystem
     {
         protected RfsFileSystem(IUrl root)
         {
             Root = root;
         }
 
-        public IUrl Root { get; }
+        public IUrl Root { get; protected set; }
 
         /// <summary>
         /// The local folder as a file system.
@@ -24,25 +24,6 @@ namespace TELTATRO.ReplicatedFileSystemKit
         public static RfsFileSystem Create(IUrl root)
         {
             return new RfsFileSystem(root);
-        }
-
-        /// <summary>
-        /// The names of the folders in the folder at the path ("" for the root).
-        /// </summary>
-        public virtual IEnumerable<string> CollectFolders(string path)
-        {
-            string folder = Path.Combine(Root.ToFileSystemPath(), path ?? string.Empty);
-            if (!Directory.Exists(folder))
-                return Enumerable.Empty<string>();
-            return Directory.GetDirectories(folder).Select(Path.GetFileName).OrderBy(name => name).ToList();
-        }
-
-        /// <summary>
-        /// The folder at the path as a Url.
-        /// </summary>
-        public virtual IUrl ToUrl(string path)
-        {
-            return Root.AddFolder(path ?? string.Empty);
         }
     }
 }

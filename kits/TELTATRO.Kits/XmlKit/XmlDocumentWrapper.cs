@@ -10,7 +10,7 @@ namespace TELTATRO.XmlKit
     /// Loading and saving the product's XML files (topics, project files) at Urls. Topics are
     /// XHTML whose product elements and attributes carry the TorbeTra prefix.
     /// </summary>
-    public static class XmlDocumentWrapper
+    public partial class XmlDocumentWrapper
     {
         /// <summary>
         /// The namespace of the TorbeTra prefix.
@@ -37,7 +37,7 @@ namespace TELTATRO.XmlKit
         /// (made with CreateElement("TorbeTra:x")) get the namespace the root declares for it
         /// (TorbeTraURI for TorbeTra), and empty non-void elements are written with an end tag.
         /// </summary>
-        public static void SaveAsXhtml(this XmlDocument document, IUrl url, Encoding encoding = null)
+        public static void SaveAsXhtml(XmlDocument document, IUrl url, Encoding encoding = null)
         {
             BindPrefixes(document);
             string path = url.ToFileSystemPath();

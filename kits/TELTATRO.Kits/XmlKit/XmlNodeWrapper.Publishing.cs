@@ -49,9 +49,9 @@ namespace TELTATRO.XmlKit
         /// The elements below the node, in document order, whose (qualified) name is one of the
         /// given ones, e.g. "TorbeTra:keyword".
         /// </summary>
-        public static IEnumerable<XmlElement> LookupDecendants(this XmlNode node, params string[] names)
+        public static XmlNodeArray LookupDecendants(this XmlNode node, params string[] names)
         {
-            return node.SelectNodes(".//*").Cast<XmlElement>().Where(e => names.Contains(e.Name)).ToList();
+            return new XmlNodeArray(node.SelectNodes(".//*").Cast<XmlElement>().Where(e => names.Contains(e.Name)));
         }
     }
 }

@@ -230,7 +230,7 @@ namespace TELTATRO.XmlKit
     /// <summary>
     /// An element made in a document of its own, such as the element a style is computed for.
     /// </summary>
-    public class XmlNodeCreator
+    public partial class XmlNodeCreator
     {
         public XmlNodeCreator(string name)
         {

@@ -10,7 +10,7 @@ namespace TELTATRO.XmlKit
     /// <summary>
     /// Runs an XSLT (e.g. "resources:X/Transforms/Y.xslt") over a file into another.
     /// </summary>
-    public static class XmlTransform
+    public static partial class TransformExtension
     {
         private static readonly Dictionary<string, XslCompiledTransform> Compiled = new Dictionary<string, XslCompiledTransform>();
 
@@ -20,7 +20,7 @@ namespace TELTATRO.XmlKit
         /// stylesheet parameter, any other value an extension object for that namespace (e.g.
         /// "urn:snt", this) whose methods the stylesheet calls.
         /// </summary>
-        public static void Transform(this object caller, IUrl input, IUrl output, IUrl xslt, object[] arguments)
+        public static void Transform(this object caller, IUrl input, IUrl output, IUrl xslt, params object[] arguments)
         {
             var list = new XsltArgumentList();
             foreach (var pair in Pairs(arguments))

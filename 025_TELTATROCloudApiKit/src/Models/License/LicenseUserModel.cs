@@ -24,7 +24,7 @@ namespace TELTATRO.CloudApiKit.Models.License
       /// <summary>
       /// Every status except Invited counts as active.
       /// </summary>
-      public bool IsActive => Status != LicenseUserStatus.Invited;
+      public bool IsActive => Status != LicenseUserStatus.Invite;
 
       public bool IsDeleted { get; set; }
    }

@@ -21,7 +21,7 @@ namespace TELTATRO.CloudApiKit.Models.License
       /// <summary>
       /// Every status except Invited counts as active, so unknown or new statuses are active too.
       /// </summary>
-      public bool IsActive => Status != LicenseUserStatus.Invited;
+      public bool IsActive => Status != LicenseUserStatus.Invite;
 
       /// <summary>
       /// Display text comes from the enum's description via GetDescription.

@@ -1,0 +1,1 @@
+global using TextAlignment = Aspose.Slides.TextAlignment;

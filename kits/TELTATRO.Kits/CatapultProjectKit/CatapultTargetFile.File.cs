@@ -1,0 +1,8 @@
+using TELTATRO.CommonInterfacesKit;
+
+namespace TELTATRO.CatapultProjectKit
+{
+    public partial class CatapultTargetFile : ICatapultFile
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace TELTATRO.CoreKit
+{
+    public static partial class FileExtensions
+    {
+        public static string NonVectorImageExtensionList => TELTATRO.CorePcl.FileExtensions.NonVectorImageExtensionList;
+    }
+}

@@ -1,0 +1,9 @@
+namespace TELTATRO.CoreKit
+{
+    public partial class UrlList
+    {
+        public UrlList(int capacity) : base(capacity)
+        {
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using TELTATRO.CoreKit;
+
+namespace TELTATRO.PublishingKit
+{
+    /// <summary>
+    /// What a destination takes from a published topic: its title, description (summary), CSH
+    /// identifier and the TOC paths (entry titles from the top) that lead to it.
+    /// </summary>
+    public class TopicInfo
+    {
+        public string Title { get; set; }
+
+        public string Description { get; set; }
+
+        public string CshId { get; set; }
+
+        /// <summary>
+        /// The topic's language (its html element's xml:lang or lang); null when it names none.
+        /// </summary>
+        public string Language { get; set; }
+
+        public List<StringList> TocPaths { get; set; } = new List<StringList>();
+    }
+
+    public static class TopicInfoHelper
+    {
+        /// <summary>
+        /// The topic's information read from the output file: the title (the title element, else
+        /// the first h1), the description meta tag and the language; what the file does not give, or a file
+        /// that does not load, keeps the defaults' values.
+        /// </summary>
+        public static TopicInfo TryLoadTopicInfo(IUrl file, TopicInfo defaults)
+        {
+            var info = new TopicInfo { Title = defaults.Title, Description = defaults.Description, CshId = defaults.CshId, Language = defaults.Language, TocPaths = defaults.TocPaths ?? new List<StringList>() };
+            try
+            {
+                var doc = new XmlDocument { XmlResolver = null };
+                doc.Load(file.ToFileSystemPath());
+                string title = Text(doc.SelectSingleNode("//*[local-name()='title']")) ?? Text(doc.SelectSingleNode("//*[local-name()='h1']"));
+                info.Title = title ?? info.Title;
+                info.Description = Meta(doc, "description") ?? info.Description;
+                var root = doc.DocumentElement;
+                string language = root?.GetAttribute("xml:lang");
+                info.Language = string.IsNullOrEmpty(language) ? root?.GetAttribute("lang") : language;
+                info.Language = string.IsNullOrEmpty(info.Language) ? defaults.Language : info.Language;
+            }
+            catch (Exception e) when (e is XmlException || e is System.IO.IOException || e is UnauthorizedAccessException)
+            {
+            }
+            return info;
+        }
+
+        private static string Text(XmlNode node)
+        {
+            string text = node?.InnerText.Trim();
+            return string.IsNullOrEmpty(text) ? null : text;
+        }
+
+        private static string Meta(XmlDocument doc, string name)
+        {
+            var node = doc.SelectSingleNode($"//*[local-name()='meta'][@name='{name}']/@content");
+            return string.IsNullOrEmpty(node?.Value) ? null : node.Value;
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Xml;
+using Cli.Catapult;
+using TELTATRO.CatapultConfluenceImportKit;
+using TELTATRO.CatapultProjectKit;
+using TELTATRO.CoreKit;
+using Xunit;
+
+namespace Catapult.Tests
+{
+    /// <summary>
+    /// The Confluence import (027 run by 039's controller) through the program's command against
+    /// the Confluence stand-in (its built-in space DOC: Welcome with the children Planting Trees
+    /// and Pruning, and Harvest; Welcome shows orchard.png), and the rules it rests on. The
+    /// registry (the password safe) lives in a temporary folder per test.
+    /// </summary>
+    [Collection("Console")]
+    public class ConfluenceImportTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "cf-" + Guid.NewGuid().ToString("N"));
+        private readonly string _registryFolder = Registry.Folder;
+
+        public ConfluenceImportTests()
+        {
+            Directory.CreateDirectory(_dir);
+            Registry.Folder = Path.Combine(_dir, "Registry");
+        }
+
+        public void Dispose()
+        {
+            Registry.Folder = _registryFolder;
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
+        }
+
+        private string Project => Path.Combine(_dir, "Guide", "Guide.flprj");
+
+        private string Output(string relative) => Path.Combine(_dir, "Guide", relative);
+
+        private static (int ExitCode, string Out, string Error) Run(params string[] args)
+        {
+            using (var console = new ConsoleOutput())
+                return (new Program().Run(args), console.Out, console.Error);
+        }
+
+        private static XmlElement[] Entries(XmlNode parent) => parent.ChildNodes.OfType<XmlElement>().ToArray();
+
+        [Fact]
+        public void ImportsASpaceIntoANewProjectAndReimportsIt()
+        {
+            using (var server = new StandInServer("confluence"))
+            {
+                var run = Run("import", "confluence", server.Host, "DOC", "--user", "admin", "--password", "password", "--project", Project, "--new");
+                Assert.True(run.ExitCode == 0, run.Out + run.Error);
+
+                string welcome = File.ReadAllText(Output("Content/Welcome.htm"));
+                Assert.Contains("<h1>Welcome</h1>", welcome);
+                Assert.Contains("href=\"Planting Trees.htm\"", welcome);
+                Assert.Contains("src=\"Resources/Images/orchard.png\"", welcome);
+                Assert.DoesNotContain("data-image-src", welcome);
+                Assert.Equal(73, File.ReadAllBytes(Output("Content/Resources/Images/orchard.png")).Length);
+                Assert.Contains("href=\"Welcome.htm\"", File.ReadAllText(Output("Content/Planting Trees.htm")));
+
+                var toc = new XmlDocument();
+                toc.Load(Output("Project/TOCs/Orchard Guide.fltoc"));
+                var roots = Entries(toc.DocumentElement);
+                Assert.Equal(new[] { "Welcome", "Harvest" }, roots.Select(e => e.GetAttribute("Title")));
+                Assert.Equal("/Content/Welcome.htm", roots[0].GetAttribute("Link"));
+                Assert.Equal(new[] { "Planting Trees", "Pruning" }, Entries(roots[0]).Select(e => e.GetAttribute("Title")));
+
+                // The saved import file runs again with the password kept for it.
+                File.WriteAllText(Output("Content/Harvest.htm"), "changed");
+                run = Run("import", "confluence", Output("Project/Imports/Orchard Guide.flimpcf"), "--project", Project);
+                Assert.True(run.ExitCode == 0, run.Out + run.Error);
+                Assert.Contains("Pick when ripe", File.ReadAllText(Output("Content/Harvest.htm")));
+            }
+        }
+
+        [Fact]
+        public void ListsTheSpacesAndThePageTreeAsTheWizardShowsThem()
+        {
+            using (var server = new StandInServer("confluence"))
+            {
+                var run = Run("import", "confluence", server.Host, "DOC", "--user", "admin", "--password", "password", "--list");
+                Assert.True(run.ExitCode == 0, run.Out + run.Error);
+                Assert.Contains("DOC\tOrchard Guide", run.Out);
+                Assert.Contains("OPS\tOperations", run.Out);
+                Assert.Contains("101\tWelcome\n  102\tPlanting Trees\n  103\tPruning\n104\tHarvest", run.Out.Replace("\r", ""));
+            }
+        }
+
+        [Fact]
+        public void AWrongPasswordIsReportedAsInvalidCredentials()
+        {
+            using (var server = new StandInServer("confluence"))
+            {
+                var run = Run("import", "confluence", server.Host, "DOC", "--user", "admin", "--password", "wrong", "--project", Project, "--new");
+                Assert.Equal(1, run.ExitCode);
+                Assert.Contains("Invalid credentials.", run.Error);
+            }
+        }
+
+        [Fact]
+        public async Task ConnectTriesCloudThenServerAndServerLinksAreRewritten()
+        {
+            using (var cloud = new StandInServer("confluence"))
+            using (var client = await ConfluenceClient.TryConnect(new Url("https://" + cloud.Host), "admin", "password"))
+                Assert.IsType<CloudConfluenceClient>(client);
+            using (var server = new StandInServer("confluence", "--flavour", "server"))
+            {
+                using (var client = await ConfluenceClient.TryConnect(new Url("https://" + server.Host), "admin", "password"))
+                {
+                    Assert.IsType<ServerConfluenceClient>(client);
+                    Assert.True(client.HasConnection);
+                }
+
+                // Server renders page links as /display/SPACE/Title, found by a title lookup.
+                var run = Run("import", "confluence", server.Host, "DOC", "--user", "admin", "--password", "password", "--project", Project, "--new", "Pages=102");
+                Assert.True(run.ExitCode == 0, run.Out + run.Error);
+                Assert.Contains("href=\"Welcome.htm\"", File.ReadAllText(Output("Content/Planting Trees.htm")));
+            }
+        }
+
+        [Fact]
+        public void LinkedPagesComeAlongAndTheTocKeepsTheParentsOfImportedPages()
+        {
+            using (var server = new StandInServer("confluence"))
+            {
+                var run = Run("import", "confluence", server.Host, "DOC", "--user", "admin", "--password", "password", "--project", Project, "--new", "Pages=104");
+                Assert.True(run.ExitCode == 0, run.Out + run.Error);
+                Assert.Contains("href=\"Pruning.htm\"", File.ReadAllText(Output("Content/Harvest.htm")));
+                Assert.False(File.Exists(Output("Content/Welcome.htm")));
+
+                var toc = new XmlDocument();
+                toc.Load(Output("Project/TOCs/Orchard Guide.fltoc"));
+                var roots = Entries(toc.DocumentElement);
+                Assert.Equal(new[] { "Welcome", "Harvest" }, roots.Select(e => e.GetAttribute("Title")));
+                Assert.False(roots[0].HasAttribute("Link"));
+                Assert.Equal("/Content/Pruning.htm", Entries(roots[0]).Single().GetAttribute("Link"));
+
+                var importFile = new CatapultImportConfluenceFile();
+                importFile.Load(new Url(Output("Project/Imports/Orchard Guide.flimpcf")));
+                Assert.Equal(new[] { "https://" + server.Host + "/wiki/spaces/DOC/pages/104" }, importFile.Files.Select(f => f.ToString()));
+            }
+        }
+    }
+}

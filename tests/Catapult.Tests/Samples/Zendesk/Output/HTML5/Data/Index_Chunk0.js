@@ -1,0 +1,1 @@
+define({'install':{l:[{u:'Install.htm',t:'Installing'}]},'setup':{l:[{u:'Install.htm',t:'Installing'}],e:{'proxy':{l:[{u:'Reference/Settings.htm',t:'Settings'}]}}}});
