@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -11,7 +10,6 @@ using System.Windows.Forms;
 using TELTATRO.AppKit;
 using TELTATRO.AppKit.WebBrowser;
 using TELTATRO.AppKit.WebBrowser.Events;
-using TELTATRO.CatapultProjectKit;
 using TELTATRO.CoreKit;
 using TELTATRO.PublishingKit;
 using TELTATRO.SalesforceKit;
@@ -270,19 +268,9 @@ namespace Cli.Catapult
                     var settings = dialog.GetSettings();
                     foreach (var list in lists)
                         settings[list] = dialog.GetControlString(combos[list]) ?? string.Empty;
-                    Console.WriteLine(S.Get(916, "Settings:"));
-                    foreach (var setting in settings.OrderBy(s => s.Key, StringComparer.Ordinal))
-                        Console.WriteLine("  {0}={1}", setting.Key, setting.Value);
-                    return 0;
+                    return PrintSettings(S.Get(916, "Settings:"), settings);
                 }
             });
-        }
-
-        private static void PrintItems(string title, ComboBox combo)
-        {
-            Console.WriteLine(title);
-            foreach (DialogItem item in combo.Items)
-                Console.WriteLine("  {0}  {1}", item.Value, item.Text);
         }
 
         /// <summary>
@@ -391,28 +379,12 @@ namespace Cli.Catapult
 
         private async Task<int> PublishSalesforceAsync(string[] args, CancellationToken cancellationToken)
         {
-            if (args.Length == 0)
-                throw new CommandException(S.Get(514, "The output folder is missing."));
-            var output = new Url(Path.GetFullPath(args[0]) + "/");
-            if (!output.DoesDirectoryExist())
-                throw new CommandException(string.Format(S.Get(515, "The output folder '{0}' does not exist."), args[0]));
+            var output = OutputFolder(args);
             var values = ParseServiceNowArguments(args, 1);
             string host = UseSalesforceHost(values, out bool sandbox);
 
             var publisher = new Publisher { Host = host, SourceFolder = output, Directory = SalesforceDirectory };
-            CatapultProject project = null;
-            if (values.TryGetValue("Project", out var projectPath))
-            {
-                project = new CatapultProject();
-                project.Load(new Url(Path.GetFullPath(projectPath)));
-                publisher.ProjectFolder = project.BaseUrl;
-                publisher.Language = project.GetProjectProperty("xml:lang") ?? publisher.Language;
-            }
-            publisher.Target = LoadServiceNowTarget(project, values.TryGetValue("Target", out var targetPath) ? targetPath : null);
-            if (values.TryGetValue("RemoveStaleFiles", out var removeStale))
-                publisher.RemoveStaleFiles = Convert.ToBoolean(removeStale);
-            if (values.TryGetValue("OverwriteAllFiles", out var overwrite))
-                publisher.OverwriteAllFiles = Convert.ToBoolean(overwrite);
+            var project = LoadPublishProject(publisher, values);
 
             // The options pane's defaults; its RecordType list is the transporter's RecordTypeId.
             var settings = new Dictionary<string, string>
@@ -438,22 +410,9 @@ namespace Cli.Catapult
                 ["DestinationId"] = string.Empty,
                 ["Channels"] = "Internal App:App"
             };
-            foreach (string key in settings.Keys.ToList())
-            {
-                if (values.TryGetValue(key, out var value))
-                    settings[key] = value;
-            }
-
-            var safe = new PasswordSafe(Publisher.SafeRegistryFolder, Publisher.CredentialsRegistry);
-            safe.Load();
-            if (!safe.LookupCredential(host, SalesforceDirectory, out var user, out var password))
-                throw new CommandException(string.Format(S.Get(907, "There are no credentials for {0}; log in first (catapult login salesforce)."), host));
-
-            await publisher.PublishAsync(new SalesforceFileTransporter(), settings, user, password);
-            Console.WriteLine(S.Get(922, "Published to {0}: {1} uploaded, {2} unchanged, {3} removed, {4} failed, {5} errors, {6} warnings."),
-                host, publisher.Uploaded.Count, publisher.Unchanged.Count, publisher.Removed.Count, publisher.Failed.Count,
-                publisher.ExecContext.Exceptions.Count, publisher.ExecContext.Warnings.Count);
-            return publisher.Failed.Count == 0 && publisher.ExecContext.Exceptions.Count == 0 ? 0 : 1;
+            return await PublishWithSettingsAsync(publisher, new SalesforceFileTransporter(), settings, values,
+                S.Get(907, "There are no credentials for {0}; log in first (catapult login salesforce)."),
+                S.Get(922, "Published to {0}: {1} uploaded, {2} unchanged, {3} removed, {4} failed, {5} errors, {6} warnings."));
         }
 
         /// <summary>

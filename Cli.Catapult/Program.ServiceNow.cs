@@ -138,69 +138,93 @@ namespace Cli.Catapult
         {
             string host = Required(values, "Host");
             UseServiceNowHost(host);
-            return RunWindowed(() =>
-            {
-                var provider = new ServiceNowDestinationProvider();
-                using (var dialog = new DestinationDialog(provider, Publisher.CredentialsRegistry, null) { UA = new ConsoleUserAssistant(), ExecContext = new ExecContext() })
+            return RunWindowed(() => ShowDestinationOptions(new ServiceNowDestinationProvider(), "ServiceNowUrl", host, values, "sync_attribute_DefaultKnowledgeBase",
+                S.Get(506, "There are no credentials for {0}; log in first (catapult login servicenow)."), S.Get(507, "The knowledge bases did not load in time."), S.Get(513, "Settings:"), dialog =>
                 {
-                    dialog["ServiceNowUrl"] = "https://" + host;
-                    foreach (var setting in values.Where(v => !v.Key.Equals("Host", StringComparison.OrdinalIgnoreCase)))
-                        dialog[setting.Key] = setting.Value;
-
                     var knowledgeBases = Find<ComboBox>(dialog, "sync_attribute_DefaultKnowledgeBase");
                     var categories = Find<ComboBox>(dialog, "sync_attribute_ServiceNowDefaultCategory");
-                    var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                    var started = DateTime.Now;
-                    dialog.Shown += (o, e) =>
+                    Select(knowledgeBases, values.TryGetValue("DefaultKnowledgeBase", out var knowledgeBase) ? knowledgeBase : null);
+                    Select(categories, values.TryGetValue("ServiceNowDefaultCategory", out var category) ? category : null);
+                    PrintItems(S.Get(508, "Knowledge bases:"), knowledgeBases);
+                    PrintItems(string.Format(S.Get(509, "Categories of {0}:"), knowledgeBases.Text), categories);
+                    Console.WriteLine(S.Get(510, "Versioning: {0}"), Find<CheckBox>(dialog, "sync_attribute_UseVersioning").Enabled ? S.Get(511, "available") : S.Get(512, "not available"));
+                }));
+        }
+
+        /// <summary>
+        /// The options dialog of a destination whose pane loads its lists from the server, with
+        /// the destination's address (urlSetting) and the settings given: without credentials for
+        /// the host (noCredentials says so) it is cancelled, and so it is when the list named does
+        /// not load in time (timeout says so) or the pane stays disabled or the list empty. Once the
+        /// list has loaded, choose does the user's part and OK is pressed; the settings chosen are
+        /// printed below settingsTitle.
+        /// </summary>
+        private static int ShowDestinationOptions(DestinationProvider provider, string urlSetting, string host, Dictionary<string, string> values, string list, string noCredentials, string timeout, string settingsTitle, Action<DestinationDialog> choose)
+        {
+            using (var dialog = new DestinationDialog(provider, Publisher.CredentialsRegistry, null) { UA = new ConsoleUserAssistant(), ExecContext = new ExecContext() })
+            {
+                dialog[urlSetting] = "https://" + host;
+                foreach (var setting in values.Where(v => !v.Key.Equals("Host", StringComparison.OrdinalIgnoreCase)))
+                    dialog[setting.Key] = setting.Value;
+
+                var loadingList = Find<ComboBox>(dialog, list);
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                var started = DateTime.Now;
+                dialog.Shown += (o, e) =>
+                {
+                    if (!dialog.HasCredentials(dialog.Host))
                     {
-                        if (!dialog.HasCredentials(dialog.Host))
-                        {
-                            Console.Error.WriteLine(S.Get(506, "There are no credentials for {0}; log in first (catapult login servicenow)."), dialog.Host);
-                            dialog.DialogResult = DialogResult.Cancel;
-                            return;
-                        }
-                        timer.Start();
-                    };
-                    timer.Tick += (o, e) =>
+                        Console.Error.WriteLine(noCredentials, dialog.Host);
+                        dialog.DialogResult = DialogResult.Cancel;
+                        return;
+                    }
+                    timer.Start();
+                };
+                timer.Tick += (o, e) =>
+                {
+                    if (dialog.GetControlProperty(loadingList, ControlProperties.loading) as bool? != false)
                     {
-                        bool? loading = dialog.GetControlProperty(knowledgeBases, ControlProperties.loading) as bool?;
-                        if (loading != false)
+                        if (DateTime.Now - started > ServiceNowLoadTimeout)
                         {
-                            if (DateTime.Now - started > ServiceNowLoadTimeout)
-                            {
-                                timer.Stop();
-                                Console.Error.WriteLine(S.Get(507, "The knowledge bases did not load in time."));
-                                dialog.DialogResult = DialogResult.Cancel;
-                            }
-                            return;
-                        }
-                        timer.Stop();
-                        if (!dialog.OptionsControl.Enabled || knowledgeBases.Items.Count == 0)
-                        {
+                            timer.Stop();
+                            Console.Error.WriteLine(timeout);
                             dialog.DialogResult = DialogResult.Cancel;
-                            return;
                         }
-                        Select(knowledgeBases, values.TryGetValue("DefaultKnowledgeBase", out var knowledgeBase) ? knowledgeBase : null);
-                        Select(categories, values.TryGetValue("ServiceNowDefaultCategory", out var category) ? category : null);
-                        Console.WriteLine(S.Get(508, "Knowledge bases:"));
-                        foreach (DialogItem item in knowledgeBases.Items)
-                            Console.WriteLine("  {0}  {1}", item.Value, item.Text);
-                        Console.WriteLine(S.Get(509, "Categories of {0}:"), knowledgeBases.Text);
-                        foreach (DialogItem item in categories.Items)
-                            Console.WriteLine("  {0}  {1}", item.Value, item.Text);
-                        Console.WriteLine(S.Get(510, "Versioning: {0}"), Find<CheckBox>(dialog, "sync_attribute_UseVersioning").Enabled ? S.Get(511, "available") : S.Get(512, "not available"));
-                        Find<Button>(dialog, "_OKButton").PerformClick();
-                    };
-                    var result = dialog.ShowDialog();
-                    timer.Dispose();
-                    if (result != DialogResult.OK)
-                        return 1;
-                    Console.WriteLine(S.Get(513, "Settings:"));
-                    foreach (var setting in dialog.GetSettings().OrderBy(s => s.Key, StringComparer.Ordinal))
-                        Console.WriteLine("  {0}={1}", setting.Key, setting.Value);
-                    return 0;
-                }
-            });
+                        return;
+                    }
+                    timer.Stop();
+                    if (!dialog.OptionsControl.Enabled || loadingList.Items.Count == 0)
+                    {
+                        dialog.DialogResult = DialogResult.Cancel;
+                        return;
+                    }
+                    choose(dialog);
+                    Find<Button>(dialog, "_OKButton").PerformClick();
+                };
+                var result = dialog.ShowDialog();
+                timer.Dispose();
+                if (result != DialogResult.OK)
+                    return 1;
+                return PrintSettings(settingsTitle, dialog.GetSettings());
+            }
+        }
+
+        /// <summary>
+        /// Prints the settings, by key, below the title; returns 0.
+        /// </summary>
+        private static int PrintSettings(string title, Dictionary<string, string> settings)
+        {
+            Console.WriteLine(title);
+            foreach (var setting in settings.OrderBy(s => s.Key, StringComparer.Ordinal))
+                Console.WriteLine("  {0}={1}", setting.Key, setting.Value);
+            return 0;
+        }
+
+        private static void PrintItems(string title, ComboBox combo)
+        {
+            Console.WriteLine(title);
+            foreach (DialogItem item in combo.Items)
+                Console.WriteLine("  {0}  {1}", item.Value, item.Text);
         }
 
         /// <summary>
@@ -225,29 +249,13 @@ namespace Cli.Catapult
 
         private async Task<int> PublishServiceNowAsync(string[] args, CancellationToken cancellationToken)
         {
-            if (args.Length == 0)
-                throw new CommandException(S.Get(514, "The output folder is missing."));
-            var output = new Url(Path.GetFullPath(args[0]) + "/");
-            if (!output.DoesDirectoryExist())
-                throw new CommandException(string.Format(S.Get(515, "The output folder '{0}' does not exist."), args[0]));
+            var output = OutputFolder(args);
             var values = ParseServiceNowArguments(args, 1);
             string host = Required(values, "Host");
             UseServiceNowHost(host);
 
             var publisher = new Publisher { Host = host, SourceFolder = output };
-            CatapultProject project = null;
-            if (values.TryGetValue("Project", out var projectPath))
-            {
-                project = new CatapultProject();
-                project.Load(new Url(Path.GetFullPath(projectPath)));
-                publisher.ProjectFolder = project.BaseUrl;
-                publisher.Language = project.GetProjectProperty("xml:lang") ?? publisher.Language;
-            }
-            publisher.Target = LoadServiceNowTarget(project, values.TryGetValue("Target", out var targetPath) ? targetPath : null);
-            if (values.TryGetValue("RemoveStaleFiles", out var removeStale))
-                publisher.RemoveStaleFiles = Convert.ToBoolean(removeStale);
-            if (values.TryGetValue("OverwriteAllFiles", out var overwrite))
-                publisher.OverwriteAllFiles = Convert.ToBoolean(overwrite);
+            var project = LoadPublishProject(publisher, values);
 
             var settings = new Dictionary<string, string>
             {
@@ -268,6 +276,54 @@ namespace Cli.Catapult
                 ["ProjectName"] = project?.SourceUrl.GetFileName() ?? output.GetFileName(),
                 ["UseVersioning"] = "False"
             };
+            return await PublishWithSettingsAsync(publisher, new ServiceNowFileTransporter(), settings, values,
+                S.Get(506, "There are no credentials for {0}; log in first (catapult login servicenow)."),
+                S.Get(516, "Published to {0}: {1} uploaded, {2} unchanged, {3} removed, {4} failed, {5} errors, {6} warnings."));
+        }
+
+        /// <summary>
+        /// The output folder the first argument names; it must exist.
+        /// </summary>
+        private static Url OutputFolder(string[] args)
+        {
+            if (args.Length == 0)
+                throw new CommandException(S.Get(514, "The output folder is missing."));
+            var output = new Url(Path.GetFullPath(args[0]) + "/");
+            if (!output.DoesDirectoryExist())
+                throw new CommandException(string.Format(S.Get(515, "The output folder '{0}' does not exist."), args[0]));
+            return output;
+        }
+
+        /// <summary>
+        /// Loads the project named (Project=) into the publisher and gives the publisher its
+        /// target (Target=, else the project's) and the RemoveStaleFiles and OverwriteAllFiles
+        /// given; returns the project, or null.
+        /// </summary>
+        private static CatapultProject LoadPublishProject(Publisher publisher, Dictionary<string, string> values)
+        {
+            CatapultProject project = null;
+            if (values.TryGetValue("Project", out var projectPath))
+            {
+                project = new CatapultProject();
+                project.Load(new Url(Path.GetFullPath(projectPath)));
+                publisher.ProjectFolder = project.BaseUrl;
+                publisher.Language = project.GetProjectProperty("xml:lang") ?? publisher.Language;
+            }
+            publisher.Target = LoadServiceNowTarget(project, values.TryGetValue("Target", out var targetPath) ? targetPath : null);
+            if (values.TryGetValue("RemoveStaleFiles", out var removeStale))
+                publisher.RemoveStaleFiles = Convert.ToBoolean(removeStale);
+            if (values.TryGetValue("OverwriteAllFiles", out var overwrite))
+                publisher.OverwriteAllFiles = Convert.ToBoolean(overwrite);
+            return project;
+        }
+
+        /// <summary>
+        /// Publishes with the destination's default settings, each replaced by the value given,
+        /// and the credentials kept for the publisher's host and directory (noCredentials says
+        /// when there are none); prints the counts with published. 0 when nothing failed.
+        /// </summary>
+        private static async Task<int> PublishWithSettingsAsync(Publisher publisher, FileTransporter transporter, Dictionary<string, string> settings, Dictionary<string, string> values, string noCredentials, string published)
+        {
             foreach (string key in settings.Keys.ToList())
             {
                 if (values.TryGetValue(key, out var value))
@@ -276,12 +332,12 @@ namespace Cli.Catapult
 
             var safe = new PasswordSafe(Publisher.SafeRegistryFolder, Publisher.CredentialsRegistry);
             safe.Load();
-            if (!safe.LookupCredential(host, null, out var user, out var password))
-                throw new CommandException(string.Format(S.Get(506, "There are no credentials for {0}; log in first (catapult login servicenow)."), host));
+            if (!safe.LookupCredential(publisher.Host, publisher.Directory, out var user, out var password))
+                throw new CommandException(string.Format(noCredentials, publisher.Host));
 
-            await publisher.PublishAsync(new ServiceNowFileTransporter(), settings, user, password);
-            Console.WriteLine(S.Get(516, "Published to {0}: {1} uploaded, {2} unchanged, {3} removed, {4} failed, {5} errors, {6} warnings."),
-                host, publisher.Uploaded.Count, publisher.Unchanged.Count, publisher.Removed.Count, publisher.Failed.Count,
+            await publisher.PublishAsync(transporter, settings, user, password);
+            Console.WriteLine(published,
+                publisher.Host, publisher.Uploaded.Count, publisher.Unchanged.Count, publisher.Removed.Count, publisher.Failed.Count,
                 publisher.ExecContext.Exceptions.Count, publisher.ExecContext.Warnings.Count);
             return publisher.Failed.Count == 0 && publisher.ExecContext.Exceptions.Count == 0 ? 0 : 1;
         }

@@ -152,10 +152,7 @@ namespace Cli.Catapult
                     }
                     if (result != DialogResult.OK)
                         return 1;
-                    Console.WriteLine(S.Get(808, "Settings:"));
-                    foreach (var setting in dialog.GetSettings().OrderBy(s => s.Key, StringComparer.Ordinal))
-                        Console.WriteLine("  {0}={1}", setting.Key, setting.Value);
-                    return 0;
+                    return PrintSettings(S.Get(808, "Settings:"), dialog.GetSettings());
                 }
             });
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -8,7 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using TELTATRO.AppKit;
-using TELTATRO.CatapultProjectKit;
 using TELTATRO.CoreKit;
 using TELTATRO.PublishingKit;
 using TELTATRO.WpfKit.Dialogs;
@@ -103,100 +101,32 @@ namespace Cli.Catapult
         private int ZendeskOptions(Dictionary<string, string> values)
         {
             string host = Required(values, "Host");
-            return RunWindowed(() =>
-            {
-                var provider = new ZendeskDestinationProvider();
-                using (var dialog = new DestinationDialog(provider, Publisher.CredentialsRegistry, null) { UA = new ConsoleUserAssistant(), ExecContext = new ExecContext() })
+            return RunWindowed(() => ShowDestinationOptions(new ZendeskDestinationProvider(), "ZendeskUrl", host, values, "sync_attribute_DefaultCategory",
+                S.Get(705, "There are no credentials for {0}; log in first (catapult login zendesk)."), S.Get(706, "The categories did not load in time."), S.Get(711, "Settings:"), dialog =>
                 {
-                    dialog["ZendeskUrl"] = "https://" + host;
-                    foreach (var setting in values.Where(v => !v.Key.Equals("Host", StringComparison.OrdinalIgnoreCase)))
-                        dialog[setting.Key] = setting.Value;
-
                     var categories = Find<ComboBox>(dialog, "sync_attribute_DefaultCategory");
                     var sections = Find<ComboBox>(dialog, "sync_attribute_DefaultSection");
                     var segments = Find<ComboBox>(dialog, "sync_attribute_UserVisibility");
                     var groups = Find<ComboBox>(dialog, "sync_attribute_PermissionGroup");
-                    var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                    var started = DateTime.Now;
-                    dialog.Shown += (o, e) =>
-                    {
-                        if (!dialog.HasCredentials(dialog.Host))
-                        {
-                            Console.Error.WriteLine(S.Get(705, "There are no credentials for {0}; log in first (catapult login zendesk)."), dialog.Host);
-                            dialog.DialogResult = DialogResult.Cancel;
-                            return;
-                        }
-                        timer.Start();
-                    };
-                    timer.Tick += (o, e) =>
-                    {
-                        if (dialog.GetControlProperty(categories, ControlProperties.loading) as bool? != false)
-                        {
-                            if (DateTime.Now - started > ServiceNowLoadTimeout)
-                            {
-                                timer.Stop();
-                                Console.Error.WriteLine(S.Get(706, "The categories did not load in time."));
-                                dialog.DialogResult = DialogResult.Cancel;
-                            }
-                            return;
-                        }
-                        timer.Stop();
-                        if (!dialog.OptionsControl.Enabled || categories.Items.Count == 0)
-                        {
-                            dialog.DialogResult = DialogResult.Cancel;
-                            return;
-                        }
-                        Select(categories, values.TryGetValue("DefaultCategory", out var category) ? category : null);
-                        Select(sections, values.TryGetValue("DefaultSection", out var section) ? section : null);
-                        Select(segments, values.TryGetValue("UserVisibility", out var segment) ? segment : null);
-                        Select(groups, values.TryGetValue("PermissionGroup", out var group) ? group : null);
-                        foreach (var (title, combo) in new[] { (S.Get(707, "Permission groups:"), groups), (S.Get(708, "User segments:"), segments), (S.Get(709, "Categories:"), categories) })
-                        {
-                            Console.WriteLine(title);
-                            foreach (DialogItem item in combo.Items)
-                                Console.WriteLine("  {0}  {1}", item.Value, item.Text);
-                        }
-                        Console.WriteLine(S.Get(710, "Sections of {0}:"), categories.Text);
-                        foreach (DialogItem item in sections.Items)
-                            Console.WriteLine("  {0}  {1}", item.Value, item.Text);
-                        Find<Button>(dialog, "_OKButton").PerformClick();
-                    };
-                    var result = dialog.ShowDialog();
-                    timer.Dispose();
-                    if (result != DialogResult.OK)
-                        return 1;
-                    Console.WriteLine(S.Get(711, "Settings:"));
-                    foreach (var setting in dialog.GetSettings().OrderBy(s => s.Key, StringComparer.Ordinal))
-                        Console.WriteLine("  {0}={1}", setting.Key, setting.Value);
-                    return 0;
-                }
-            });
+                    Select(categories, values.TryGetValue("DefaultCategory", out var category) ? category : null);
+                    Select(sections, values.TryGetValue("DefaultSection", out var section) ? section : null);
+                    Select(segments, values.TryGetValue("UserVisibility", out var segment) ? segment : null);
+                    Select(groups, values.TryGetValue("PermissionGroup", out var group) ? group : null);
+                    PrintItems(S.Get(707, "Permission groups:"), groups);
+                    PrintItems(S.Get(708, "User segments:"), segments);
+                    PrintItems(S.Get(709, "Categories:"), categories);
+                    PrintItems(string.Format(S.Get(710, "Sections of {0}:"), categories.Text), sections);
+                }));
         }
 
         private async Task<int> PublishZendeskAsync(string[] args, CancellationToken cancellationToken)
         {
-            if (args.Length == 0)
-                throw new CommandException(S.Get(514, "The output folder is missing."));
-            var output = new Url(Path.GetFullPath(args[0]) + "/");
-            if (!output.DoesDirectoryExist())
-                throw new CommandException(string.Format(S.Get(515, "The output folder '{0}' does not exist."), args[0]));
+            var output = OutputFolder(args);
             var values = ParseServiceNowArguments(args, 1);
             string host = Required(values, "Host");
 
             var publisher = new Publisher { Host = host, SourceFolder = output };
-            CatapultProject project = null;
-            if (values.TryGetValue("Project", out var projectPath))
-            {
-                project = new CatapultProject();
-                project.Load(new Url(Path.GetFullPath(projectPath)));
-                publisher.ProjectFolder = project.BaseUrl;
-                publisher.Language = project.GetProjectProperty("xml:lang") ?? publisher.Language;
-            }
-            publisher.Target = LoadServiceNowTarget(project, values.TryGetValue("Target", out var targetPath) ? targetPath : null);
-            if (values.TryGetValue("RemoveStaleFiles", out var removeStale))
-                publisher.RemoveStaleFiles = Convert.ToBoolean(removeStale);
-            if (values.TryGetValue("OverwriteAllFiles", out var overwrite))
-                publisher.OverwriteAllFiles = Convert.ToBoolean(overwrite);
+            var project = LoadPublishProject(publisher, values);
 
             // The options pane's defaults; the ids come from "options zendesk".
             var settings = new Dictionary<string, string>
@@ -219,22 +149,9 @@ namespace Cli.Catapult
                 ["CreateSubSections"] = "False",
                 ["RemoveStaleFiles"] = publisher.RemoveStaleFiles.ToString()
             };
-            foreach (string key in settings.Keys.ToList())
-            {
-                if (values.TryGetValue(key, out var value))
-                    settings[key] = value;
-            }
-
-            var safe = new PasswordSafe(Publisher.SafeRegistryFolder, Publisher.CredentialsRegistry);
-            safe.Load();
-            if (!safe.LookupCredential(host, null, out var user, out var password))
-                throw new CommandException(string.Format(S.Get(705, "There are no credentials for {0}; log in first (catapult login zendesk)."), host));
-
-            await publisher.PublishAsync(new ZendeskFileTransporter(), settings, user, password);
-            Console.WriteLine(S.Get(712, "Published to {0}: {1} uploaded, {2} unchanged, {3} removed, {4} failed, {5} errors, {6} warnings."),
-                host, publisher.Uploaded.Count, publisher.Unchanged.Count, publisher.Removed.Count, publisher.Failed.Count,
-                publisher.ExecContext.Exceptions.Count, publisher.ExecContext.Warnings.Count);
-            return publisher.Failed.Count == 0 && publisher.ExecContext.Exceptions.Count == 0 ? 0 : 1;
+            return await PublishWithSettingsAsync(publisher, new ZendeskFileTransporter(), settings, values,
+                S.Get(705, "There are no credentials for {0}; log in first (catapult login zendesk)."),
+                S.Get(712, "Published to {0}: {1} uploaded, {2} unchanged, {3} removed, {4} failed, {5} errors, {6} warnings."));
         }
     }
 }

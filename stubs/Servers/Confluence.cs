@@ -219,18 +219,6 @@ namespace Stubs.Servers
         static IResult Error(int status, string message) =>
             Results.Text(new JsonObject { ["statusCode"] = status, ["message"] = message }.ToJsonString(), "application/json", statusCode: status);
 
-        static List<string> Option(string name, params string[] defaults)
-        {
-            var args = Environment.GetCommandLineArgs();
-            var found = new List<string>();
-            for (var i = 1; i < args.Length; i++)
-            {
-                if (args[i] == "--" + name && i + 1 < args.Length)
-                    found.Add(args[++i]);
-                else if (args[i].StartsWith("--" + name + "="))
-                    found.Add(args[i].Substring(name.Length + 3));
-            }
-            return found.Count > 0 ? found : defaults.ToList();
-        }
+        static List<string> Option(string name, params string[] defaults) => StandIn.Option(null, name, defaults);
     }
 }

@@ -172,22 +172,7 @@ namespace Stubs.Servers
         /// All occurrences of --name value (or --name=value); else SERVICENOW_NAME split at ';';
         /// else the defaults.
         /// </summary>
-        static List<string> Option(string name, params string[] defaults)
-        {
-            var args = Environment.GetCommandLineArgs();
-            var found = new List<string>();
-            for (var i = 1; i < args.Length; i++)
-            {
-                if (args[i] == "--" + name && i + 1 < args.Length)
-                    found.Add(args[++i]);
-                else if (args[i].StartsWith("--" + name + "="))
-                    found.Add(args[i].Substring(name.Length + 3));
-            }
-            var env = Environment.GetEnvironmentVariable("SERVICENOW_" + name.ToUpperInvariant().Replace('-', '_'));
-            if (found.Count == 0 && !string.IsNullOrEmpty(env))
-                found.AddRange(env.Split(';'));
-            return found.Count > 0 ? found : defaults.ToList();
-        }
+        static List<string> Option(string name, params string[] defaults) => StandIn.Option("SERVICENOW_", name, defaults);
 
         static async Task<IResult> Token(HttpContext c)
         {
