@@ -31,33 +31,15 @@ namespace Cli.Catapult
 
         private async Task<int> ImportConfluenceAsync(string[] args, CancellationToken cancellationToken)
         {
-            var positional = new List<string>();
+            var options = new Dictionary<string, string> { ["--project"] = null, ["--user"] = null, ["--password"] = null };
             var settings = new List<KeyValuePair<string, string>>();
-            string projectFile = null, user = null, password = null, pages = null;
-            bool newProject = false, list = false;
-            for (int i = 0; i < args.Length; i++)
-            {
-                if (args[i] == "--project" && i + 1 < args.Length)
-                    projectFile = args[++i];
-                else if (args[i] == "--user" && i + 1 < args.Length)
-                    user = args[++i];
-                else if (args[i] == "--password" && i + 1 < args.Length)
-                    password = args[++i];
-                else if (args[i] == "--new")
-                    newProject = true;
-                else if (args[i] == "--list")
-                    list = true;
-                else if (args[i].IndexOf('=') > 0)
-                    settings.Add(new KeyValuePair<string, string>(args[i].Substring(0, args[i].IndexOf('=')), args[i].Substring(args[i].IndexOf('=') + 1)));
-                else
-                    positional.Add(args[i]);
-            }
+            var positional = ParseArguments(args, options, settings, "--new", "--list");
+            string projectFile = options["--project"], user = options["--user"], password = options["--password"], pages = null;
+            bool newProject = options.ContainsKey("--new"), list = options.ContainsKey("--list");
             bool reimport = positional.Count == 1 && new Url(positional[0]).HasExtensionIn(CatapultImportConfluenceFile.Extension);
             if ((positional.Count != 2 && !reimport) || (projectFile == null && !list))
                 throw new CommandException(S.Get(1001, "Usage: catapult import confluence <server> <space> --user <user> --password <password> (--project <project-file> [--new] | --list) [Pages=<id>,...] [Key=Value ...]"));
-            var project = new Url(Path.GetFullPath(projectFile ?? "."));
-            if (!newProject && !list && !project.DoesFileExist())
-                throw new CommandException(string.Format(S.Get(1002, "No project at {0} (use --new to create it)."), project.ToFileSystemPath()));
+            var project = ImportProject(projectFile ?? ".", !newProject && !list, S.Get(1002, "No project at {0} (use --new to create it)."));
 
             // A saved import file brings its server, space, pages and settings (and the password
             // kept for it); otherwise the server is the user's input, https unless it names a scheme.
@@ -112,26 +94,11 @@ namespace Cli.Catapult
                 propertyBag["SelectedSpace"] = space.Name ?? space.Key;
             }
 
-            // The host's part: a command-line build with an editor that has no project open. The
-            // editors are controls; the command's own context stays in charge of the awaits.
-            GlobalVariables.IsMadbuild = true;
+            // The host's part; the editors are controls: the command's own context stays in charge
+            // of the awaits.
             var context = SynchronizationContext.Current;
-            var application = Application.Shared ?? new Application();
-            application.PrimaryEditor = application.PrimaryEditor ?? new Editor();
-            application.PrimaryMdiEditor = application.PrimaryMdiEditor ?? new MdiEditor();
+            PrepareImportHost(propertyBag, project, newProject);
             SynchronizationContext.SetSynchronizationContext(context);
-            string folder = project.ToFolder().ToFileSystemPath();
-            if (newProject)
-            {
-                propertyBag["attribute_Name"] = project.NameWithoutExtension;
-                propertyBag["attribute_Folder"] = Path.GetDirectoryName(folder.TrimEnd('/', '\\'));
-            }
-            else
-            {
-                propertyBag["ExistingProjectName"] = project.NameWithoutExtension;
-                propertyBag["ExistingProjectFolder"] = folder;
-            }
-            propertyBag["attribute_PrimaryTarget"] = $"/Project/Targets/HTML5.{CatapultTargetFile.Extension}";
 
             var execContext = new ExecContext();
             var wrapper = new UnattendedConfluenceImport(propertyBag, execContext, importFile, newProject);

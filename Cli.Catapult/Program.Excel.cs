@@ -37,26 +37,13 @@ namespace Cli.Catapult
 
         private async Task<int> ImportExcelAsync(string[] args, CancellationToken cancellationToken)
         {
-            var sources = new List<string>();
+            var options = new Dictionary<string, string> { ["--project"] = null };
             var settings = new List<KeyValuePair<string, string>>();
-            string projectFile = null;
-            bool newProject = false;
-            for (int i = 0; i < args.Length; i++)
-            {
-                if (args[i] == "--project" && i + 1 < args.Length)
-                    projectFile = args[++i];
-                else if (args[i] == "--new")
-                    newProject = true;
-                else if (args[i].IndexOf('=') > 0)
-                    settings.Add(new KeyValuePair<string, string>(args[i].Substring(0, args[i].IndexOf('=')), args[i].Substring(args[i].IndexOf('=') + 1)));
-                else
-                    sources.Add(args[i]);
-            }
-            if (sources.Count == 0 || projectFile == null)
+            var sources = ParseArguments(args, options, settings, "--new");
+            bool newProject = options.ContainsKey("--new");
+            if (sources.Count == 0 || options["--project"] == null)
                 throw new CommandException(S.Get(1104, "Usage: catapult import excel <workbook.xlsx>... --project <project-file> [--new] [Key=Value ...]"));
-            var project = new Url(Path.GetFullPath(projectFile));
-            if (!newProject && !project.DoesFileExist())
-                throw new CommandException(string.Format(S.Get(1105, "No project at {0} (use --new to create it)."), project.ToFileSystemPath()));
+            var project = ImportProject(options["--project"], !newProject, S.Get(1105, "No project at {0} (use --new to create it)."));
 
             // A saved import file runs again with its workbooks, settings and last run's files;
             // workbooks start a new import file with the wizard's defaults.
@@ -81,24 +68,8 @@ namespace Cli.Catapult
                     throw new CommandException(string.Format(S.Get(1106, "The import has no setting '{0}' that takes '{1}'."), setting.Key, setting.Value));
             }
 
-            GlobalVariables.IsMadbuild = true;
-            var application = Application.Shared ?? new Application();
-            application.PrimaryEditor = application.PrimaryEditor ?? new Editor();
-            application.PrimaryMdiEditor = application.PrimaryMdiEditor ?? new MdiEditor();
-
             var propertyBag = new PropertyBag();
-            string folder = project.ToFolder().ToFileSystemPath();
-            if (newProject)
-            {
-                propertyBag["attribute_Name"] = project.NameWithoutExtension;
-                propertyBag["attribute_Folder"] = Path.GetDirectoryName(folder.TrimEnd('/', '\\'));
-            }
-            else
-            {
-                propertyBag["ExistingProjectName"] = project.NameWithoutExtension;
-                propertyBag["ExistingProjectFolder"] = folder;
-            }
-            propertyBag["attribute_PrimaryTarget"] = $"/Project/Targets/HTML5.{CatapultTargetFile.Extension}";
+            PrepareImportHost(propertyBag, project, newProject);
 
             var execContext = new ExecContext();
             var import = new ExcelImport(propertyBag, execContext, importFile, newProject) { Reimport = reimport };

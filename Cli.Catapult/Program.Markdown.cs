@@ -29,26 +29,13 @@ namespace Cli.Catapult
 
         private async Task<int> ImportMarkdownAsync(string[] args, CancellationToken cancellationToken)
         {
-            var sources = new List<string>();
+            var options = new Dictionary<string, string> { ["--project"] = null };
             var settings = new List<KeyValuePair<string, string>>();
-            string projectFile = null;
-            bool newProject = false;
-            for (int i = 0; i < args.Length; i++)
-            {
-                if (args[i] == "--project" && i + 1 < args.Length)
-                    projectFile = args[++i];
-                else if (args[i] == "--new")
-                    newProject = true;
-                else if (args[i].IndexOf('=') > 0)
-                    settings.Add(new KeyValuePair<string, string>(args[i].Substring(0, args[i].IndexOf('=')), args[i].Substring(args[i].IndexOf('=') + 1)));
-                else
-                    sources.Add(args[i]);
-            }
-            if (sources.Count == 0 || projectFile == null)
+            var sources = ParseArguments(args, options, settings, "--new");
+            bool newProject = options.ContainsKey("--new");
+            if (sources.Count == 0 || options["--project"] == null)
                 throw new CommandException(S.Get(601, "Usage: catapult import markdown <file.md>... --project <project-file> [--new] [Key=Value ...]"));
-            var project = new Url(Path.GetFullPath(projectFile));
-            if (!newProject && !project.DoesFileExist())
-                throw new CommandException(string.Format(S.Get(602, "No project at {0} (use --new to create it)."), project.ToFileSystemPath()));
+            var project = ImportProject(options["--project"], !newProject, S.Get(602, "No project at {0} (use --new to create it)."));
 
             // A saved import file is imported again with its own sources, settings and the files
             // its last run produced; Markdown files start a new import file.
@@ -70,27 +57,8 @@ namespace Cli.Catapult
                     throw new CommandException(string.Format(S.Get(603, "The import has no setting '{0}' that takes '{1}'."), setting.Key, setting.Value));
             }
 
-            // The host's part: a command-line build (no dialog waits for a user) with an editor
-            // that has no project open.
-            GlobalVariables.IsMadbuild = true;
-            var application = Application.Shared ?? new Application();
-            application.PrimaryEditor = application.PrimaryEditor ?? new Editor();
-            application.PrimaryMdiEditor = application.PrimaryMdiEditor ?? new MdiEditor();
-
-            // The property bag as the wizard's importer view model fills it (HTML5 output).
             var propertyBag = new PropertyBag();
-            string folder = project.ToFolder().ToFileSystemPath();
-            if (newProject)
-            {
-                propertyBag["attribute_Name"] = project.NameWithoutExtension;
-                propertyBag["attribute_Folder"] = Path.GetDirectoryName(folder.TrimEnd('/', '\\'));
-            }
-            else
-            {
-                propertyBag["ExistingProjectName"] = project.NameWithoutExtension;
-                propertyBag["ExistingProjectFolder"] = folder;
-            }
-            propertyBag["attribute_PrimaryTarget"] = $"/Project/Targets/HTML5.{CatapultTargetFile.Extension}";
+            PrepareImportHost(propertyBag, project, newProject);
 
             var execContext = new ExecContext();
             var wrapper = new UnattendedMarkdownImport(propertyBag, execContext, importFile, newProject);
@@ -115,6 +83,66 @@ namespace Cli.Catapult
             foreach (var file in importFile.GeneratedFiles)
                 Console.WriteLine("  " + file.Url.ToRelative(project.ToFolder()).ToUrl().OriginalString);
             return execContext.Exceptions.Count == 0 ? 0 : 1;
+        }
+
+        /// <summary>
+        /// Splits a command's arguments: an option named in <paramref name="options"/> takes the
+        /// next argument as its value there, one of <paramref name="switches"/> is entered there
+        /// with no value, Key=Value arguments go to <paramref name="settings"/>, and the rest are
+        /// returned in their order.
+        /// </summary>
+        private static List<string> ParseArguments(string[] args, Dictionary<string, string> options, List<KeyValuePair<string, string>> settings, params string[] switches)
+        {
+            var rest = new List<string>();
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (switches.Contains(args[i]))
+                    options[args[i]] = null;
+                else if (options.ContainsKey(args[i]) && i + 1 < args.Length)
+                    options[args[i]] = args[++i];
+                else if (args[i].IndexOf('=') > 0)
+                    settings.Add(new KeyValuePair<string, string>(args[i].Substring(0, args[i].IndexOf('=')), args[i].Substring(args[i].IndexOf('=') + 1)));
+                else
+                    rest.Add(args[i]);
+            }
+            return rest;
+        }
+
+        /// <summary>
+        /// The project an import goes into; where it must exist and doesn't, the command fails
+        /// with <paramref name="noProject"/> ({0} the project file).
+        /// </summary>
+        private static Url ImportProject(string projectFile, bool mustExist, string noProject)
+        {
+            var project = new Url(Path.GetFullPath(projectFile));
+            if (mustExist && !project.DoesFileExist())
+                throw new CommandException(string.Format(noProject, project.ToFileSystemPath()));
+            return project;
+        }
+
+        /// <summary>
+        /// The host's part of an import: a command-line build (no dialog waits for a user) with an
+        /// editor that has no project open; and the project's entries of the property bag as the
+        /// wizard's importer view model fills them (HTML5 output).
+        /// </summary>
+        private static void PrepareImportHost(PropertyBag propertyBag, Url project, bool newProject)
+        {
+            GlobalVariables.IsMadbuild = true;
+            var application = Application.Shared ?? new Application();
+            application.PrimaryEditor = application.PrimaryEditor ?? new Editor();
+            application.PrimaryMdiEditor = application.PrimaryMdiEditor ?? new MdiEditor();
+            string folder = project.ToFolder().ToFileSystemPath();
+            if (newProject)
+            {
+                propertyBag["attribute_Name"] = project.NameWithoutExtension;
+                propertyBag["attribute_Folder"] = Path.GetDirectoryName(folder.TrimEnd('/', '\\'));
+            }
+            else
+            {
+                propertyBag["ExistingProjectName"] = project.NameWithoutExtension;
+                propertyBag["ExistingProjectFolder"] = folder;
+            }
+            propertyBag["attribute_PrimaryTarget"] = $"/Project/Targets/HTML5.{CatapultTargetFile.Extension}";
         }
 
         /// <summary>

@@ -33,18 +33,10 @@ namespace Cli.Catapult
         /// </summary>
         private Task<int> WritePptxAsync(string[] args, CancellationToken cancellationToken)
         {
-            var files = new List<string>();
+            var options = new Dictionary<string, string> { ["--target"] = null };
             var properties = new List<KeyValuePair<string, string>>();
-            string target = null;
-            for (int i = 0; i < args.Length; i++)
-            {
-                if (args[i] == "--target" && i + 1 < args.Length)
-                    target = args[++i];
-                else if (args[i].IndexOf('=') > 0)
-                    properties.Add(new KeyValuePair<string, string>(args[i].Substring(0, args[i].IndexOf('=')), args[i].Substring(args[i].IndexOf('=') + 1)));
-                else
-                    files.Add(args[i]);
-            }
+            var files = ParseArguments(args, options, properties);
+            string target = options["--target"];
             if (files.Count < 2)
                 throw new CommandException(S.Get(1402, "Usage: catapult pptx <topic>... <out.pptx> [--target <file.fltar>] [Title=<t> Author=<a> ...]"));
 
