@@ -55,7 +55,6 @@ namespace Stubs.Servers
 
         public static void Map(WebApplication app)
         {
-            app.Configuration["Kestrel:Certificates:Default:Path"] ??= Path.Combine(AppContext.BaseDirectory, "localhost.pfx");
             Seed();
             string p = _prefix;
 

@@ -10,7 +10,6 @@
 
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
@@ -27,7 +26,6 @@ namespace Stubs.Servers
 
         public static void Map(WebApplication app)
         {
-            app.Configuration["Kestrel:Certificates:Default:Path"] ??= Path.Combine(AppContext.BaseDirectory, "localhost.pfx");
             app.MapPost("/{**path}", (Func<HttpContext, Task<IResult>>)LogAsync);
             app.MapGet("/{**path}", () =>
             {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Logging;
@@ -37,6 +38,8 @@ namespace Stubs.Servers
             builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
 
             WebApplication app = builder.Build();
+            // An https:// address serves the fixed certificate localhost.pfx (see ServiceNow.cs).
+            app.Configuration["Kestrel:Certificates:Default:Path"] ??= Path.Combine(AppContext.BaseDirectory, "localhost.pfx");
             map(app);
             app.Run();
 

@@ -41,7 +41,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
-using Microsoft.AspNetCore.WebUtilities;
 using Row = System.Collections.Generic.Dictionary<string, string>;
 
 namespace Stubs.Servers
@@ -86,7 +85,6 @@ namespace Stubs.Servers
 
         public static void Map(WebApplication app)
         {
-            app.Configuration["Kestrel:Certificates:Default:Path"] ??= Path.Combine(AppContext.BaseDirectory, "localhost.pfx");
             Seed();
 
             app.MapPost("/oauth_token.do", (Delegate)Token);
@@ -95,12 +93,12 @@ namespace Stubs.Servers
             app.MapGet("/api/now/table/{table}/{id}", (HttpContext c, string table, string id) => Api(c, table, (user, rows) => One(c, table, Find(rows, id))));
             app.MapPost("/api/now/table/{table}", async (HttpContext c, string table) =>
             {
-                var body = await ReadJsonAsync(c);
+                var body = await StandIn.ReadJsonAsync(c);
                 return Api(c, table, (user, rows) => body == null ? BadJson() : Insert(c, table, user, body));
             });
             app.MapMethods("/api/now/table/{table}/{id}", new[] { "PATCH", "PUT" }, async (HttpContext c, string table, string id) =>
             {
-                var body = await ReadJsonAsync(c);
+                var body = await StandIn.ReadJsonAsync(c);
                 return Api(c, table, (user, rows) => body == null ? BadJson() : Update(c, table, user, Find(rows, id), body));
             });
             app.MapDelete("/api/now/table/{table}/{id}", (HttpContext c, string table, string id) => Api(c, table, (user, rows) => Delete(table, Find(rows, id))));
@@ -176,8 +174,8 @@ namespace Stubs.Servers
 
         static async Task<IResult> Token(HttpContext c)
         {
-            var form = QueryHelpers.ParseQuery((await new StreamReader(c.Request.Body).ReadToEndAsync()).TrimStart('?'));
-            string F(string key) => form.TryGetValue(key, out var v) ? v.ToString() : null;
+            var form = await StandIn.ReadFormAsync(c);
+            string F(string key) => form.TryGetValue(key, out var v) ? v : null;
             string clientId = F("client_id"), secret = F("client_secret"), auth = c.Request.Headers.Authorization;
             if (clientId == null && auth != null && auth.StartsWith("Basic "))
             {
@@ -499,19 +497,6 @@ namespace Stubs.Servers
             row["sys_updated_on"] = now;
             row["sys_updated_by"] = user;
             row["sys_mod_count"] = created ? "0" : (int.Parse(Get(row, "sys_mod_count") is { Length: > 0 } n ? n : "0") + 1).ToString();
-        }
-
-        static async Task<JsonObject> ReadJsonAsync(HttpContext c)
-        {
-            var text = await new StreamReader(c.Request.Body).ReadToEndAsync();
-            try
-            {
-                return text.Trim() == "" ? new JsonObject() : JsonNode.Parse(text) as JsonObject;
-            }
-            catch (JsonException)
-            {
-                return null;
-            }
         }
 
         static Row Find(List<Row> rows, string id) => rows.FirstOrDefault(r => r["sys_id"] == id);

@@ -1,9 +1,15 @@
 // What the server stand-ins share (no server of its own): reading a stand-in's options from its
-// command line, with its environment variables as the fallback.
+// command line, with its environment variables as the fallback, and reading request bodies.
 
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.WebUtilities;
 
 namespace Stubs.Servers
 {
@@ -28,6 +34,31 @@ namespace Stubs.Servers
             if (found.Count == 0 && !string.IsNullOrEmpty(env))
                 found.AddRange(env.Split(';'));
             return found.Count > 0 ? found : defaults.ToList();
+        }
+
+        /// <summary>
+        /// A form-encoded request body (whatever its content type) as field values.
+        /// </summary>
+        public static async Task<Dictionary<string, string>> ReadFormAsync(HttpContext c)
+        {
+            var text = await new StreamReader(c.Request.Body).ReadToEndAsync();
+            return QueryHelpers.ParseQuery(text.TrimStart('?')).ToDictionary(p => p.Key, p => p.Value.ToString());
+        }
+
+        /// <summary>
+        /// A JSON object request body; an empty body is an empty object, anything but an object null.
+        /// </summary>
+        public static async Task<JsonObject> ReadJsonAsync(HttpContext c)
+        {
+            var text = await new StreamReader(c.Request.Body).ReadToEndAsync();
+            try
+            {
+                return text.Trim() == "" ? new JsonObject() : JsonNode.Parse(text) as JsonObject;
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
         }
     }
 }

@@ -48,7 +48,6 @@ namespace Stubs.Servers
 
         public static void Map(WebApplication app)
         {
-            app.Configuration["Kestrel:Certificates:Default:Path"] ??= Path.Combine(AppContext.BaseDirectory, "localhost.pfx");
             Seed();
 
             app.MapGet("/api/v3/authenticate", (HttpContext c) => Results.Json(new { name = _context, loginUrl = $"https://{c.Request.Host}/login" }));
@@ -162,15 +161,7 @@ namespace Stubs.Servers
             Console.WriteLine($"Syndicate: {Folders.Count} folders, context {_context}");
         }
 
-        /// <summary>
-        /// All occurrences of --name value; else the defaults.
-        /// </summary>
-        static List<string> Option(string name, params string[] defaults)
-        {
-            var args = Environment.GetCommandLineArgs();
-            var found = Enumerable.Range(1, args.Length - 1).Where(i => args[i - 1] == "--" + name).Select(i => args[i]).ToList();
-            return found.Count > 0 ? found : defaults.ToList();
-        }
+        static List<string> Option(string name, params string[] defaults) => StandIn.Option(null, name, defaults);
 
         /// <summary>
         /// A new session token for the user; null when the password is wrong.

@@ -56,7 +56,6 @@ namespace Stubs.Servers
 
         public static void Map(WebApplication app)
         {
-            app.Configuration["Kestrel:Certificates:Default:Path"] ??= Path.Combine(AppContext.BaseDirectory, "localhost.pfx");
             Seed();
 
             app.MapGet("/oauth/authorizations/new", (HttpContext c) => SignInPage(c, null));
