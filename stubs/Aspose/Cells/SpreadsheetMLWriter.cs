@@ -45,7 +45,7 @@ namespace Aspose.Cells
                 writer.WriteEndElement();
                 writer.WriteEndElement();
                 foreach (var style in styles)
-                    writer.WriteRaw(style.Value);
+                    writer.WriteRaw(style.Key.Replace("{ID}", style.Value));
                 writer.WriteEndElement();
                 writer.WriteRaw(sheets.ToString());
                 writer.WriteEndElement();
@@ -200,12 +200,9 @@ namespace Aspose.Cells
                 writer.WriteEndElement();
             }
             string key = xml.ToString();
-            if (!styles.TryGetValue(key, out string written))
-            {
-                string id = "s" + (62 + styles.Count);
-                styles[key] = written = key.Replace("{ID}", id);
-            }
-            return System.Text.RegularExpressions.Regex.Match(written, "ID=\"(s[0-9]+)\"").Groups[1].Value;
+            if (!styles.TryGetValue(key, out string id))
+                styles[key] = id = "s" + (62 + styles.Count);
+            return id;
         }
 
         private static void WriteBorder(XmlWriter writer, string position, XLBorderStyleValues line, XLColor color)
@@ -220,7 +217,7 @@ namespace Aspose.Cells
             writer.WriteEndElement();
         }
 
-        private static string Hex(System.Drawing.Color color)
+        internal static string Hex(System.Drawing.Color color)
         {
             return string.Format("#{0:X6}", color.ToArgb() & 0xFFFFFF);
         }

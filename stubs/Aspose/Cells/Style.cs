@@ -146,7 +146,7 @@ namespace Aspose.Cells
         {
             try
             {
-                return color.ColorType == XLColorType.Color ? color.Color : color.ColorType == XLColorType.Indexed ? color.Color : Color.Black;
+                return color.ColorType == XLColorType.Color || color.ColorType == XLColorType.Indexed ? color.Color : Color.Black;
             }
             catch (System.Exception)
             {

@@ -115,8 +115,9 @@ namespace Aspose.Cells
 
         private static IEnumerable<IEnumerable<string>> Rows(Worksheet sheet)
         {
-            for (int row = 0; row <= sheet.Cells.MaxDataRow; row++)
-                yield return Enumerable.Range(0, sheet.Cells.MaxDataColumn + 1).Select(column => sheet.Cells[row, column].StringValue);
+            int rows = sheet.Cells.MaxDataRow, columns = sheet.Cells.MaxDataColumn + 1;
+            for (int row = 0; row <= rows; row++)
+                yield return Enumerable.Range(0, columns).Select(column => sheet.Cells[row, column].StringValue);
         }
 
         private static string Quote(string text)

@@ -211,7 +211,7 @@ namespace Aspose.Cells
             get
             {
                 var font = XLCell.Style.Font;
-                string color = font.FontColor.ColorType == XLColorType.Color ? string.Format("#{0:X6}", font.FontColor.Color.ToArgb() & 0xFFFFFF) : "#000000";
+                string color = font.FontColor.ColorType == XLColorType.Color ? SpreadsheetMLWriter.Hex(font.FontColor.Color) : "#000000";
                 string text = WebUtility.HtmlEncode(StringValue).Replace("\n", "<br/>");
                 if (font.Bold) text = "<b>" + text + "</b>";
                 if (font.Italic) text = "<i>" + text + "</i>";

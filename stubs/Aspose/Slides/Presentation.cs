@@ -171,18 +171,11 @@ namespace Aspose.Slides
     public interface ISlide
     {
         IShapeCollection Shapes { get; }
-        ILayoutSlide LayoutSlide { get; }
     }
 
     internal class Slide : ISlide
     {
-        public Slide(ILayoutSlide layout)
-        {
-            LayoutSlide = layout;
-        }
-
         public IShapeCollection Shapes { get; } = new ShapeCollection();
-        public ILayoutSlide LayoutSlide { get; }
     }
 
     public interface ISlideCollection : IEnumerable<ISlide>
@@ -191,14 +184,13 @@ namespace Aspose.Slides
         ISlide this[int index] { get; }
         ISlide AddEmptySlide(ILayoutSlide layout);
         void RemoveAt(int index);
-        int IndexOf(ISlide slide);
     }
 
     internal class SlideCollection : List<ISlide>, ISlideCollection
     {
         public ISlide AddEmptySlide(ILayoutSlide layout)
         {
-            var slide = new Slide(layout);
+            var slide = new Slide();
             Add(slide);
             return slide;
         }

@@ -2,6 +2,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 
 namespace Aspose.Slides
 {
@@ -95,7 +96,7 @@ namespace Aspose.Slides
         private readonly Cell[,] _cells;
 
         internal Table(float x, float y, double[] columnWidths, double[] rowHeights)
-            : base(x, y, (float)Sum(columnWidths), (float)Sum(rowHeights))
+            : base(x, y, (float)columnWidths.Sum(), (float)rowHeights.Sum())
         {
             ColumnWidths = columnWidths;
             RowHeights = rowHeights;
@@ -108,14 +109,6 @@ namespace Aspose.Slides
         public ICell this[int columnIndex, int rowIndex] => _cells[columnIndex, rowIndex];
         public double[] ColumnWidths { get; }
         public double[] RowHeights { get; }
-
-        private static double Sum(double[] values)
-        {
-            double sum = 0;
-            foreach (var value in values)
-                sum += value;
-            return sum;
-        }
     }
 
     public interface IPictureFrame : IShape

@@ -70,7 +70,6 @@ namespace Aspose.Slides
     {
         private readonly List<IPortion> _portions = new List<IPortion>();
 
-        public int Count => _portions.Count;
         public IPortion this[int index] => _portions[index];
         public void Add(IPortion portion) => _portions.Add(portion);
         public void Clear() => _portions.Clear();
@@ -121,7 +120,6 @@ namespace Aspose.Slides
     {
         private readonly List<IParagraph> _paragraphs = new List<IParagraph>();
 
-        public int Count => _paragraphs.Count;
         public IParagraph this[int index] => _paragraphs[index];
         public void Add(IParagraph paragraph) => _paragraphs.Add(paragraph);
         public IEnumerator<IParagraph> GetEnumerator() => _paragraphs.GetEnumerator();

@@ -107,7 +107,7 @@ namespace Aspose.Words
             {
                 case W.Paragraph p:
                     var para = new Paragraph(doc) { Properties = p.ParagraphProperties?.CloneNode(true) };
-                    para.ParagraphFormat.Bidi = p.ParagraphProperties?.BiDi != null && (p.ParagraphProperties.BiDi.Val == null || p.ParagraphProperties.BiDi.Val.Value);
+                    para.ParagraphFormat.Bidi = On(p.ParagraphProperties?.BiDi);
                     parent.AppendChild(para);
                     foreach (OpenXmlElement child in p.ChildElements)
                     {

@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 
 namespace Aspose.Words
 {
@@ -139,10 +138,6 @@ namespace Aspose.Words
     public class StyleCollection : IEnumerable<Style>
     {
         internal readonly List<Style> Items = new List<Style>();
-
-        public Style this[string name] => Items.FirstOrDefault(s => s.Name == name);
-
-        public int Count => Items.Count;
 
         public IEnumerator<Style> GetEnumerator() => Items.GetEnumerator();
 

@@ -98,8 +98,6 @@ namespace Aspose.Words
 
         public Node FirstChild => Children.FirstOrDefault();
 
-        public Node LastChild => Children.LastOrDefault();
-
         public override string GetText() => string.Concat(Children.Select(c => c.GetText()));
 
         /// <summary>
