@@ -22,6 +22,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using Aspose.Cells.Rendering;
+using S = TELTATRO.MsExcelKit.LocalizedStrings;  // 007's string class is LocalizedStrings
 
 namespace TELTATRO.MsExcelKit {
 
@@ -174,11 +175,11 @@ namespace TELTATRO.MsExcelKit {
 		public static string GetStringForCellDirection(CellDirection cd) {
 			switch (cd) {
 				case CellDirection.TopDownLeftToRight:
-					return LocalizedStrings.Get(1, "Top Down and Left to Right");
+					return S.Get(1, "Top Down and Left to Right");
 				case CellDirection.LeftToRightTopDown:
-					return LocalizedStrings.Get(2, "Left to Right and Top Down");
+					return S.Get(2, "Left to Right and Top Down");
 				case CellDirection.ColumnChoice:
-					return LocalizedStrings.Get(3, "Choose 2 columns as Source and Target");
+					return S.Get(3, "Choose 2 columns as Source and Target");
 				default:
 					return string.Empty;
 			}

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using TELTATRO.CoreKit;
 using TELTATRO.XmlKit;
 using TELTATRO.CssKit;
+using TELTATRO.XmlTextKit;
 using TELTATRO.XmlTableStyleKit;
 using System.Xml.Xsl;
 using TELTATRO.CatapultProjectKit;

@@ -42,7 +42,7 @@ namespace TELTATRO.CatapultConfluenceImportUserInterfaceKit
 
             if (importer.Client?.HasConnection == false)
             {
-                var re = importer.Client.ExecContext.LastException as ConfluenceClientResponseException;
+                var re = importer.Client.LastException as ConfluenceClientResponseException;
 
                 // The error message is left null so the credentials field is marked invalid while
                 // the text comes from elsewhere.
@@ -68,7 +68,7 @@ namespace TELTATRO.CatapultConfluenceImportUserInterfaceKit
 
             if (importer.Client?.HasConnection == false)
             {
-                var re = importer.Client.ExecContext.LastException as ConfluenceClientResponseException;
+                var re = importer.Client.LastException as ConfluenceClientResponseException;
 
                 if (re?.Response.StatusCode != HttpStatusCode.Unauthorized)
                 {

@@ -54,7 +54,7 @@ namespace TELTATRO.CatapultConfluenceImportUserInterfaceKit
             {
                 if (Importer.Client?.HasConnection == false)
                 {
-                    var re = Importer.Client.ExecContext.LastException as ConfluenceClientResponseException;
+                    var re = Importer.Client.LastException as ConfluenceClientResponseException;
 
                     if (re?.Response.StatusCode == HttpStatusCode.Unauthorized)
                     {
