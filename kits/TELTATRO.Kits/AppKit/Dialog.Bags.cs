@@ -122,7 +122,7 @@ namespace TELTATRO.AppKit
                 grid.CurrentCell = grid.Rows[index].Cells[0];
                 grid.Rows[index].Selected = true;
             }
-            else if (control is ListControl list && index < ((control as ComboBox)?.Items.Count ?? (control as ListBox)?.Items.Count ?? 0))
+            else if (control is ListControl list && index < (Items(control)?.Count ?? 0))
                 list.SelectedIndex = index;
         }
 

@@ -12,8 +12,7 @@ namespace TELTATRO.AppKit
         /// </summary>
         public DialogItem FindItem(Control control, string value)
         {
-            System.Collections.IList items = (control as ComboBox)?.Items ?? (System.Collections.IList)(control as ListBox)?.Items;
-            return items?.Cast<object>().OfType<DialogItem>().FirstOrDefault(item => Convert.ToString(item.Value) == value);
+            return Items(control)?.Cast<object>().OfType<DialogItem>().FirstOrDefault(item => Convert.ToString(item.Value) == value);
         }
     }
 }

@@ -16,13 +16,11 @@ namespace TELTATRO.AppKit
         public IUrl TempUrl { get; set; }
 
         /// <summary>
-        /// The editor that opened the dialog (the program's primary editor unless set).
+        /// The editor that opened the dialog: its owner's, else the program's primary editor.
         /// </summary>
-        public Editor CallerEditor { get; set; }
-
         public Editor FindCallerEditor()
         {
-            return CallerEditor ?? (Owner as Dialog)?.FindCallerEditor() ?? Application.Shared?.PrimaryEditor ?? new Editor();
+            return (Owner as Dialog)?.FindCallerEditor() ?? Application.Shared?.PrimaryEditor ?? new Editor();
         }
 
         /// <summary>
@@ -105,10 +103,6 @@ namespace TELTATRO.AppKit
         }
 
         /// <summary>
-        /// Once the dialog and its panels have initialised: HasInit is set, the texts are made
-        /// sure of, and the controls' changes are passed to the dialog's handlers.
-        /// </summary>
-        /// <summary>
         /// The dialog is not being taken down.
         /// </summary>
         private bool Live => !Disposing && !IsDisposed;
@@ -119,6 +113,10 @@ namespace TELTATRO.AppKit
         /// </summary>
         private bool UserChange => InSetControl == 0 && Live;
 
+        /// <summary>
+        /// Once the dialog and its panels have initialised: HasInit is set, the texts are made
+        /// sure of, and the controls' changes are passed to the dialog's handlers.
+        /// </summary>
         private void AfterDialogInit()
         {
             if (HasInit)

@@ -14,12 +14,10 @@ namespace TELTATRO.AppKit
         public DrawContext(IDrawContext inner, bool ownsInner)
         {
             Inner = inner;
-            OwnsInner = ownsInner;
             inner.OuterContext = this;
         }
 
         public IDrawContext Inner { get; }
-        public bool OwnsInner { get; }
 
         public void BeginStructure(object source, StructureType structureType, string altText, RectangleF bounds, IInheritedStyle style)
             => Inner.BeginStructure(source, structureType, null, altText, null, null, null, null, false, bounds, style);

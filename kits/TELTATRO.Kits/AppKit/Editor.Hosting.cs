@@ -83,10 +83,7 @@ namespace TELTATRO.AppKit
         /// </summary>
         public void PreInitAsComponent()
         {
-            IsComponent = true;
         }
-
-        public bool IsComponent { get; private set; }
 
         public virtual void Init()
         {

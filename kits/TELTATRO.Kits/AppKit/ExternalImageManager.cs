@@ -18,7 +18,7 @@ namespace TELTATRO.AppKit
         public Image GetSmallImageForExtension(IUrl file, bool small)
         {
             var image = new Url("resources:Images/FileTypes/" + file.Extension.ToLowerInvariant() + (small ? string.Empty : "32") + ".png");
-            return image.DoesFileExist() ? Image.FromFile(image.ToFileSystemPath()) : null;
+            return GetImage(image, false);
         }
     }
 }

@@ -132,11 +132,6 @@ namespace TELTATRO.CatapultImportUserInterfaceKit
             return deleted;
         }
 
-        protected bool TryDeleteFiles(UrlList files)
-        {
-            return DeleteFiles(files);
-        }
-
         /// <summary>
         /// Copies the folder's files to the same places below the target, replacing files there
         /// and keeping their write times; false when a file could not be copied.

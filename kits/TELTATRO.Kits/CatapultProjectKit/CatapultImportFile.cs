@@ -84,11 +84,9 @@ namespace TELTATRO.CatapultProjectKit
         /// </summary>
         public virtual void SetDefaults()
         {
+            var fresh = Activator.CreateInstance(GetType());
             foreach (var property in SettingProperties)
-            {
-                var fresh = Activator.CreateInstance(GetType());
                 property.SetValue(this, property.GetValue(fresh));
-            }
         }
 
         private IEnumerable<PropertyInfo> SettingProperties =>

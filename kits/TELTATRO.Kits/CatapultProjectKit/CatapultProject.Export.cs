@@ -276,7 +276,7 @@ namespace TELTATRO.CatapultProjectKit
                 case "GlossaryTitle":
                     return SourceUrl?.GetFileName();
                 case "DefaultUrl":
-                    return GetPrimaryTargetUrl() == null ? null : TryLoadPrimaryTarget()?.LookupAttribute("DefaultUrl");
+                    return TryLoadPrimaryTarget()?.LookupAttribute("DefaultUrl");
                 case "Date":
                     return DateTime.Now.ToShortDateString();
                 case "Time":

@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using TELTATRO.CommonInterfacesKit;
 using TELTATRO.CoreKit;
+using TELTATRO.XmlKit;
 
 namespace TELTATRO.CatapultProjectKit
 {
@@ -17,11 +18,11 @@ namespace TELTATRO.CatapultProjectKit
 
         public XmlNode XmlRoot => AcquireDocument().DocumentElement;
 
-        public bool UseCustomTopicFileExtension => GetBool("UseCustomTopicFileExtension");
+        public bool UseCustomTopicFileExtension => XmlNodeWrapper.GetAttributeBool(XmlRoot, "UseCustomTopicFileExtension");
 
         public string CustomTopicFileExtension => LookupAttribute("CustomTopicFileExtension");
 
-        public bool MoveOutputContentToRoot => GetBool("MoveOutputContentToRoot");
+        public bool MoveOutputContentToRoot => XmlNodeWrapper.GetAttributeBool(XmlRoot, "MoveOutputContentToRoot");
 
         ICatapultProject ICatapultTargetFile.Project => Project;
 
@@ -47,11 +48,6 @@ namespace TELTATRO.CatapultProjectKit
             if (!keepSpaces)
                 path = path.Replace(' ', '_');
             return absolute ? targetFolder.AddFile(path) : new Url(path);
-        }
-
-        private bool GetBool(string name)
-        {
-            return bool.TryParse(LookupAttribute(name), out bool value) && value;
         }
     }
 }

@@ -41,8 +41,6 @@ namespace TELTATRO.CoreKit
                 _checksums[Path.GetFullPath(path)] = Convert.ToBase64String(md5.ComputeHash(stream));
         }
 
-        public IReadOnlyDictionary<string, string> Checksums => _checksums;
-
         public override bool Equals(object obj)
         {
             var other = obj as FileChecksumCache;

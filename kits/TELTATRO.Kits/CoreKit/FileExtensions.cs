@@ -10,7 +10,7 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public static string Topic => TELTATRO.CorePcl.FileExtensions.HtmlFile;
 
-        public static string JavaScript => "js";
+        public static string JavaScript => TELTATRO.CorePcl.FileExtensions.JavaScript;
 
         public static string StyleSheet => TELTATRO.CorePcl.FileExtensions.StyleSheet;
 

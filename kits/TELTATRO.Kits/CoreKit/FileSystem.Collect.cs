@@ -49,11 +49,7 @@ namespace TELTATRO.CoreKit
         {
             try
             {
-                string to = target.ToFileSystemPath();
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                if (File.Exists(to))
-                    File.Delete(to);
-                File.Move(source.ToFileSystemPath(), to);
+                MoveFile(source, target);
                 return true;
             }
             catch (IOException)

@@ -231,9 +231,10 @@ namespace TELTATRO.CoreKit
                     continue;
                 string relative = file.ToFileSystemPath().Substring(sourceRoot.Length).TrimStart('/', '\\');
                 var targetFile = target.AddFile(relative);
-                if (copy == FileCopy.Copy && IsReadOnly(targetFile))
+                bool readOnly = IsReadOnly(targetFile);
+                if (copy == FileCopy.Copy && readOnly)
                     continue;
-                if (IsReadOnly(targetFile))
+                if (readOnly)
                     SetReadOnly(targetFile, false);
                 Copy(file, targetFile);
                 if (postCopyAction != PostCopyAction.None && IsReadOnly(targetFile))

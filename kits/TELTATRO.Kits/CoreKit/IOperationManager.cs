@@ -24,8 +24,6 @@ namespace TELTATRO.CoreKit
 
         public Operation CurrentOperation { get; private set; }
 
-        public IEnumerable<Operation> Done => _done;
-
         public Operation StartOperation(string name)
         {
             CurrentOperation = new Operation(null, name);

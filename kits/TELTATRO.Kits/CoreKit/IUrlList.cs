@@ -29,10 +29,7 @@ namespace TELTATRO.CoreKit
 
         public bool AddUnique(Url url)
         {
-            if (Contains(url))
-                return false;
-            Add(url);
-            return true;
+            return Extensions_List.AddUnique(this, url);
         }
 
         public UrlList ToUrlList()

@@ -19,8 +19,6 @@ namespace TELTATRO.CoreKit
 
         public string Name { get; }
 
-        public IReadOnlyList<Change> Changes => _changes;
-
         public void AddChange(Change change)
         {
             _changes.Add(change);
@@ -55,8 +53,6 @@ namespace TELTATRO.CoreKit
         }
 
         public IPropertyHolder SelectionAsPropertyHolder { get; }
-
-        public IEnumerable<Operation> Done => _done;
 
         public Operation StartOperation(string name)
         {

@@ -7,7 +7,7 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public string GetString(string name, string defaultValue)
         {
-            return this[name]?.ToString() ?? defaultValue;
+            return GetString(name) ?? defaultValue;
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-using System;
+using System.Linq;
 
 namespace TELTATRO.CoreKit
 {
@@ -7,7 +7,7 @@ namespace TELTATRO.CoreKit
         /// <summary>
         /// The path of the elements joined by '/' ("variable/Primary/CompanyName").
         /// </summary>
-        public PropertyPath(string first, string second, params string[] more) : this(string.Join("/", new[] { first, second }) + (more.Length > 0 ? "/" + string.Join("/", more) : string.Empty))
+        public PropertyPath(string first, string second, params string[] more) : this(string.Join("/", new[] { first, second }.Concat(more)))
         {
         }
 

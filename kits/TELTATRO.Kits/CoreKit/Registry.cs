@@ -54,17 +54,11 @@ namespace TELTATRO.CoreKit
         {
             Write(key =>
             {
-                var node = (XmlElement)key.SelectSingleNode("value[@name=" + Quote(name) + "]");
+                var node = Child(key, "value", name, value != null);
                 if (value == null)
                 {
                     node?.ParentNode.RemoveChild(node);
                     return;
-                }
-                if (node == null)
-                {
-                    node = key.OwnerDocument.CreateElement("value");
-                    node.SetAttribute("name", name);
-                    key.AppendChild(node);
                 }
                 node.InnerText = value;
             });
@@ -86,13 +80,7 @@ namespace TELTATRO.CoreKit
         {
             Write(key =>
             {
-                var node = (XmlElement)key.SelectSingleNode("list[@name=" + Quote(name) + "]");
-                if (node == null)
-                {
-                    node = key.OwnerDocument.CreateElement("list");
-                    node.SetAttribute("name", name);
-                    key.AppendChild(node);
-                }
+                var node = Child(key, "list", name, true);
                 node.RemoveAll();
                 node.SetAttribute("name", name);
                 foreach (string item in list)
@@ -191,18 +179,27 @@ namespace TELTATRO.CoreKit
             XmlElement key = doc.DocumentElement;
             foreach (string name in _path)
             {
-                var child = (XmlElement)key.SelectSingleNode("key[@name=" + Quote(name) + "]");
-                if (child == null)
-                {
-                    if (!create)
-                        return null;
-                    child = doc.CreateElement("key");
-                    child.SetAttribute("name", name);
-                    key.AppendChild(child);
-                }
-                key = child;
+                key = Child(key, "key", name, create);
+                if (key == null)
+                    return null;
             }
             return key;
+        }
+
+        /// <summary>
+        /// The parent's element of that kind ("key", "value", "list") and name; made when missing
+        /// and create, else null.
+        /// </summary>
+        private static XmlElement Child(XmlElement parent, string kind, string name, bool create)
+        {
+            var child = (XmlElement)parent.SelectSingleNode(kind + "[@name=" + Quote(name) + "]");
+            if (child == null && create)
+            {
+                child = parent.OwnerDocument.CreateElement(kind);
+                child.SetAttribute("name", name);
+                parent.AppendChild(child);
+            }
+            return child;
         }
 
         private static string Quote(string s)

@@ -19,15 +19,15 @@ namespace TELTATRO.CoreKit
 
         public static async Task<T> InvokeAsync<T>(Func<Task<T>> func, Action onRetry, int retryCount, int delayMillis, bool throwOnFailure = true)
         {
-            return (await TryInvokeAsync(func, _ => true, onRetry, retryCount, delayMillis, throwOnFailure)).Item1;
+            return await TryInvokeAsync(func, _ => true, onRetry, retryCount, delayMillis, throwOnFailure);
         }
 
         public static async Task<bool> InvokeAsync(Func<Task<bool>> func, Action onRetry, int retryCount, int delayMillis, bool throwOnFailure = true)
         {
-            return (await TryInvokeAsync(func, result => result, onRetry, retryCount, delayMillis, throwOnFailure)).Item1;
+            return await TryInvokeAsync(func, result => result, onRetry, retryCount, delayMillis, throwOnFailure);
         }
 
-        private static async Task<Tuple<T, bool>> TryInvokeAsync<T>(Func<Task<T>> func, Func<T, bool> succeeded, Action onRetry, int retryCount, int delayMillis, bool throwOnFailure)
+        private static async Task<T> TryInvokeAsync<T>(Func<Task<T>> func, Func<T, bool> succeeded, Action onRetry, int retryCount, int delayMillis, bool throwOnFailure)
         {
             Exception last = null;
             for (int attempt = 1; ; attempt++)
@@ -36,7 +36,7 @@ namespace TELTATRO.CoreKit
                 {
                     T result = await func();
                     if (succeeded(result))
-                        return Tuple.Create(result, true);
+                        return result;
                     last = null;
                 }
                 catch (Exception e)
@@ -56,7 +56,7 @@ namespace TELTATRO.CoreKit
                     throw last;
                 throw new TimeoutException(string.Format("No success after {0} tries.", retryCount));
             }
-            return Tuple.Create(default(T), false);
+            return default(T);
         }
     }
 }

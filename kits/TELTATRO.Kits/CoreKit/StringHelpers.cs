@@ -10,8 +10,7 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public static Regex GetRegexFromWildcard(string wildcard)
         {
-            string pattern = "^" + Regex.Escape((wildcard ?? string.Empty).Trim()).Replace(@"\*", ".*").Replace(@"\?", ".") + "$";
-            return new Regex(pattern, RegexOptions.IgnoreCase);
+            return GetRegexFromWildcard(wildcard?.Trim(), false);
         }
     }
 }

@@ -112,7 +112,7 @@ namespace TELTATRO.CoreKit
             get { return base.Fragment; }
             set
             {
-                string text = IsAbsolute ? PublicUri.ToString() : OriginalString;
+                string text = ToFullStringWithQuery();
                 int hash = text.IndexOf('#');
                 if (hash >= 0)
                     text = text.Substring(0, hash);

@@ -29,7 +29,7 @@ namespace TELTATRO.CoreKit
         {
             get
             {
-                string text = IsAbsolute ? PublicUri.ToString() : OriginalString;
+                string text = ToFullStringWithQuery();
                 int hash = text.IndexOf('#');
                 if (hash >= 0)
                     text = text.Substring(0, hash);
@@ -39,7 +39,7 @@ namespace TELTATRO.CoreKit
             set
             {
                 string fragment = Fragment;
-                string text = IsAbsolute ? PublicUri.ToString() : OriginalString;
+                string text = ToFullStringWithQuery();
                 int cut = text.IndexOfAny(new[] { '?', '#' });
                 if (cut >= 0)
                     text = text.Substring(0, cut);
@@ -61,7 +61,7 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public string ToNoScheme()
         {
-            string text = IsAbsolute ? PublicUri.ToString() : OriginalString;
+            string text = ToFullStringWithQuery();
             int scheme = text.IndexOf("://", StringComparison.Ordinal);
             return scheme >= 0 ? text.Substring(scheme + 3) : text;
         }

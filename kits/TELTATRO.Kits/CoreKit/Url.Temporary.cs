@@ -10,8 +10,7 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public static Url GenerateTemporary(IUrl folder, string prefix, string extension)
         {
-            string name = prefix + Guid.NewGuid().ToString("N") + (string.IsNullOrEmpty(extension) ? string.Empty : "." + extension.TrimStart('.'));
-            return folder.AddFile(name).ToUrl();
+            return folder.AddFile(prefix + Guid.NewGuid().ToString("N"), extension).ToUrl();
         }
     }
 

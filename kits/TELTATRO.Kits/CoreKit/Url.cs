@@ -70,8 +70,7 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public static Url GenerateTemporary(string extension)
         {
-            string name = Guid.NewGuid().ToString("N") + (string.IsNullOrEmpty(extension) ? string.Empty : "." + extension.TrimStart('.'));
-            return ApplicationTempPath.AddFile(name).ToUrl();
+            return GenerateTemporary(ApplicationTempPath, string.Empty, extension);
         }
 
         private static string Prepare(string url, UriKind kind)

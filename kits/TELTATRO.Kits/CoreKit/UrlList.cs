@@ -21,10 +21,7 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public bool AddUnique(Url url)
         {
-            if (Contains(url))
-                return false;
-            Add(url);
-            return true;
+            return Extensions_List.AddUnique(this, url);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace TELTATRO.CoreKit
 
         public override bool Equals(object obj)
         {
-            return obj is IList<string> other && this.SequenceEqual(other);
+            return obj is IList<string> other && Equals(other);
         }
 
         public override int GetHashCode()

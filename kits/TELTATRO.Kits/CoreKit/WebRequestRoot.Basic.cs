@@ -1,5 +1,3 @@
-using System.Net;
-
 namespace TELTATRO.CoreKit
 {
     public partial class WebRequestRoot
@@ -10,19 +8,8 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public string Basic
         {
-            get
-            {
-                return RequestHeaders.TryGetValue(HttpRequestHeader.Authorization, out var value) && value.StartsWith("Basic ")
-                    ? value.Substring("Basic ".Length)
-                    : null;
-            }
-            set
-            {
-                if (value == null)
-                    RequestHeaders.Remove(HttpRequestHeader.Authorization);
-                else
-                    RequestHeaders[HttpRequestHeader.Authorization] = "Basic " + value;
-            }
+            get { return GetAuthorization("Basic "); }
+            set { SetAuthorization(value == null ? null : "Basic " + value); }
         }
     }
 }

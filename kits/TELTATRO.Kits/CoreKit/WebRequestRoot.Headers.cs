@@ -23,13 +23,29 @@ namespace TELTATRO.CoreKit
             {
                 return RequestHeaders.TryGetValue(HttpRequestHeader.Authorization, out var value) ? AuthenticationHeaderValue.Parse(value) : null;
             }
-            set
-            {
-                if (value == null)
-                    RequestHeaders.Remove(HttpRequestHeader.Authorization);
-                else
-                    RequestHeaders[HttpRequestHeader.Authorization] = value.ToString();
-            }
+            set { SetAuthorization(value?.ToString()); }
+        }
+
+        /// <summary>
+        /// The Authorization header's value after the scheme prefix ("Bearer "); null when there is
+        /// none or it has another scheme.
+        /// </summary>
+        private string GetAuthorization(string prefix)
+        {
+            return RequestHeaders.TryGetValue(HttpRequestHeader.Authorization, out var value) && value.StartsWith(prefix)
+                ? value.Substring(prefix.Length)
+                : null;
+        }
+
+        /// <summary>
+        /// Sets the Authorization header; null removes it.
+        /// </summary>
+        private void SetAuthorization(string value)
+        {
+            if (value == null)
+                RequestHeaders.Remove(HttpRequestHeader.Authorization);
+            else
+                RequestHeaders[HttpRequestHeader.Authorization] = value;
         }
 
         /// <summary>

@@ -37,19 +37,8 @@ namespace TELTATRO.CoreKit
         /// </summary>
         public string Token
         {
-            get
-            {
-                return RequestHeaders.TryGetValue(HttpRequestHeader.Authorization, out var value) && value.StartsWith("Bearer ")
-                    ? value.Substring("Bearer ".Length)
-                    : null;
-            }
-            set
-            {
-                if (value == null)
-                    RequestHeaders.Remove(HttpRequestHeader.Authorization);
-                else
-                    RequestHeaders[HttpRequestHeader.Authorization] = "Bearer " + value;
-            }
+            get { return GetAuthorization("Bearer "); }
+            set { SetAuthorization(value == null ? null : "Bearer " + value); }
         }
 
         public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(100);

@@ -47,12 +47,8 @@ namespace TELTATRO.CssKit
         {
             if (_document == null || !(node is XmlElement element))
                 return;
-            foreach (var declaration in element.GetAttribute("style").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                int colon = declaration.IndexOf(':');
-                if (colon > 0)
-                    style.Properties[declaration.Substring(0, colon).Trim().ToLowerInvariant()] = declaration.Substring(colon + 1).Trim();
-            }
+            foreach (var declaration in CssLocalStyleItem.Parse(element.GetAttribute("style")).Declarations)
+                style.Properties[declaration.Key] = declaration.Value;
         }
     }
 }

@@ -94,10 +94,9 @@ namespace TELTATRO.CssKit
                     i++;
                     continue;
                 }
-                if (string.CompareOrdinal(text, i, "/*", 0, 2) == 0)
+                int end = CommentEnd(text, i);
+                if (end > i)
                 {
-                    int end = text.IndexOf("*/", i + 2, StringComparison.Ordinal);
-                    end = end < 0 ? text.Length : end + 2;
                     items.Add(new CssCommentItem { Source = text.Substring(i, end - i) });
                     i = end;
                     continue;
@@ -137,18 +136,25 @@ namespace TELTATRO.CssKit
         {
             for (int i = start; i < text.Length; i++)
             {
-                if (string.CompareOrdinal(text, i, "/*", 0, 2) == 0)
-                {
-                    int end = text.IndexOf("*/", i + 2, StringComparison.Ordinal);
-                    if (end < 0)
-                        return -1;
-                    i = end + 1;
-                    continue;
-                }
-                if (text[i] == c)
+                int end = CommentEnd(text, i);
+                if (end > i)
+                    i = end - 1;
+                else if (text[i] == c)
                     return i;
             }
             return -1;
+        }
+
+        /// <summary>
+        /// Where the comment that starts at i ends (past its "*/", or the end of an unclosed
+        /// one); i when no comment starts there.
+        /// </summary>
+        private static int CommentEnd(string text, int i)
+        {
+            if (string.CompareOrdinal(text, i, "/*", 0, 2) != 0)
+                return i;
+            int end = text.IndexOf("*/", i + 2, StringComparison.Ordinal);
+            return end < 0 ? text.Length : end + 2;
         }
 
         private static int MatchingBrace(string text, int open)
@@ -169,13 +175,11 @@ namespace TELTATRO.CssKit
             var result = new StringBuilder();
             for (int i = 0; i < text.Length; i++)
             {
-                if (string.CompareOrdinal(text, i, "/*", 0, 2) == 0)
-                {
-                    int end = text.IndexOf("*/", i + 2, StringComparison.Ordinal);
-                    i = end < 0 ? text.Length : end + 1;
-                    continue;
-                }
-                result.Append(text[i]);
+                int end = CommentEnd(text, i);
+                if (end > i)
+                    i = end - 1;
+                else
+                    result.Append(text[i]);
             }
             return result.ToString();
         }

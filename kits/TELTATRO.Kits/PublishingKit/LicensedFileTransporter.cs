@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using TELTATRO.CoreKit;
 
 namespace TELTATRO.PublishingKit
 {
@@ -17,15 +16,7 @@ namespace TELTATRO.PublishingKit
             await base.InitializeAsync(user, password);
             UploadFileCount = 0;
             if (Publisher != null && PluginLicenseController != null && PluginLicenseController.InTrial)
-            {
-                Publisher.ExecContext.LogWarning(new LogEntry
-                {
-                    Target = Publisher.Target?.Name,
-                    Message = "The destination's plug-in is not licensed and runs in its trial, which publishes only part of the output.",
-                    ErrorID = TrialWarningErrorID,
-                    Subsystem = "Publisher"
-                });
-            }
+                LogWarning("The destination's plug-in is not licensed and runs in its trial, which publishes only part of the output.", TrialWarningErrorID);
         }
     }
 }

@@ -79,23 +79,6 @@ namespace TELTATRO.XmlConditionsKit
         }
 
         /// <summary>
-        /// Adds a tag to the set and its document (saved by Save).
-        /// </summary>
-        public ConditionTag AddConditionTag(string name, string backgroundColor, string comment = null)
-        {
-            var element = AcquireDocument().CreateElement("ConditionTag");
-            element.SetAttribute("Name", name);
-            if (backgroundColor != null)
-                element.SetAttribute("BackgroundColor", backgroundColor);
-            if (comment != null)
-                element.SetAttribute("Comment", comment);
-            Document.DocumentElement.AppendChild(element);
-            var tag = new ConditionTag { Name = name, BackgroundColor = backgroundColor, Comment = comment };
-            ConditionTags.Add(tag);
-            return tag;
-        }
-
-        /// <summary>
         /// The long names ("Set.Tag") of the set's tags.
         /// </summary>
         public StringList CollectLongNames()

@@ -15,9 +15,6 @@ namespace TELTATRO.XmlKit
     /// </summary>
     public class VariablesFile : CatapultFile
     {
-        public static string Extension => "flvar";
-        public static string TypeFolder => "VariableSets";
-
         /// <summary>
         /// The name shown for the set; the file's name when not set.
         /// </summary>

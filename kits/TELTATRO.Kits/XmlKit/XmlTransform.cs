@@ -34,11 +34,12 @@ namespace TELTATRO.XmlKit
             }
 
             var readerSettings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
-            var writerSettings = Load(xslt).OutputSettings.Clone();
+            var transform = Load(xslt);
+            var writerSettings = transform.OutputSettings.Clone();
             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(output.ToFileSystemPath()));
             using (var reader = XmlReader.Create(input.ToFileSystemPath(), readerSettings))
             using (var writer = XmlWriter.Create(output.ToFileSystemPath(), writerSettings))
-                Load(xslt).Transform(reader, list, writer);
+                transform.Transform(reader, list, writer);
         }
 
         private static IEnumerable<object[]> Pairs(object[] arguments)

@@ -108,35 +108,27 @@ namespace TELTATRO.XmlTextKit
         public bool OnInsertMultipleChoiceQuestionCommand(CommandContext cc)
         {
             var block = BoxSelection.FirstBlockBox?.SourceNode;
-            if (cc.InUpdate)
+            return Run(cc, block != null && BoxSelection.PrimaryMultipleChoiceBox == null, () =>
             {
-                cc.Enabled = block != null && BoxSelection.PrimaryMultipleChoiceBox == null;
-                return true;
-            }
-            if (block == null || BoxSelection.PrimaryMultipleChoiceBox != null)
-                return false;
-            var question = CreateElement(MultipleChoiceName);
-            question.SetAttributeString("TorbeTra:questionID", NewQuestionID());
-            question.AppendChild(CreateElement(QuestionName)).AppendChild(Document.CreateElement("p", Document.DocumentElement.NamespaceURI));
-            for (int i = 0; i < 2; i++)
-                question.AppendChild(CreateElement(AnswerName)).AppendChild(Document.CreateElement("p", Document.DocumentElement.NamespaceURI));
-            var parent = block.ParentNode is XmlElement && block != Document.DocumentElement && block.LocalName != "body" ? block.ParentNode : block;
-            return RunChange(new InsertChange(parent, question, parent == block ? null : block), cc.Command.MenuTitle, question);
+                var question = CreateElement(MultipleChoiceName);
+                question.SetAttributeString("TorbeTra:questionID", NewQuestionID());
+                question.AppendChild(CreateElement(QuestionName)).AppendChild(CreateParagraph());
+                for (int i = 0; i < 2; i++)
+                    question.AppendChild(CreateElement(AnswerName)).AppendChild(CreateParagraph());
+                var parent = block.ParentNode is XmlElement && block != Document.DocumentElement && block.LocalName != "body" ? block.ParentNode : block;
+                return RunChange(new InsertChange(parent, question, parent == block ? null : block), cc.Command.MenuTitle, question);
+            });
         }
 
         public bool OnAddAnswerCommand(CommandContext cc)
         {
             var question = BoxSelection.PrimaryMultipleChoiceBox?.SourceNode;
-            if (cc.InUpdate)
+            return Run(cc, question != null, () =>
             {
-                cc.Enabled = question != null;
-                return true;
-            }
-            if (question == null)
-                return false;
-            var answer = CreateElement(AnswerName);
-            answer.AppendChild(Document.CreateElement("p", Document.DocumentElement.NamespaceURI));
-            return RunChange(new InsertChange(question, answer, BoxSelection.PrimaryAnswerBox?.SourceNode ?? question.LastChild), cc.Command.MenuTitle, answer);
+                var answer = CreateElement(AnswerName);
+                answer.AppendChild(CreateParagraph());
+                return RunChange(new InsertChange(question, answer, BoxSelection.PrimaryAnswerBox?.SourceNode ?? question.LastChild), cc.Command.MenuTitle, answer);
+            });
         }
 
         public IResponder GetFirstResponder()
@@ -218,6 +210,11 @@ namespace TELTATRO.XmlTextKit
         private XmlElement CreateElement(string name)
         {
             return Document.CreateElement("TorbeTra", name, XmlDocumentWrapper.TorbeTraURI);
+        }
+
+        private XmlElement CreateParagraph()
+        {
+            return Document.CreateElement("p", Document.DocumentElement.NamespaceURI);
         }
 
         private string NewQuestionID()
