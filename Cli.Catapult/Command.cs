@@ -23,8 +23,6 @@ namespace Cli.Catapult
             RunAsync = runAsync;
         }
 
-        public string Name => string.Join(" ", Words);
-
         /// <summary>
         /// Whether the arguments start with this command's words.
         /// </summary>

@@ -114,10 +114,7 @@ namespace Cli.Catapult
             {
                 wrapper.CleanUp();
             }
-            Console.WriteLine(string.Format(S.Get(1007, "Imported {0} file(s) into {1}"), importFile.GeneratedFiles.Count, project.ToFileSystemPath()));
-            foreach (var file in importFile.GeneratedFiles)
-                Console.WriteLine("  " + file.Url.ToRelative(project.ToFolder()).ToUrl().OriginalString);
-            return execContext.Exceptions.Count == 0 ? 0 : 1;
+            return PrintImported(S.Get(1007, "Imported {0} file(s) into {1}"), importFile, project, execContext);
         }
 
         /// <summary>

@@ -324,8 +324,6 @@ namespace Cli.Catapult
                     dialog.NewPropertyBag = new PropertyBag();
                     var result = ShowDriven(dialog, shown =>
                     {
-                        if (shown is EditFormatVariableDialog format)
-                            return;
                         if (shown != dialog)
                             return;
                         FillVariables(dialog, args);

@@ -61,9 +61,8 @@ namespace Cli.Catapult
             {
                 // "Office/DontUseExcel=true" is the program's option (Options > General, "Import
                 // Excel Files Without MS Office"), kept in the registry; the rest are the import's.
-                int slash = setting.Key.LastIndexOf('/');
-                if (slash > 0)
-                    new Registry(Registry.Shared, setting.Key.Substring(0, slash)).SetAttribute(setting.Key.Substring(slash + 1), setting.Value);
+                if (setting.Key.LastIndexOf('/') > 0)
+                    SetProgramOption(setting.Key, setting.Value);
                 else if (!importFile.TrySetSetting(setting.Key, setting.Value))
                     throw new CommandException(string.Format(S.Get(1106, "The import has no setting '{0}' that takes '{1}'."), setting.Key, setting.Value));
             }
@@ -75,7 +74,7 @@ namespace Cli.Catapult
             var import = new ExcelImport(propertyBag, execContext, importFile, newProject) { Reimport = reimport };
             try
             {
-                Console.WriteLine(string.Format(S.Get(1107, "Reading the workbooks through {0}."), Registry.Shared.GetBool("Office/DontUseExcel", false) ? "Aspose.Cells (007)" : "Excel (021)"));
+                WriteExcelReader();
                 if (!import.ScanSourceFiles() || !await import.DoImportAsync(newProject))
                 {
                     Console.Error.WriteLine(S.Get(1108, "The import did not complete."));
@@ -86,10 +85,7 @@ namespace Cli.Catapult
             {
                 import.CleanUp();
             }
-            Console.WriteLine(string.Format(S.Get(1109, "Imported {0} file(s) into {1}"), importFile.GeneratedFiles.Count, project.ToFileSystemPath()));
-            foreach (var file in importFile.GeneratedFiles)
-                Console.WriteLine("  " + file.Url.ToRelative(project.ToFolder()).ToUrl().OriginalString);
-            return execContext.Exceptions.Count == 0 ? 0 : 1;
+            return PrintImported(S.Get(1109, "Imported {0} file(s) into {1}"), importFile, project, execContext);
         }
 
         private int ExcelTermMapping(string[] args)
@@ -127,12 +123,8 @@ namespace Cli.Catapult
             if (workbooks.Count == 0)
                 throw new CommandException(S.Get(1181, "Usage: catapult dialog excel-import <workbook.xlsx>... [Office/DontUseExcel=true]"));
             foreach (string setting in args.Where(arg => arg.IndexOf('=') > 0))
-            {
-                string key = setting.Substring(0, setting.IndexOf('='));
-                int slash = key.LastIndexOf('/');
-                new Registry(Registry.Shared, key.Substring(0, Math.Max(slash, 0))).SetAttribute(key.Substring(slash + 1), setting.Substring(setting.IndexOf('=') + 1));
-            }
-            Console.WriteLine(string.Format(S.Get(1107, "Reading the workbooks through {0}."), Registry.Shared.GetBool("Office/DontUseExcel", false) ? "Aspose.Cells (007)" : "Excel (021)"));
+                SetProgramOption(setting.Substring(0, setting.IndexOf('=')), setting.Substring(setting.IndexOf('=') + 1));
+            WriteExcelReader();
             return RunWindowed(() =>
             {
                 using (var wizard = new ImportWizardDialog { UA = new ConsoleUserAssistant() })
@@ -177,6 +169,20 @@ namespace Cli.Catapult
                     return result;
                 }
             });
+        }
+
+        /// <summary>
+        /// Keeps a program option given as Folder/Name ("Office/DontUseExcel") in the registry.
+        /// </summary>
+        private static void SetProgramOption(string key, string value)
+        {
+            int slash = key.LastIndexOf('/');
+            new Registry(Registry.Shared, key.Substring(0, Math.Max(slash, 0))).SetAttribute(key.Substring(slash + 1), value);
+        }
+
+        private static void WriteExcelReader()
+        {
+            Console.WriteLine(string.Format(S.Get(1107, "Reading the workbooks through {0}."), Registry.Shared.GetBool("Office/DontUseExcel", false) ? "Aspose.Cells (007)" : "Excel (021)"));
         }
 
         private static string Placeholder(string number) => "{" + number + "}";

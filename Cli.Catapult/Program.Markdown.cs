@@ -79,10 +79,7 @@ namespace Cli.Catapult
             {
                 wrapper.CleanUp();
             }
-            Console.WriteLine(string.Format(S.Get(606, "Imported {0} file(s) into {1}"), importFile.GeneratedFiles.Count, project.ToFileSystemPath()));
-            foreach (var file in importFile.GeneratedFiles)
-                Console.WriteLine("  " + file.Url.ToRelative(project.ToFolder()).ToUrl().OriginalString);
-            return execContext.Exceptions.Count == 0 ? 0 : 1;
+            return PrintImported(S.Get(606, "Imported {0} file(s) into {1}"), importFile, project, execContext);
         }
 
         /// <summary>
@@ -121,6 +118,18 @@ namespace Cli.Catapult
         }
 
         /// <summary>
+        /// Prints the files an import made below imported ({0} their count, {1} the project); 0
+        /// when it reported no errors.
+        /// </summary>
+        private static int PrintImported(string imported, CatapultImportFile importFile, Url project, ExecContext execContext)
+        {
+            Console.WriteLine(string.Format(imported, importFile.GeneratedFiles.Count, project.ToFileSystemPath()));
+            foreach (var file in importFile.GeneratedFiles)
+                Console.WriteLine("  " + file.Url.ToRelative(project.ToFolder()).ToUrl().OriginalString);
+            return execContext.Exceptions.Count == 0 ? 0 : 1;
+        }
+
+        /// <summary>
         /// The host's part of an import: a command-line build (no dialog waits for a user) with an
         /// editor that has no project open; and the project's entries of the property bag as the
         /// wizard's importer view model fills them (HTML5 output).
@@ -128,9 +137,7 @@ namespace Cli.Catapult
         private static void PrepareImportHost(PropertyBag propertyBag, Url project, bool newProject)
         {
             GlobalVariables.IsMadbuild = true;
-            var application = Application.Shared ?? new Application();
-            application.PrimaryEditor = application.PrimaryEditor ?? new Editor();
-            application.PrimaryMdiEditor = application.PrimaryMdiEditor ?? new MdiEditor();
+            UseEditorApplication();
             string folder = project.ToFolder().ToFileSystemPath();
             if (newProject)
             {

@@ -79,31 +79,18 @@ namespace Cli.Catapult
                 {
                     dialog["ServiceNowUrl"] = "https://" + host;
                     bool loggedIn = false, cancelled = false;
-                    EventHandler shown = (o, e) =>
+                    ShowDriven(dialog, shownDialog =>
                     {
-                        var shownDialog = (Dialog)o;
-                        shownDialog.BeginInvoke((Action)(() =>
+                        if (shownDialog == dialog)
                         {
-                            if (shownDialog == dialog)
-                            {
-                                loggedIn = dialog.Login();
-                                dialog.Close();
-                            }
-                            else if (shownDialog is ClientSpecAndLoginDialog login)
-                            {
-                                cancelled = !FillServiceNowLogin(login, instance, values);
-                            }
-                        }));
-                    };
-                    Dialog.DialogShown += shown;
-                    try
-                    {
-                        dialog.ShowDialog();
-                    }
-                    finally
-                    {
-                        Dialog.DialogShown -= shown;
-                    }
+                            loggedIn = dialog.Login();
+                            dialog.Close();
+                        }
+                        else if (shownDialog is ClientSpecAndLoginDialog login)
+                        {
+                            cancelled = !FillServiceNowLogin(login, instance, values);
+                        }
+                    });
                     if (!loggedIn || cancelled)
                         return 1;
                     Console.WriteLine(S.Get(505, "Logged in to {0}; the refresh token is kept for {1}."), provider.ServerUrl, provider.ServerUrl.Host);

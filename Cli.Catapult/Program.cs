@@ -42,8 +42,6 @@ namespace Cli.Catapult
             return exitCode;
         }
 
-        public IReadOnlyList<Command> Commands => _commands;
-
         /// <summary>
         /// Runs the command whose words start the arguments, the longest first, with the arguments
         /// that follow its words.

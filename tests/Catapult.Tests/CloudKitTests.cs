@@ -17,7 +17,7 @@ namespace Catapult.Tests
     /// build kind (GlobalVariables) is set by each test and put back.
     /// </summary>
     [Collection("Console")]
-    public class CloudKitTests : IDisposable
+    public class CloudKitTests : CommandTests, IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "cloud-" + Guid.NewGuid().ToString("N"));
         private readonly string _registryFolder = Registry.Folder;
@@ -35,12 +35,6 @@ namespace Catapult.Tests
             GlobalVariables.DebugMode = _debugMode;
             GlobalVariables.IsMadbuild = _isMadbuild;
             try { Directory.Delete(_dir, true); } catch (IOException) { }
-        }
-
-        private static (int ExitCode, string Out, string Error) Run(params string[] args)
-        {
-            using (var console = new ConsoleOutput())
-                return (new Program().Run(args), console.Out, console.Error);
         }
 
         [Fact]

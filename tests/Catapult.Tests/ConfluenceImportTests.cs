@@ -18,7 +18,7 @@ namespace Catapult.Tests
     /// registry (the password safe) lives in a temporary folder per test.
     /// </summary>
     [Collection("Console")]
-    public class ConfluenceImportTests : IDisposable
+    public class ConfluenceImportTests : CommandTests, IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "cf-" + Guid.NewGuid().ToString("N"));
         private readonly string _registryFolder = Registry.Folder;
@@ -38,12 +38,6 @@ namespace Catapult.Tests
         private string Project => Path.Combine(_dir, "Guide", "Guide.flprj");
 
         private string Output(string relative) => Path.Combine(_dir, "Guide", relative);
-
-        private static (int ExitCode, string Out, string Error) Run(params string[] args)
-        {
-            using (var console = new ConsoleOutput())
-                return (new Program().Run(args), console.Out, console.Error);
-        }
 
         private static XmlElement[] Entries(XmlNode parent) => parent.ChildNodes.OfType<XmlElement>().ToArray();
 

@@ -23,7 +23,7 @@ namespace Catapult.Tests
     /// program's commands (they fill and press the dialogs' own controls), and their rules.
     /// </summary>
     [Collection("Console")]
-    public class EditorDialogsTests : IDisposable
+    public class EditorDialogsTests : CommandTests, IDisposable
     {
         private static readonly string Guide = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "Dialogs", "Guide");
         private static readonly string TagSet = Path.Combine(Guide, "Project", "ConditionTagSets", "Primary.flcts");
@@ -41,12 +41,6 @@ namespace Catapult.Tests
             if (Directory.Exists(Registry.Folder))
                 Directory.Delete(Registry.Folder, true);
             Registry.Folder = _registryFolder;
-        }
-
-        private static (int ExitCode, string Out, string Error) Run(params string[] args)
-        {
-            using (var console = new ConsoleOutput())
-                return (new Program().Run(args), console.Out, console.Error);
         }
 
         [Fact]

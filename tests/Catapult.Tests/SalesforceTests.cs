@@ -22,30 +22,9 @@ namespace Catapult.Tests
     /// a temporary folder per test.
     /// </summary>
     [Collection("Console")]
-    public class SalesforceTests : IDisposable
+    public class SalesforceTests : DestinationTests
     {
         private const string Admin = "admin@example.com";
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "SalesforceTests-" + Guid.NewGuid().ToString("N"));
-        private readonly string _registryFolder = Registry.Folder;
-
-        public SalesforceTests()
-        {
-            Directory.CreateDirectory(_folder);
-            Registry.Folder = Path.Combine(_folder, "Registry");
-        }
-
-        public void Dispose()
-        {
-            Registry.Folder = _registryFolder;
-            Directory.Delete(_folder, true);
-        }
-
-        private static (int ExitCode, string Out, string Error) Run(params string[] args)
-        {
-            using (var console = new ConsoleOutput())
-                return (new Program().Run(args), console.Out, console.Error);
-        }
-
         private static (int ExitCode, string Out, string Error) Login(StandInServer server, string password = "password", params string[] more)
         {
             return Run(new[] { "login", "salesforce", "Host=" + server.Host, "User=" + Admin, "Password=" + password }.Concat(more).ToArray());
@@ -69,19 +48,6 @@ namespace Catapult.Tests
                 var result = await client.PartnerClient.QueryAsync(soql);
                 return (result.records ?? new sObject[0]).Select(r => r.Any.ToDictionary(e => e.LocalName, e => e.InnerText)).ToList();
             }
-        }
-
-        private string CopySample()
-        {
-            string sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "Salesforce");
-            string target = Path.Combine(_folder, "Sample");
-            foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(target, file.Substring(sample.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
-            return target;
         }
 
         [Fact]
@@ -166,7 +132,7 @@ namespace Catapult.Tests
                 LoginOrFail(server);
                 string howTo = (await QueryAsync(server, "select Id from RecordType where Name = 'How To'")).Single()["Id"];
                 string logs = (await QueryAsync(server, "select Id from ContentWorkspace where Name = 'Publish Logs'")).Single()["Id"];
-                string sample = CopySample();
+                string sample = CopySample("Salesforce");
                 string output = Path.Combine(sample, "Output", "CleanXHTML");
                 string[] publish = { "publish", "salesforce", output, "Host=" + server.Host, "Project=" + Path.Combine(sample, "Sample.flprj"), "ArticleType=Knowledge__kav",
                     "RichTextField=Body__c", "RecordType=" + howTo, "AssetLibrary=" + logs, "Categories=Products:Mobile_Phones", "Channels=Internal App:App,Public Knowledge Base:Pkb" };

@@ -12,7 +12,7 @@ namespace Catapult.Tests
     /// The service clients (013, 016) through the program's commands against their stand-ins.
     /// </summary>
     [Collection("Console")]
-    public class ServiceClientsTests : IDisposable
+    public class ServiceClientsTests : CommandTests, IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ServiceClientsTests-" + Guid.NewGuid().ToString("N"));
 
@@ -24,12 +24,6 @@ namespace Catapult.Tests
         public void Dispose()
         {
             Directory.Delete(_folder, true);
-        }
-
-        private static (int ExitCode, string Out, string Error) Run(params string[] args)
-        {
-            using (var console = new ConsoleOutput())
-                return (new Program().Run(args), console.Out, console.Error);
         }
 
         private static string Received(string url)

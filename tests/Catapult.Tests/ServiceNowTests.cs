@@ -25,29 +25,8 @@ namespace Catapult.Tests
     /// temporary folder per test.
     /// </summary>
     [Collection("Console")]
-    public class ServiceNowTests : IDisposable
+    public class ServiceNowTests : DestinationTests
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "ServiceNowTests-" + Guid.NewGuid().ToString("N"));
-        private readonly string _registryFolder = Registry.Folder;
-
-        public ServiceNowTests()
-        {
-            Directory.CreateDirectory(_folder);
-            Registry.Folder = Path.Combine(_folder, "Registry");
-        }
-
-        public void Dispose()
-        {
-            Registry.Folder = _registryFolder;
-            Directory.Delete(_folder, true);
-        }
-
-        private static (int ExitCode, string Out, string Error) Run(params string[] args)
-        {
-            using (var console = new ConsoleOutput())
-                return (new Program().Run(args), console.Out, console.Error);
-        }
-
         private static (int ExitCode, string Out, string Error) Login(StandInServer server, string password = "password")
         {
             return Run("login", "servicenow", "Host=" + server.Host, "ClientId=stand-in", "ClientSecret=stand-in-secret", "User=admin", "Password=" + password);
@@ -70,19 +49,6 @@ namespace Catapult.Tests
             var client = new ServiceNowClient { Root = new Url("https://" + server.Host) };
             await client.InitAsync("stand-in", "stand-in-secret", refreshToken);
             return client;
-        }
-
-        private string CopySample()
-        {
-            string sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "ServiceNow");
-            string target = Path.Combine(_folder, "Sample");
-            foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(target, file.Substring(sample.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
-            return target;
         }
 
         [Fact]
@@ -171,7 +137,7 @@ namespace Catapult.Tests
                 LoginOrFail(server);
                 var client = await ClientAsync(server);
                 string kb = (await client.GetKnowledgeBasesAsync()).Single(k => k.Title == "IT").SysId;
-                string sample = CopySample();
+                string sample = CopySample("ServiceNow");
                 string output = Path.Combine(sample, "Output", "CleanXHTML");
                 string[] publish = new[] { "publish", "servicenow", output, "Host=" + server.Host, "Project=" + Path.Combine(sample, "Sample.flprj"), "DefaultKnowledgeBase=" + kb }.Concat(settings).ToArray();
 

@@ -20,29 +20,8 @@ namespace Catapult.Tests
     /// per test.
     /// </summary>
     [Collection("Console")]
-    public class SyndicateTests : IDisposable
+    public class SyndicateTests : DestinationTests
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "SyndicateTests-" + Guid.NewGuid().ToString("N"));
-        private readonly string _registryFolder = Registry.Folder;
-
-        public SyndicateTests()
-        {
-            Directory.CreateDirectory(_folder);
-            Registry.Folder = Path.Combine(_folder, "Registry");
-        }
-
-        public void Dispose()
-        {
-            Registry.Folder = _registryFolder;
-            Directory.Delete(_folder, true);
-        }
-
-        private static (int ExitCode, string Out, string Error) Run(params string[] args)
-        {
-            using (var console = new ConsoleOutput())
-                return (new Program().Run(args), console.Out, console.Error);
-        }
-
         private static (int ExitCode, string Out, string Error) Login(StandInServer server, string password = "password")
         {
             return Run("login", "syndicate", "Host=" + server.Host, "User=admin", "Password=" + password);

@@ -10,7 +10,7 @@ using Xunit;
 namespace Catapult.Tests
 {
     [Collection("Console")]
-    public class WordTests : IDisposable
+    public class WordTests : CommandTests, IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "word-" + Guid.NewGuid().ToString("N"));
 
@@ -22,12 +22,6 @@ namespace Catapult.Tests
         public void Dispose()
         {
             try { Directory.Delete(_dir, true); } catch (IOException) { }
-        }
-
-        private static (int ExitCode, string Out, string Error) Run(params string[] args)
-        {
-            using (var console = new ConsoleOutput())
-                return (new Program().Run(args), console.Out, console.Error);
         }
 
         private static Run TextRun(string text, RunProperties properties = null)

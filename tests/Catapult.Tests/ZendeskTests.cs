@@ -21,34 +21,13 @@ namespace Catapult.Tests
     /// per test.
     /// </summary>
     [Collection("Console")]
-    public class ZendeskTests : IDisposable
+    public class ZendeskTests : DestinationTests
     {
         // The stand-in's seeded ids: its first permission group, its category and that
         // category's section.
         private const string Admins = "360000000001";
         private const string KnowledgeBase = "360000000005";
         private const string General = "360000000007";
-
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "ZendeskTests-" + Guid.NewGuid().ToString("N"));
-        private readonly string _registryFolder = Registry.Folder;
-
-        public ZendeskTests()
-        {
-            Directory.CreateDirectory(_folder);
-            Registry.Folder = Path.Combine(_folder, "Registry");
-        }
-
-        public void Dispose()
-        {
-            Registry.Folder = _registryFolder;
-            Directory.Delete(_folder, true);
-        }
-
-        private static (int ExitCode, string Out, string Error) Run(params string[] args)
-        {
-            using (var console = new ConsoleOutput())
-                return (new Program().Run(args), console.Out, console.Error);
-        }
 
         private static (int ExitCode, string Out, string Error) Login(StandInServer server, string password = "password")
         {
@@ -70,19 +49,6 @@ namespace Catapult.Tests
             safe.Load();
             Assert.True(safe.LookupCredential(server.Host, null, out _, out var accessToken));
             return new ZendeskClient { Root = new Url("https://" + server.Host), Token = accessToken };
-        }
-
-        private string CopySample()
-        {
-            string sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "Zendesk");
-            string target = Path.Combine(_folder, "Sample");
-            foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(target, file.Substring(sample.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
-            return target;
         }
 
         [Fact]
@@ -134,7 +100,7 @@ namespace Catapult.Tests
             using (var server = new StandInServer("zendesk", "--page-size", "1"))
             {
                 Assert.Equal(0, Login(server).ExitCode);
-                string sample = CopySample();
+                string sample = CopySample("Zendesk");
                 var first = Publish(server, sample);
                 Assert.True(first.ExitCode == 0, first.Out + first.Error);
 
@@ -171,7 +137,7 @@ namespace Catapult.Tests
             using (var server = new StandInServer("zendesk"))
             {
                 Assert.Equal(0, Login(server).ExitCode);
-                string sample = CopySample();
+                string sample = CopySample("Zendesk");
                 string output = Path.Combine(sample, "Output", "HTML5");
                 for (int i = 1; i <= 10; i++)
                     File.WriteAllText(Path.Combine(output, "Extra" + i + ".htm"), $"<html><head><title>Extra {i}</title></head><body><h1>Extra {i}</h1></body></html>");
@@ -216,7 +182,7 @@ namespace Catapult.Tests
             using (var server = new StandInServer("zendesk"))
             {
                 Assert.Equal(0, Login(server).ExitCode);
-                string sample = CopySample();
+                string sample = CopySample("Zendesk");
                 Assert.Equal(0, Publish(server, sample).ExitCode);
                 using (var zip = ZipFile.OpenRead(Path.Combine(sample, "Output", "TorbeTra.HTML5.Theme.zip")))
                 {
