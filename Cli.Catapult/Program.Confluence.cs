@@ -72,14 +72,18 @@ namespace Cli.Catapult
                     Console.Error.WriteLine(response?.Response.StatusCode == HttpStatusCode.Unauthorized ? TELTATRO.CatapultConfluenceImportUserInterfaceKit.SharedStrings.InvalidCredentials : S.Get(1004, "Unable to reach server."));
                     return 1;
                 }
-                Space space = (await client.TryGetSpacesAsync()).Results.FirstOrDefault(s => s.Key == importFile.SelectedSpace);
+                var spaces = (await client.TryGetSpacesAsync()).Results;
+                if (list)
+                {
+                    foreach (var item in spaces)
+                        Console.WriteLine(item.Key + "\t" + item.Name);
+                    Console.WriteLine();
+                }
+                Space space = spaces.FirstOrDefault(s => s.Key == importFile.SelectedSpace);
                 if (space == null)
                     throw new CommandException(string.Format(S.Get(1005, "The server has no space '{0}'."), importFile.SelectedSpace));
                 if (list)
                 {
-                    foreach (var item in (await client.TryGetSpacesAsync()).Results)
-                        Console.WriteLine(item.Key + "\t" + item.Name);
-                    Console.WriteLine();
                     WriteTree((await client.TryGetExpandedPagesForSpaceAsync(space.Key)).Results, "");
                     return 0;
                 }

@@ -192,7 +192,7 @@ namespace TELTATRO.CatapultConfluenceImportKit
          // A missing page or body is logged and skipped; it is not treated as an exception.
          if (c == null || c.Body == null)
          {
-            LogEntry le2 = new LogEntry(string.Format(S.Get(2, "Unable to import page with ID: {0}."), topic.NameWithoutExtension));
+            LogEntry le2 = new LogEntry(string.Format(S.Get(2, "Unable to import page with ID: {0}."), (await Client.GetSpaceAndPageIdAsync(topic)).Item2));
             this.ExecContext.LogException(le2);
             return false;
          }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Xml;
 using Cli.Catapult;
@@ -86,6 +87,18 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void ListingPrintsTheSpacesBeforeItNeedsAValidSpace()
+        {
+            using (var server = new StandInServer("confluence"))
+            {
+                var run = Run("import", "confluence", server.Host, "NOPE", "--user", "admin", "--password", "password", "--list");
+                Assert.Equal(1, run.ExitCode);
+                Assert.Contains("DOC\tOrchard Guide", run.Out);
+                Assert.Contains("The server has no space 'NOPE'.", run.Error);
+            }
+        }
+
+        [Fact]
         public void AWrongPasswordIsReportedAsInvalidCredentials()
         {
             using (var server = new StandInServer("confluence"))
@@ -114,6 +127,42 @@ namespace Catapult.Tests
                 var run = Run("import", "confluence", server.Host, "DOC", "--user", "admin", "--password", "password", "--project", Project, "--new", "Pages=102");
                 Assert.True(run.ExitCode == 0, run.Out + run.Error);
                 Assert.Contains("href=\"Welcome.htm\"", File.ReadAllText(Output("Content/Planting Trees.htm")));
+            }
+        }
+
+        [Fact]
+        public void AMissingPageIsReportedByItsIdOnServer()
+        {
+            using (var server = new StandInServer("confluence", "--flavour", "server"))
+            {
+                var run = Run("import", "confluence", server.Host, "DOC", "--user", "admin", "--password", "password", "--project", Project, "--new", "Pages=999,104");
+                Assert.Equal(1, run.ExitCode);
+                Assert.Contains("Unable to import page with ID: 999.", run.Out + run.Error);
+            }
+        }
+
+        [Fact]
+        public void ImagesOfTheSameNameGetNamesOfTheirOwn()
+        {
+            // Two pages each with their own diagram.png, the first showing it twice.
+            string image = "<ac:image><ri:attachment ri:filename=\\\"diagram.png\\\" /></ac:image>";
+            string seed = Path.Combine(_dir, "seed.json");
+            File.WriteAllText(seed, "{\"spaces\":[{\"key\":\"KB\",\"name\":\"Pumps\",\"pages\":[" +
+                "{\"id\":\"1\",\"title\":\"Inlet\",\"body\":\"" + image + image + "\",\"attachments\":{\"diagram.png\":\"AQ==\"}}," +
+                "{\"id\":\"2\",\"title\":\"Outlet\",\"body\":\"" + image + "\",\"attachments\":{\"diagram.png\":\"AgI=\"}}]}]}");
+            using (var server = new StandInServer("confluence", "--seed", seed))
+            {
+                var run = Run("import", "confluence", server.Host, "KB", "--user", "admin", "--password", "password", "--project", Project, "--new");
+                Assert.True(run.ExitCode == 0, run.Out + run.Error);
+                Assert.Equal(2, Regex.Matches(File.ReadAllText(Output("Content/Inlet.htm")), "src=\"Resources/Images/diagram.png\"").Count);
+                Assert.Contains("src=\"Resources/Images/diagram_1.png\"", File.ReadAllText(Output("Content/Outlet.htm")));
+                Assert.Equal(new byte[] { 2, 2 }, File.ReadAllBytes(Output("Content/Resources/Images/diagram_1.png")));
+
+                // A later import into the project leaves the earlier import's images as they are.
+                run = Run("import", "confluence", server.Host, "KB", "--user", "admin", "--password", "password", "--project", Project, "Pages=2");
+                Assert.True(run.ExitCode == 0, run.Out + run.Error);
+                Assert.Contains("src=\"Resources/Images/diagram_2.png\"", File.ReadAllText(Output("Content/Outlet_1.htm")));
+                Assert.Equal(new byte[] { 1 }, File.ReadAllBytes(Output("Content/Resources/Images/diagram.png")));
             }
         }
 

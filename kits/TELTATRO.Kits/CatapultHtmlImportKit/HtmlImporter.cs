@@ -95,6 +95,9 @@ namespace TELTATRO.CatapultHtmlImportKit
                 }
             }
 
+            // A resource is copied once, under a name of its own (as topics get theirs), and the
+            // links to it name that file (put below the resource folder by MakeAbsoluteResourceLinks).
+            var resourceTargets = new Dictionary<Url, Url>();
             foreach (var topic in topics)
             {
                 ThrowOnAborted();
@@ -104,13 +107,19 @@ namespace TELTATRO.CatapultHtmlImportKit
                     if (!ShouldCopyResource(resource))
                         continue;
                     copied.Add(resource);
-                    IUrl targetResource = resourceFolder.AddFile(Url.ToSafeFilename(System.Uri.UnescapeDataString(resource.Name)));
-                    if (OutputUrls.ContainsNormalized(targetResource))
+                    if (resourceTargets.ContainsKey(resource))
                         continue;
+                    Url targetResource = GetUniqueFilename(resourceFolder.AddFile(Url.ToSafeFilename(System.Uri.UnescapeDataString(resource.Name))));
+                    resourceTargets[resource] = targetResource;
                     await CopyResourceAsync(resource, targetResource, topic.Source, topic.Target, copied);
                     if (targetResource.DoesFileExist())
-                        OutputUrls.Add(targetResource.ToUrl());
+                        OutputUrls.Add(targetResource);
                 }
+                topic.Document.RewriteLinks(link =>
+                {
+                    int index = copied.IndexOfNormalized(link);
+                    return index < 0 ? null : resourceTargets[copied[index]].Name;
+                });
                 MakeFileNameOnlyResourceLinks(topic.Document, copied);
                 MakeAbsoluteResourceLinks(topic.Document, resourceFolder);
                 topic.Document.ToRelativeLinks(topic.Target);

@@ -158,7 +158,11 @@ namespace TELTATRO.HtmlKit
             return XmlConvert.EncodeLocalName(name.ToLowerInvariant().Replace(':', '_'));
         }
 
-        private void RewriteLinks(Func<Url, string> rewrite)
+        /// <summary>
+        /// Replaces each link (href, src) by what the function gives for it, or leaves it when
+        /// that is null.
+        /// </summary>
+        public void RewriteLinks(Func<Url, string> rewrite)
         {
             foreach (var element in _document.DocumentNode.Descendants().Where(n => n.NodeType == Hap.HtmlNodeType.Element))
             {
