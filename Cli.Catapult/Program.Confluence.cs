@@ -39,7 +39,7 @@ namespace Cli.Catapult
             bool reimport = positional.Count == 1 && new Url(positional[0]).HasExtensionIn(CatapultImportConfluenceFile.Extension);
             if ((positional.Count != 2 && !reimport) || (projectFile == null && !list))
                 throw new CommandException(S.Get(1001, "Usage: catapult import confluence <server> <space> --user <user> --password <password> (--project <project-file> [--new] | --list) [Pages=<id>,...] [Key=Value ...]"));
-            var project = ImportProject(projectFile ?? ".", !newProject && !list, S.Get(1002, "No project at {0} (use --new to create it)."));
+            var project = ImportProject(projectFile ?? ".", newProject && !list, !newProject && !list, S.Get(1002, "No project at {0} (use --new to create it)."));
 
             // A saved import file brings its server, space, pages and settings (and the password
             // kept for it); otherwise the server is the user's input, https unless it names a scheme.

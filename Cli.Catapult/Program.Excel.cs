@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using TELTATRO.AppKit;
@@ -43,7 +44,7 @@ namespace Cli.Catapult
             bool newProject = options.ContainsKey("--new");
             if (sources.Count == 0 || options["--project"] == null)
                 throw new CommandException(S.Get(1104, "Usage: catapult import excel <workbook.xlsx>... --project <project-file> [--new] [Key=Value ...]"));
-            var project = ImportProject(options["--project"], !newProject, S.Get(1105, "No project at {0} (use --new to create it)."));
+            var project = ImportProject(options["--project"], newProject, !newProject, S.Get(1105, "No project at {0} (use --new to create it)."));
 
             // A saved import file runs again with its workbooks, settings and last run's files;
             // workbooks start a new import file with the wizard's defaults.
@@ -223,14 +224,15 @@ namespace Cli.Catapult
             var wrapper = new MsExcelAsposeWrapper();
             wrapper.OpenWorkbook(new Url(Path.GetFullPath(args[0])));
             var runs = ExtractRuns(wrapper);
-            // The restore pass: each placeholder gets its translation, or its text back.
-            wrapper.FindFormattedRuns(true, (ts, type, count) => null, text =>
+            // The restore pass: each placeholder gets its translation, or its text back, also
+            // inside the text handed over (a comment comes as <Font>{n}</Font>).
+            wrapper.FindFormattedRuns(true, (ts, type, count) => null, text => Regex.Replace(text, @"\{(\d+)\}", placeholder =>
             {
-                if (translations.TryGetValue(text, out string translation))
+                if (translations.TryGetValue(placeholder.Value, out string translation))
                     return translation;
                 int number;
-                return text.StartsWith("{") && int.TryParse(text.Trim('{', '}'), out number) && number >= 1 && number <= runs.Count ? runs[number - 1].Value.TaggedString : text;
-            });
+                return int.TryParse(placeholder.Groups[1].Value, out number) && number >= 1 && number <= runs.Count ? runs[number - 1].Value.TaggedString : placeholder.Value;
+            }));
             wrapper.CloseAndSave(new Url(Path.GetFullPath(args[2])));
             Console.WriteLine(string.Format(S.Get(1115, "Replaced {0} of {1} text(s) into {2}"), runs.Count(run => translations.ContainsKey(Placeholder((runs.IndexOf(run) + 1).ToString()))), runs.Count, Path.GetFullPath(args[2])));
             return 0;

@@ -35,7 +35,7 @@ namespace Cli.Catapult
             bool newProject = options.ContainsKey("--new");
             if (sources.Count == 0 || options["--project"] == null)
                 throw new CommandException(S.Get(601, "Usage: catapult import markdown <file.md>... --project <project-file> [--new] [Key=Value ...]"));
-            var project = ImportProject(options["--project"], !newProject, S.Get(602, "No project at {0} (use --new to create it)."));
+            var project = ImportProject(options["--project"], newProject, !newProject, S.Get(602, "No project at {0} (use --new to create it)."));
 
             // A saved import file is imported again with its own sources, settings and the files
             // its last run produced; Markdown files start a new import file.
@@ -107,13 +107,17 @@ namespace Cli.Catapult
 
         /// <summary>
         /// The project an import goes into; where it must exist and doesn't, the command fails
-        /// with <paramref name="noProject"/> ({0} the project file).
+        /// with <paramref name="noProject"/> ({0} the project file). A new project is made as
+        /// &lt;folder&gt;/&lt;name&gt;/&lt;name&gt;.flprj (the wizard's folder and name): a file
+        /// given outside a folder of its name is refused before anything is written.
         /// </summary>
-        private static Url ImportProject(string projectFile, bool mustExist, string noProject)
+        private static Url ImportProject(string projectFile, bool newProject, bool mustExist, string noProject)
         {
             var project = new Url(Path.GetFullPath(projectFile));
             if (mustExist && !project.DoesFileExist())
                 throw new CommandException(string.Format(noProject, project.ToFileSystemPath()));
+            if (newProject && Path.GetFileName(Path.GetDirectoryName(project.ToFileSystemPath())) != project.NameWithoutExtension)
+                throw new CommandException(string.Format(S.Get(607, "A new project is made in a folder of its own name: {0} is not in a folder named {1}."), project.ToFileSystemPath(), project.NameWithoutExtension));
             return project;
         }
 

@@ -241,9 +241,10 @@ namespace TELTATRO.CatapultMsExcelImportKit
         {
           if (mRowTallyStack.Count > 0)
           {
-            // This counts the visible rows in the key range currently on the tally stack. If a key
-            // in that range is missing, the exception is swallowed and the count so far is kept.
-            for (var updx = mRowTallyStack.Min(); updx <= mRowTallyStack.Max(); updx++)
+            // This counts the visible rows on the tally stack, the rows pushed for this chunk (a
+            // later chunk's repeated header and the rows after the skipped ones). If a key is
+            // missing, the exception is swallowed and the count so far is kept.
+            foreach (var updx in mRowTallyStack)
             {
               if (mUniqueRows[updx])
               {
@@ -371,18 +372,19 @@ namespace TELTATRO.CatapultMsExcelImportKit
               }
               updx++;
             }
-            foreach (Match match in ExcelJunkMatches.Matches(f))
-            {
-              f = f.Replace(match.Value, string.Empty);
-            }
             // Longer month patterns are tried first, so "mmmm" is upper-cased before the shorter
-            // "mm/" or "m/" checks. In .NET format strings, lower-case m means minutes.
+            // "mm/" or "m/" checks. In .NET format strings, lower-case m means minutes. Months are
+            // found before the escapes are stripped, so "mm\-" matches in "yyyy\-mm\-dd".
             foreach (var readySetChange in new string[] { "mmmmm", "mmmm", "mmm", "mm/", "mm\\-", "m/", "m\\-" })
             {
               if (f.IndexOf(readySetChange) > -1)
               {
                 f = f.Replace(readySetChange, readySetChange.ToUpper());
               }
+            }
+            foreach (Match match in ExcelJunkMatches.Matches(f))
+            {
+              f = f.Replace(match.Value, string.Empty);
             }
             if ((f.Contains("(") && (!f.Contains(")"))))
             {
@@ -1426,9 +1428,9 @@ namespace TELTATRO.CatapultMsExcelImportKit
 
           var persisted = 0;
           // Chunk loop: the first pass always runs for a non-empty sheet, and further passes run
-          // while fewer rows are registered than the row count minus one. Each pass writes one
-          // topic or snippet.
-          while (first && actualRowCount != 0 || mCommonFunctions.UniqueRows.Count < actualRowCount -1)
+          // while fewer rows are registered than the sheet has (the row count less the persisted
+          // header passes it was raised by). Each pass writes one topic or snippet.
+          while (first && actualRowCount != 0 || mCommonFunctions.UniqueRows.Count < actualRowCount - persisted)
           {
             first = false;
             // The skip count is the number of rows already registered minus the header rows
@@ -1494,8 +1496,8 @@ namespace TELTATRO.CatapultMsExcelImportKit
             if (mCommonFunctions.PersistFirstRowAsHeader)
             {
               // With a persisted header, the header row is pushed again in every chunk, so the
-              // bound is raised by one per pass to keep the loop condition aligned with the
-              // registered row count.
+              // bound is raised by one per pass; the loop condition takes the passes off again,
+              // as the header is registered once.
               actualRowCount++;
             }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Cli.Catapult;
 using ClosedXML.Excel;
@@ -150,7 +151,35 @@ namespace Catapult.Tests
             string prices = File.ReadAllText(Output("Content/Fruit/Prices.htm"));
             Assert.Contains("<th", prices);
             Assert.Contains(">1.50<", prices);
+            Assert.Matches("Body-Body1\">\\s*<td[^>]*>Apple<", prices);
             Assert.Contains("background-color: #336699", ReadAll(Output("Content/Resources/TableStyles"), "*.css"));
+        }
+
+        [Fact]
+        public void TheRowLimitPutsEveryRowIntoOneChunk()
+        {
+            string path = Path.Combine(_dir, "Rows.xlsx");
+            using (var book = new XLWorkbook())
+            {
+                var sheet = book.Worksheets.Add("Rows");
+                for (int row = 1; row <= 21; row++)
+                    sheet.Cell(row, 1).Value = "Row " + row;
+                book.SaveAs(path);
+            }
+            // Chunks of 10 rows; a kept header is the first of each chunk's 10.
+            var expected = new Dictionary<string, string>
+            {
+                ["false"] = "1 2 3 4 5 6 7 8 9 10|11 12 13 14 15 16 17 18 19 20|21",
+                ["true"] = "1 2 3 4 5 6 7 8 9 10|1 11 12 13 14 15 16 17 18 19|1 20 21"
+            };
+            foreach (var persist in expected)
+            {
+                string project = Path.Combine(_dir, persist.Key, "Rows", "Rows.flprj");
+                using (var console = new ConsoleOutput())
+                    Assert.Equal(0, Run(console, "import", "excel", path, "--project", project, "--new", "Office/DontUseExcel=true", "LimitRows=true", "LimitRowsCount=10", "PersistFirstRowAsHeader=" + persist.Key));
+                var chunks = Directory.GetFiles(Path.Combine(_dir, persist.Key, "Rows", "Content", "Rows"), "*.htm").OrderBy(file => file, StringComparer.Ordinal).Select(File.ReadAllText);
+                Assert.Equal(persist.Value, string.Join("|", chunks.Select(chunk => string.Join(" ", Regex.Matches(chunk, ">Row (\\d+)<").Cast<Match>().Select(match => match.Groups[1].Value)))));
+            }
         }
 
         [Fact]
@@ -166,6 +195,17 @@ namespace Catapult.Tests
             Assert.Contains("Plum", prices);
             Assert.Contains("X1", prices);
             Assert.False(File.Exists(Output("Content/Fruit/Notes.htm")));
+        }
+
+        [Fact]
+        public void ANewProjectOutsideAFolderOfItsNameIsRefused()
+        {
+            using (var console = new ConsoleOutput())
+            {
+                Assert.Equal(1, Run(console, "import", "excel", Workbook(), "--project", Path.Combine(_dir, "out", "A", "Orchard.flprj"), "--new"));
+                Assert.Contains("Orchard.flprj", console.Error);
+            }
+            Assert.False(Directory.Exists(Path.Combine(_dir, "out")));
         }
 
         [Fact]
@@ -232,6 +272,48 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void PageHeadersAndFootersAreListed()
+        {
+            string path = Path.Combine(_dir, "Paged.xlsx");
+            using (var book = new XLWorkbook())
+            {
+                var sheet = book.Worksheets.Add("Prices");
+                sheet.PageSetup.Header.Center.AddText("Orchard prices");
+                sheet.PageSetup.Footer.Right.AddText("Page end");
+                book.SaveAs(path);
+            }
+            using (var console = new ConsoleOutput())
+            {
+                Assert.Equal(0, Run(console, "excel", "runs", path));
+                Assert.Contains("1\theader\t<Header Format=\"\">Orchard prices</Header>", console.Out);
+                Assert.Contains("2\tfooter\t<Footer Format=\"\">Page end</Footer>", console.Out);
+            }
+        }
+
+        [Fact]
+        public void CommentsAreReplacedInTheCopy()
+        {
+            string path = Path.Combine(_dir, "Notes.xlsx"), copy = Path.Combine(_dir, "Notes.de.xlsx"), translations = Path.Combine(_dir, "de.txt");
+            using (var book = new XLWorkbook())
+            {
+                var sheet = book.Worksheets.Add("Notes");
+                sheet.Cell(1, 1).Value = "Apple";
+                sheet.Cell(1, 1).GetComment().AddText("Checked");
+                sheet.Cell(2, 1).Value = "Pear";
+                sheet.Cell(2, 1).GetComment().AddText("Ripe");
+                book.SaveAs(path);
+            }
+            File.WriteAllText(translations, "2\tGeprüft\n");
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "excel", "replace", path, translations, copy));
+            using (var book = new XLWorkbook(copy))
+            {
+                Assert.Equal("Geprüft", book.Worksheet(1).Cell(1, 1).GetComment().Text);
+                Assert.Equal("Ripe", book.Worksheet(1).Cell(2, 1).GetComment().Text);
+            }
+        }
+
+        [Fact]
         public void ColumnLettersOfTheThreeHelpers()
         {
             var common = new MsExcelImporter.CommonTableFunctions();
@@ -257,6 +339,20 @@ namespace Catapult.Tests
             Assert.Equal("1/5/24", common.Format("DateTime", "S", 1, 3, "2024-01-05T00:00:00.000"));
             Assert.Equal("7.25", common.Format("Number", "S", 1, 4, "7.25"));
             Assert.Equal("25%", common.Format("Number", "S", 1, 5, "0.25"));
+        }
+
+        [Fact]
+        public void DatesKeepTheirMonth()
+        {
+            var common = new MsExcelImporter.CommonTableFunctions
+            {
+                Formats = new Dictionary<string, Dictionary<int, Dictionary<int, string>>>
+                {
+                    ["S"] = new Dictionary<int, Dictionary<int, string>> { [1] = new Dictionary<int, string> { [1] = "yyyy\\-mm\\-dd", [2] = "yyyy\\-m\\-d" } }
+                }
+            };
+            Assert.Equal("2023-07-01", common.Format("DateTime", "S", 1, 1, "2023-07-01T00:00:00.000"));
+            Assert.Equal("2024-12-5", common.Format("DateTime", "S", 1, 2, "2024-12-05T00:00:00.000"));
         }
 
         [Fact]

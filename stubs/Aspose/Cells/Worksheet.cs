@@ -313,7 +313,8 @@ namespace Aspose.Cells
     }
 
     /// <summary>
-    /// The headers and footers of a sheet: sections 0 (left), 1 (centre) and 2 (right).
+    /// The headers and footers of a sheet: sections 0 (left), 1 (centre) and 2 (right). A header
+    /// read from a file, or set for all pages, is ClosedXML's odd-page one.
     /// </summary>
     public class PageSetup
     {
@@ -324,8 +325,8 @@ namespace Aspose.Cells
             mSetup = setup;
         }
 
-        public string GetHeader(int section) => Item(mSetup.Header, section).GetText(XLHFOccurrence.AllPages);
-        public string GetFooter(int section) => Item(mSetup.Footer, section).GetText(XLHFOccurrence.AllPages);
+        public string GetHeader(int section) => Item(mSetup.Header, section).GetText(XLHFOccurrence.OddPages);
+        public string GetFooter(int section) => Item(mSetup.Footer, section).GetText(XLHFOccurrence.OddPages);
         public void SetHeader(int section, string script) => Set(Item(mSetup.Header, section), script);
         public void SetFooter(int section, string script) => Set(Item(mSetup.Footer, section), script);
 

@@ -4,8 +4,9 @@
      split into topics of LimitRowsCount rows continues where the last topic ended; hidden rows
      and columns (unless ImportHiddenRowsColumns), and the rows and columns the exclusion filters
      name, are left out; values get their number formats (Format); merged cells span; the table
-     gets the table stylesheet (mc-table-style) and its row classes, the cells the workbook
-     styles' classes. -->
+     gets the table stylesheet (mc-table-style) and its row classes (the stripes counted from the
+     first body row: DisplayIndex counts a kept header row as 0), the cells the workbook styles'
+     classes. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform"
     xmlns:ss="urn:schemas-microsoft-com:office:spreadsheet"
     xmlns:importer="urn:importer" xmlns:common="urn:common"
@@ -53,7 +54,7 @@
                       <xsl:attribute name="class">
                         <xsl:choose>
                           <xsl:when test="$header"><xsl:value-of select="$prefix"/>-Head-Header1</xsl:when>
-                          <xsl:when test="importer:DisplayIndex() mod 2 = 0"><xsl:value-of select="$prefix"/>-Body-Body1</xsl:when>
+                          <xsl:when test="(importer:DisplayIndex() - number(common:get_PersistFirstRowAsHeader())) mod 2 = 0"><xsl:value-of select="$prefix"/>-Body-Body1</xsl:when>
                           <xsl:otherwise><xsl:value-of select="$prefix"/>-Body-Body2</xsl:otherwise>
                         </xsl:choose>
                       </xsl:attribute>
