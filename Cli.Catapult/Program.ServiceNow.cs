@@ -307,9 +307,11 @@ namespace Cli.Catapult
         /// <summary>
         /// Publishes with the destination's default settings, each replaced by the value given,
         /// and the credentials kept for the publisher's host and directory (noCredentials says
-        /// when there are none); prints the counts with published. 0 when nothing failed.
+        /// when there are none); prints the counts with published (uploaded, unchanged and
+        /// removed: the publisher's files, unless counts gives them). 0 when nothing failed.
         /// </summary>
-        private static async Task<int> PublishWithSettingsAsync(Publisher publisher, FileTransporter transporter, Dictionary<string, string> settings, Dictionary<string, string> values, string noCredentials, string published)
+        private static async Task<int> PublishWithSettingsAsync(Publisher publisher, FileTransporter transporter, Dictionary<string, string> settings, Dictionary<string, string> values, string noCredentials, string published,
+            Func<int[]> counts = null)
         {
             foreach (string key in settings.Keys.ToList())
             {
@@ -323,8 +325,9 @@ namespace Cli.Catapult
                 throw new CommandException(string.Format(noCredentials, publisher.Host));
 
             await publisher.PublishAsync(transporter, settings, user, password);
+            int[] done = counts?.Invoke() ?? new[] { publisher.Uploaded.Count, publisher.Unchanged.Count, publisher.Removed.Count };
             Console.WriteLine(published,
-                publisher.Host, publisher.Uploaded.Count, publisher.Unchanged.Count, publisher.Removed.Count, publisher.Failed.Count,
+                publisher.Host, done[0], done[1], done[2], publisher.Failed.Count,
                 publisher.ExecContext.Exceptions.Count, publisher.ExecContext.Warnings.Count);
             return publisher.Failed.Count == 0 && publisher.ExecContext.Exceptions.Count == 0 ? 0 : 1;
         }
@@ -399,7 +402,8 @@ namespace Cli.Catapult
 
         /// <summary>
         /// Runs windowed work on the program's window thread and waits for it, so that the
-        /// console's async context stays free of Windows Forms.
+        /// console's async context stays free of Windows Forms; meanwhile what the parts tell the
+        /// user through UserAssistant.Shared goes to the console.
         /// </summary>
         private static int RunWindowed(Func<int> work)
         {
@@ -407,6 +411,8 @@ namespace Cli.Catapult
             Exception failure = null;
             WindowThread.Value.Invoke((Action)(() =>
             {
+                var shared = UserAssistant.Shared;
+                UserAssistant.Shared = new ConsoleUserAssistant();
                 try
                 {
                     result = work();
@@ -414,6 +420,10 @@ namespace Cli.Catapult
                 catch (Exception e)
                 {
                     failure = e;
+                }
+                finally
+                {
+                    UserAssistant.Shared = shared;
                 }
             }));
             if (failure != null)

@@ -82,10 +82,19 @@ namespace Cli.Catapult
         /// <summary>
         /// The user's part in the web sign-in dialog: enters the domain on the landing page, signs
         /// in on the page the dialog goes to, and lets the dialog end the sign-in with the cookies
-        /// the browser then holds; false (the window closed) when the sign-in page refused.
+        /// the browser then holds; false (the window closed) when the landing page offers no domain
+        /// field or the sign-in page refused.
         /// </summary>
         private static bool? SignInToSyndicate(WebAuthenticationDialog web, string host, Dictionary<string, string> values)
         {
+            // The dialog's browser starts on the landing page, whose domain field the user fills in:
+            // its form hands the domain to the window's script object.
+            var landingPage = web.Control.StartUri;
+            if (!File.Exists(landingPage.LocalPath) || !File.ReadAllText(landingPage.LocalPath).Contains("window.external.SubmitDomain("))
+            {
+                Console.Error.WriteLine(S.Get(817, "The landing page {0} offers no domain field."), landingPage.LocalPath);
+                return false;
+            }
             Uri signInPage = null;
             web.Control.NavigationRequested += (o, uri) => signInPage = uri;
             Task.Run(() => web.Control.SubmitDomainAsync(host)).Wait();
@@ -159,7 +168,9 @@ namespace Cli.Catapult
 
         /// <summary>
         /// Lists the folders the remote folder dialog shows and accepts the one it opened at (the
-        /// Folder setting's); the options dialog is accepted once the folder dialog has closed.
+        /// Folder setting's; one it does not list is reported and both dialogs cancelled); the
+        /// options dialog is accepted once the folder dialog has closed, and a refusal of its pane
+        /// is reported.
         /// </summary>
         private static void ChooseSyndicateFolder(SyndicateFolderDialog folders, DestinationDialog dialog)
         {
@@ -170,8 +181,23 @@ namespace Cli.Catapult
                 root.ExpandAll();
                 PrintSyndicateFolder(root, 1);
             }
+            if (!string.IsNullOrEmpty(folders.InitialDirectory) && folders.Browser.LookupNode(new Url(folders.InitialDirectory), false) == null)
+            {
+                Console.Error.WriteLine(S.Get(815, "The service lists no folder {0}."), folders.InitialDirectory);
+                folders.FormClosed += (o, e) => dialog.BeginInvoke((Action)(() => dialog.DialogResult = DialogResult.Cancel));
+                folders.DialogResult = DialogResult.Cancel;
+                return;
+            }
             Console.WriteLine(S.Get(810, "Chosen: {0}"), folders.Browser.SelectedNode?.FullPath);
-            folders.FormClosed += (o, e) => dialog.BeginInvoke((Action)(() => Find<Button>(dialog, "_OKButton").PerformClick()));
+            folders.FormClosed += (o, e) => dialog.BeginInvoke((Action)(() =>
+            {
+                Find<Button>(dialog, "_OKButton").PerformClick();
+                if (dialog.DialogResult != DialogResult.OK)
+                {
+                    Console.Error.WriteLine(S.Get(816, "The options were refused."));
+                    dialog.DialogResult = DialogResult.Cancel;
+                }
+            }));
             ((Button)folders.AcceptButton).PerformClick();
         }
 

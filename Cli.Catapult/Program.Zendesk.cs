@@ -149,9 +149,24 @@ namespace Cli.Catapult
                 ["CreateSubSections"] = "False",
                 ["RemoveStaleFiles"] = publisher.RemoveStaleFiles.ToString()
             };
-            return await PublishWithSettingsAsync(publisher, new ZendeskFileTransporter(), settings, values,
+            var transporter = new CountingZendeskTransporter();
+            return await PublishWithSettingsAsync(publisher, transporter, settings, values,
                 S.Get(705, "There are no credentials for {0}; log in first (catapult login zendesk)."),
-                S.Get(712, "Published to {0}: {1} uploaded, {2} unchanged, {3} removed, {4} failed, {5} errors, {6} warnings."));
+                S.Get(712, "Published to {0}: {1} uploaded, {2} unchanged, {3} removed, {4} failed, {5} errors, {6} warnings."), transporter.Counts);
+        }
+
+        /// <summary>
+        /// The Zendesk transporter, which empties the publisher's lists and creates, updates and
+        /// deletes the articles and translations itself: the summary counts those (uploaded:
+        /// created or updated; unchanged: matched and left as they were; removed: deleted).
+        /// </summary>
+        private class CountingZendeskTransporter : ZendeskFileTransporter
+        {
+            public int[] Counts()
+            {
+                int uploaded = ToCreateArticle.Count + ToUpdateArticle.Count + ToCreateTranslation.Count + ToUpdateTranslation.Count;
+                return new[] { uploaded, ArticleMappings.Count + TranslationMappings.Count - uploaded, ToDeleteArticle.Count + ToDeleteTranslation.Count };
+            }
         }
     }
 }

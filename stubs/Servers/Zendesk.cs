@@ -14,7 +14,8 @@
 //                                the two ids the part sends, taken as one app: a refresh token is
 //                                not tied to the client it was issued to; secret for the
 //                                client-credentials grant, default stand-in-secret)
-//   --locale xx-yy               a Help Center locale, the first the default (default en-us)
+//   --locale xx-yy               a Help Center locale, the first the default and the account's
+//                                current locale (default en-us)
 //   --category Name              a category seeded with one section "General" (default
 //                                "Knowledge Base")
 //   --page-size n                items per page of a listing (default 30); next_page links the rest
@@ -26,6 +27,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -64,12 +66,11 @@ namespace Stubs.Servers
 
             const string hc = "/api/v2/help_center";
             Get("/api/v2/help_center/locales.json", (c, v) => Json(new JsonObject { ["locales"] = new JsonArray(_locales.Select(l => (JsonNode)l).ToArray()), ["default_locale"] = _locales[0] }));
-            Get("/api/v2/locales/current.json", (c, v) => Json(new JsonObject { ["locale"] = new JsonObject { ["id"] = 1, ["locale"] = "en-US", ["name"] = "English", ["native_name"] = "English", ["presentation_name"] = "English", ["rtl"] = false } }));
+            Get("/api/v2/locales/current.json", (c, v) => Json(new JsonObject { ["locale"] = CurrentLocale() }));
 
             Get(hc + "/{locale}/categories.json", (c, v) => Page(c, "categories", Localized(Data["categories"], "Category", v["locale"])));
             Get(hc + "/categories/{id}.json", (c, v) => One("category", Find("categories", v["id"])));
             Post(hc + "/{locale}/categories.json", (c, v, body) => Create(c, "Category", v["locale"], (JsonObject)body["category"], null));
-            Put(hc + "/categories/{id}.json", (c, v, body) => Update("category", Find("categories", v["id"]), (JsonObject)body["category"]));
             Delete(hc + "/categories/{id}.json", (c, v) => Remove("Category", Find("categories", v["id"])));
 
             Get(hc + "/{locale}/sections.json", (c, v) => Page(c, "sections", Localized(Data["sections"], "Section", v["locale"])));
@@ -82,7 +83,6 @@ namespace Stubs.Servers
             Get(hc + "/incremental/articles.json", (c, v) => Page(c, "articles", Data["articles"]));
             Get(hc + "/{locale}/sections/{id}/articles.json", (c, v) => Page(c, "articles", Localized(Data["articles"].Where(a => Id(a["section_id"]) == Id(v["id"])), "Article", v["locale"])));
             Post(hc + "/{locale}/sections/{id}/articles.json", (c, v, body) => Create(c, "Article", v["locale"], (JsonObject)body["article"], Find("sections", v["id"])));
-            Get(hc + "/articles/{id}.json", (c, v) => One("article", Find("articles", v["id"])));
             Put(hc + "/articles/{id}.json", (c, v, body) => Update("article", Find("articles", v["id"]), (JsonObject)body["article"]));
             Delete(hc + "/articles/{id}.json", (c, v) => Remove("Article", Find("articles", v["id"])));
 
@@ -169,6 +169,15 @@ namespace Stubs.Servers
                 var section = Seeded("sections", new JsonObject { ["name"] = "General", ["description"] = "", ["locale"] = _locales[0], ["source_locale"] = _locales[0], ["category_id"] = category["id"].DeepClone(), ["parent_section_id"] = null, ["position"] = 0, ["outdated"] = false });
                 AddTranslationRow("Section", section, _locales[0], "General", "");
             }
+        }
+
+        /// <summary>
+        /// The account's current locale: the Help Center's default one (the first --locale).
+        /// </summary>
+        static JsonObject CurrentLocale()
+        {
+            var culture = CultureInfo.GetCultureInfo(_locales[0]);
+            return new JsonObject { ["id"] = 1, ["locale"] = culture.Name, ["name"] = culture.EnglishName, ["native_name"] = culture.NativeName, ["presentation_name"] = culture.EnglishName, ["rtl"] = culture.TextInfo.IsRightToLeft };
         }
 
         static JsonObject Seeded(string kind, JsonObject row)

@@ -162,7 +162,7 @@ namespace Catapult.Tests
 
                 File.WriteAllText(Path.Combine(output, "Install.htm"), File.ReadAllText(Path.Combine(output, "Install.htm")).Replace("Run the installer", "Run the new installer"));
                 File.Delete(Path.Combine(output, "Welcome.htm"));
-                var second = Run(publish);
+                var second = Run(publish.Concat(new[] { "RemoveStaleFiles=True" }).ToArray());
                 Assert.True(second.ExitCode == 0, second.Out + second.Error);
 
                 articles = await client.GetKnowledgeArticlesAsync();

@@ -112,6 +112,58 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void TheLoginReportsALandingPageWithoutItsDomainField()
+        {
+            using (var server = new StandInServer("syndicate"))
+            {
+                string resources = Url.ResourcesFolder;
+                Url.ResourcesFolder = _folder;
+                try
+                {
+                    var login = Login(server);
+                    Assert.Equal(1, login.ExitCode);
+                    Assert.Contains("Alnenia/Pages/LandingPage.html offers no domain field", login.Error);
+                }
+                finally
+                {
+                    Url.ResourcesFolder = resources;
+                }
+            }
+        }
+
+        [Fact]
+        public void OptionsKeepTheFolderTheDialogChoseAndReportOneItDoesNotList()
+        {
+            using (var server = new StandInServer("syndicate"))
+            {
+                Assert.Equal(0, Login(server).ExitCode);
+
+                var options = Run("options", "syndicate", "Host=" + server.Host, "Folder=manuals/guides");
+                Assert.True(options.ExitCode == 0, options.Out + options.Error);
+                Assert.Contains("Folder=Manuals/Guides", options.Out);
+
+                var missing = Run("options", "syndicate", "Host=" + server.Host, "Folder=Manuals/Nope");
+                Assert.Equal(1, missing.ExitCode);
+                Assert.Contains("The service lists no folder Documents/Manuals/Nope.", missing.Error);
+            }
+        }
+
+        [Fact]
+        public void OptionsReportADocumentNameThePaneRefuses()
+        {
+            using (var server = new StandInServer("syndicate"))
+            {
+                Assert.Equal(0, Login(server).ExitCode);
+
+                var options = Run("options", "syndicate", "Host=" + server.Host, "DocumentName=Trees/Shrubs");
+
+                Assert.Equal(1, options.ExitCode);
+                Assert.Contains("Document name may not contain these characters: \\ /", options.Error);
+                Assert.Contains("The options were refused.", options.Error);
+            }
+        }
+
+        [Fact]
         public async Task PublishUploadsANewDocumentThenANewVersion()
         {
             using (var server = new StandInServer("syndicate"))

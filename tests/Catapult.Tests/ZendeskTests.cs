@@ -103,6 +103,7 @@ namespace Catapult.Tests
                 string sample = CopySample("Zendesk");
                 var first = Publish(server, sample);
                 Assert.True(first.ExitCode == 0, first.Out + first.Error);
+                Assert.Contains(": 3 uploaded, 0 unchanged, 0 removed,", first.Out);
 
                 var client = Client(server);
                 // The TOC: its top entries became categories, their entries sections.
@@ -123,11 +124,41 @@ namespace Catapult.Tests
                 File.Delete(Path.Combine(sample, "Output", "HTML5", "Reference", "Settings.htm"));
                 var second = Publish(server, sample, "RemoveStaleFiles=True");
                 Assert.True(second.ExitCode == 0, second.Out + second.Error);
+                Assert.Contains(": 1 uploaded, 1 unchanged, 1 removed,", second.Out);
                 client = Client(server);
                 articles = await client.GetArticlesAsync();
                 Assert.Equal(new[] { "Installing", "Welcome" }, articles.Select(a => a.Title).OrderBy(t => t));
                 Assert.Equal(install.Id, articles.Single(a => a.Title == "Installing").Id);
                 Assert.Contains("Run the new installer", (await client.GetArticleTranslationsAsync(install.Id)).Single().Body);
+            }
+        }
+
+        [Fact]
+        public async Task AnArticleWhoseTopicIsGoneStaysUnlessRemoveStaleFilesIsSet()
+        {
+            using (var server = new StandInServer("zendesk"))
+            {
+                Assert.Equal(0, Login(server).ExitCode);
+                string sample = CopySample("Zendesk");
+                Assert.Equal(0, Publish(server, sample).ExitCode);
+                File.Delete(Path.Combine(sample, "Output", "HTML5", "Reference", "Settings.htm"));
+
+                var again = Publish(server, sample);
+                Assert.True(again.ExitCode == 0, again.Out + again.Error);
+                Assert.Contains((await Client(server).GetArticlesAsync()), a => a.Title == "Settings");
+            }
+        }
+
+        [Fact]
+        public void APublishToAHelpCenterOfAnotherLanguageLeavesTheTopicsOutWithAWarning()
+        {
+            // The account's current locale is the Help Center's default one, de-de.
+            using (var server = new StandInServer("zendesk", "--locale", "de-de"))
+            {
+                Assert.Equal(0, Login(server).ExitCode);
+                var publish = Publish(server, CopySample("Zendesk"));
+                Assert.True(publish.ExitCode == 0, publish.Out + publish.Error);
+                Assert.Contains("Locale 'en-us' of topic 'Welcome.htm' is not configured for this organization", publish.Out + publish.Error);
             }
         }
 

@@ -47,10 +47,13 @@ namespace TELTATRO.FileBrowserKit
         public bool CanCreateFolders { get; set; }
 
         /// <summary>
-        /// The chosen folder's url (with its Tag, when the file system gives one); null when none
-        /// is selected.
+        /// The chosen folder's url (with its Tag, when the file system gives one): the selected one,
+        /// once the dialog has closed the one selected then (the tree may have let go of it); null
+        /// when none is selected.
         /// </summary>
-        public IUrl SelectedFolder => Browser.SelectedNode?.Url;
+        public IUrl SelectedFolder => Visible ? Browser.SelectedNode?.Url : _closedFolder;
+
+        private IUrl _closedFolder;
 
         protected virtual FileBrowser CreateFileBrowser()
         {
@@ -64,6 +67,12 @@ namespace TELTATRO.FileBrowserKit
             var initial = string.IsNullOrEmpty(InitialDirectory) ? null : Browser.LookupNode(new Url(InitialDirectory), true);
             if (initial != null)
                 Browser.TreeView.SelectedNode = initial;
+        }
+
+        protected override void OnFormClosing(System.Windows.Forms.FormClosingEventArgs e)
+        {
+            _closedFolder = Browser.SelectedNode?.Url;
+            base.OnFormClosing(e);
         }
     }
 }

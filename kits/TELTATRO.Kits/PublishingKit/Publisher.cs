@@ -77,9 +77,10 @@ namespace TELTATRO.PublishingKit
         public bool UsesClientCredentials { get; set; }
 
         /// <summary>
-        /// Whether what was published from files that are gone is removed at the destination.
+        /// Whether what was published from files that are gone is removed at the destination;
+        /// false unless set.
         /// </summary>
-        public bool RemoveStaleFiles { get; set; } = true;
+        public bool RemoveStaleFiles { get; set; }
 
         /// <summary>
         /// Whether every file goes up, changed or not.
