@@ -98,19 +98,35 @@ namespace Cli.Catapult
 
         /// <summary>
         /// Shows the dialog; each time it (or a dialog it opens) shows, the user's part runs
-        /// once it is on screen. The dialog's result.
+        /// once it is on screen. The dialog's result; when the user's part fails (a name the
+        /// dialog does not list), the dialogs are closed and its error is thrown.
         /// </summary>
         private static DialogResult ShowDriven(Dialog dialog, Action<Dialog> userPart)
         {
+            Exception failure = null;
             EventHandler shown = (o, e) =>
             {
                 var shownDialog = (Dialog)o;
-                shownDialog.BeginInvoke((Action)(() => userPart(shownDialog)));
+                shownDialog.BeginInvoke((Action)(() =>
+                {
+                    try
+                    {
+                        userPart(shownDialog);
+                    }
+                    catch (Exception error)
+                    {
+                        failure = error;
+                        shownDialog.DialogResult = dialog.DialogResult = DialogResult.Cancel;
+                    }
+                }));
             };
             Dialog.DialogShown += shown;
             try
             {
-                return dialog.ShowDialog();
+                var result = dialog.ShowDialog();
+                if (failure != null)
+                    throw failure;
+                return result;
             }
             finally
             {
@@ -459,8 +475,11 @@ namespace Cli.Catapult
                         }
                         if (autoNumber)
                         {
-                            Select(Find<ComboBox>(dialog, "mPosition"), args.Option("position"));
-                            Select(Find<ComboBox>(dialog, "mTagClass"), args.Option("class"));
+                            foreach (var (combo, option) in new[] { ("mPosition", "position"), ("mTagClass", "class") })
+                            {
+                                if (!Select(Find<ComboBox>(dialog, combo), args.Option(option)))
+                                    throw new CommandException(string.Format(S.Get(1311, "The dialog lists no '{0}'."), args.Option(option)));
+                            }
                         }
                         var commands = Find<DataGridView>(dialog, "mTable");
                         Console.WriteLine(S.Get(1327, "Commands:"));

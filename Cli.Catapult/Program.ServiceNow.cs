@@ -216,12 +216,12 @@ namespace Cli.Catapult
 
         /// <summary>
         /// Selects the item whose value or text is the given one, as the user would (an unknown or
-        /// empty one leaves the selection as it is).
+        /// empty one leaves the selection as it is); false when the list has no such item.
         /// </summary>
-        private static void Select(ComboBox combo, string valueOrText)
+        private static bool Select(ComboBox combo, string valueOrText)
         {
             if (string.IsNullOrEmpty(valueOrText))
-                return;
+                return true;
             for (int i = 0; i < combo.Items.Count; i++)
             {
                 var item = (DialogItem)combo.Items[i];
@@ -229,9 +229,10 @@ namespace Cli.Catapult
                 {
                     if (combo.SelectedIndex != i)
                         combo.SelectedIndex = i;
-                    return;
+                    return true;
                 }
             }
+            return false;
         }
 
         private async Task<int> PublishServiceNowAsync(string[] args, CancellationToken cancellationToken)

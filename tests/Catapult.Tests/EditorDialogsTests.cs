@@ -118,6 +118,17 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void NamesTheDialogsDoNotListAreReported()
+        {
+            var tag = Run("dialog", "conditions", TagSet, "--include", "Primary.Nope");
+            Assert.Equal(1, tag.ExitCode);
+            Assert.Contains("The dialog lists no 'Primary.Nope'.", tag.Error);
+            var position = Run("dialog", "autonumber-format", "Step {n}.", "--position", "nowhere");
+            Assert.Equal(1, position.ExitCode);
+            Assert.Contains("The dialog lists no 'nowhere'.", position.Error);
+        }
+
+        [Fact]
         public void SelectTestTocAndAnalyzePrintTheirResults()
         {
             Assert.Contains("Selected TOC: /Project/TOCs/Quiz.fltoc", Run("dialog", "select-test-toc", Path.Combine(Guide, "Guide.flprj"), "--toc", "Quiz.fltoc").Out);
