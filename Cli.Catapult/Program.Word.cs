@@ -129,6 +129,10 @@ namespace Cli.Catapult
             wrapper.OpenCurrentDocument(WordUrl(args[0]), false);
             wrapper.ReplaceRunTexts(replacements, new Regex(WordIdPattern), tokens, 10);
             wrapper.SaveCurrentDocumentAs(WordUrl(args[2]), MsWordFileFormat.Docx);
+            // The wrapper writes each soft break as the marker <Lingo:VT />, which its host turns back into a line break.
+            var saved = new Aspose.Words.Document(Path.GetFullPath(args[2]));
+            if (saved.Range.Replace("<Lingo:VT />", "\v", true, false) > 0)
+                saved.Save(Path.GetFullPath(args[2]));
             Console.WriteLine(string.Format(S.Get(1461, "Wrote {0} translation(s) to {1}"), translations.Count, Path.GetFullPath(args[2])));
             return Task.FromResult(0);
         }

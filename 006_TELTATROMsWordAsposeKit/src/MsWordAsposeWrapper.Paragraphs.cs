@@ -4,6 +4,7 @@ namespace TELTATRO.MsWordAsposeKit
     using System.Drawing;
     using System.Text;
     using TELTATRO.CommonInterfacesKit.Translation;
+    using TELTATRO.TextUtilitiesKit;
     using Aspose.Words;
     using Aspose.Words.Fields;
     using Font = Aspose.Words.Font;
@@ -13,8 +14,10 @@ namespace TELTATRO.MsWordAsposeKit
         /// <summary>
         /// Turns one paragraph into a translation unit: the text of its own runs, with a tag for
         /// each formatting change (see GetRunStylesAndText), while each run's text in the document
-        /// is replaced by the unit's id. Field codes are not translated and stay as they are; field
-        /// results are text like any other. A paragraph without text gives no unit.
+        /// is replaced by the unit's id. Field codes are not translated and stay as they are; a
+        /// field's result is enclosed in field tags (&lt;field fieldId="n"&gt;, n counting the
+        /// paragraph's field starts), which ReplacementText and MoveOpenFieldTag read to put the
+        /// translated result back into its field. A paragraph without text gives no unit.
         /// </summary>
         private void ProcessParagraph(ref bool lastTagInsert, ref bool lastIsExcluded, Paragraph para, IList<int> runsFound, IList<object> resultStrings, string kIDFormatString, ref FieldType currentFieldType, List<string> d2hLinksText, CreateUnit create)
         {
@@ -32,6 +35,9 @@ namespace TELTATRO.MsWordAsposeKit
             bool inFieldCode = false;
             bool wholeParaHidden = true;
             Node lastRun = null;
+            // Each open field's tag: placed (Location set) once its result begins.
+            var fieldTags = new Stack<ITagToken>();
+            int fieldId = 0;
             int resultsCount = resultStrings.Count - mResultsPlaceholdersCount;
 
             foreach (Node curNode in para.GetChildNodes(NodeType.Any, true))
@@ -46,11 +52,33 @@ namespace TELTATRO.MsWordAsposeKit
                 {
                     currentFieldType = fieldStart.FieldType;
                     inFieldCode = true;
+                    fieldTags.Push(new TagToken(-1, "<field fieldId=\"" + fieldId++ + "\">", TagType.Open, 0));
                 }
                 else if (curNode is FieldSeparator || curNode is FieldEnd)
                 {
                     inFieldCode = false;
                     currentFieldType = 0;
+                    ITagToken fieldTag = fieldTags.Count > 0 ? fieldTags.Pop() : null;
+                    if (fieldTag != null && curNode is FieldSeparator)
+                    {
+                        // The result begins: its open tag (a field that ends in another paragraph
+                        // loses it in CheckBalancedTags).
+                        fieldTag = new TagToken(paraText.Length, fieldTag.Content, TagType.Open, id++);
+                        tokens.Add(fieldTag);
+                        paraText.Append(TagHelpers.StartMarker);
+                        fieldTags.Push(fieldTag);
+                    }
+                    else if (fieldTag != null && fieldTag.Location >= 0 && fieldTag.Location == paraText.Length - 1)
+                    {
+                        // An empty result keeps no tags.
+                        tokens.Remove(fieldTag);
+                        paraText.Length--;
+                    }
+                    else if (fieldTag != null && fieldTag.Location >= 0)
+                    {
+                        tokens.Add(TagToken.CreateBalancedToken(fieldTag));
+                        paraText.Append(TagHelpers.EndMarker);
+                    }
                 }
                 else if (curNode is Run run)
                 {

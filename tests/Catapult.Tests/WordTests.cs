@@ -4,6 +4,7 @@ using System.Linq;
 using Cli.Catapult;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Validation;
 using DocumentFormat.OpenXml.Wordprocessing;
 using Xunit;
 
@@ -57,11 +58,31 @@ namespace Catapult.Tests
             return path;
         }
 
+        /// <summary>
+        /// A paragraph with a hyperlink, one with an underlined run holding a soft break.
+        /// </summary>
+        private string LinkDocx(string name)
+        {
+            string path = Path.Combine(_dir, name);
+            using (var word = WordprocessingDocument.Create(path, WordprocessingDocumentType.Document))
+            {
+                var main = word.AddMainDocumentPart();
+                main.AddHyperlinkRelationship(new Uri("https://example.org/guide"), true, "rIdGuide");
+                main.Document = new Document(new Body(
+                    new Paragraph(TextRun("Read "), new Hyperlink(TextRun("the guide")) { Id = "rIdGuide" }, TextRun(" first.")),
+                    new Paragraph(new Run(new RunProperties(new Underline { Val = UnderlineValues.Single }), new Text("One"), new Break(), new Text("two")))));
+            }
+            return path;
+        }
+
+        /// <summary>
+        /// The paragraphs' text: tabs, soft breaks as \v, field characters as '|'.
+        /// </summary>
         private static string[] Paragraphs(string docx)
         {
             using (var word = WordprocessingDocument.Open(docx, false))
                 return word.MainDocumentPart.Document.Body.Elements<Paragraph>()
-                    .Select(p => string.Concat(p.Descendants().Select(e => e is Text t ? t.Text : e is TabChar ? "\t" : string.Empty))).ToArray();
+                    .Select(p => string.Concat(p.Descendants().Select(e => e is Text t ? t.Text : e is TabChar ? "\t" : e is Break ? "\v" : e is FieldChar ? "|" : string.Empty))).ToArray();
         }
 
         [Fact]
@@ -116,6 +137,34 @@ namespace Catapult.Tests
                 Assert.Equal(new[] { false, true }, runs.Select(r => r.RunProperties?.Bold != null && (r.RunProperties.Bold.Val == null || r.RunProperties.Bold.Val.Value)));
                 Assert.Equal("Apfel", word.MainDocumentPart.Document.Body.Elements<Table>().Single().Descendants<Text>().First().Text);
             }
+        }
+
+        [Fact]
+        public void ConvertsUnderlinesAndSoftBreaksAndLeavesNoFileWhenRefused()
+        {
+            string input = LinkDocx("in.docx"), docx = Path.Combine(_dir, "out.docx"), xml = Path.Combine(_dir, "out.xml"), pdf = Path.Combine(_dir, "out.pdf");
+            Assert.Equal(0, Run("word", "convert", input, docx).ExitCode);
+            using (var word = WordprocessingDocument.Open(docx, false))
+                Assert.Empty(new OpenXmlValidator().Validate(word));
+
+            Assert.Equal(0, Run("word", "convert", input, xml).ExitCode);
+            var run = System.Xml.Linq.XDocument.Load(xml).Descendants().Last(e => e.Name.LocalName == "r");
+            Assert.Equal(new[] { "rPr", "t", "br", "t" }, run.Elements().Select(e => e.Name.LocalName));
+
+            Assert.Equal(1, Run("word", "convert", input, pdf).ExitCode);
+            Assert.False(File.Exists(pdf));
+        }
+
+        [Fact]
+        public void TranslatesLinkTextsAndKeepsSoftBreaks()
+        {
+            string skeleton = Path.Combine(_dir, "skeleton.docx"), translations = Path.Combine(_dir, "de.txt"), output = Path.Combine(_dir, "de.docx");
+            var listed = Run("word", "runs", LinkDocx("in.docx"), skeleton);
+            Assert.Contains("0\tRead <field fieldId=\"0\">the guide</field> first.", listed.Out);
+            File.WriteAllText(translations, listed.Out.Replace("Read", "Lies").Replace("the guide", "die Anleitung").Replace("first", "zuerst").Replace("One", "Eins").Replace("two", "zwei"));
+
+            Assert.Equal(0, Run("word", "replace", skeleton, translations, output).ExitCode);
+            Assert.Equal(new[] { "Lies ||die Anleitung| zuerst.", "Eins\vzwei" }, Paragraphs(output));
         }
 
         [Fact]

@@ -213,9 +213,11 @@ namespace Aspose.Words
 
         public void Save(string fileName, SaveOptions options)
         {
-            using (var file = File.Create(fileName))
+            // Written in memory first: a format that is not written leaves no file.
+            using (var content = new MemoryStream())
             {
-                Save(file, options);
+                Save(content, options);
+                File.WriteAllBytes(fileName, content.ToArray());
             }
         }
 

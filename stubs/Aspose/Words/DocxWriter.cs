@@ -249,7 +249,7 @@ namespace Aspose.Words
             if (font.IsSet(nameof(Font.Underline)) || font.IsSet(nameof(Font.UnderlineColor)))
             {
                 string name = font.Underline.ToString();
-                rPr.Underline = new W.Underline { Val = new W.UnderlineValues(char.ToLowerInvariant(name[0]) + name.Substring(1)), Color = font.UnderlineColor.IsEmpty ? null : Hex(font.UnderlineColor) };
+                rPr.Underline = new W.Underline { Val = new W.UnderlineValues(char.ToLowerInvariant(name[0]) + name.Substring(1)), Color = font.UnderlineColor.IsEmpty ? null : new StringValue(Hex(font.UnderlineColor)) };
             }
 
             if (font.IsSet(nameof(Font.Border)) && font.Border.IsVisible)

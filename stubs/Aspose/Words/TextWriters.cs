@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Aspose.Words.Fields;
 using Aspose.Words.Tables;
@@ -133,7 +134,7 @@ namespace Aspose.Words
                     if (run.Font.Bold) { rPr.Add(new XElement(w + "b")); }
                     if (run.Font.Italic) { rPr.Add(new XElement(w + "i")); }
                     if (run.Font.Hidden) { rPr.Add(new XElement(w + "vanish")); }
-                    p.Add(new XElement(w + "r", rPr, new XElement(w + "t", run.Text)));
+                    p.Add(new XElement(w + "r", rPr, WordMLText(w, run.Text)));
                 }
 
                 body.Add(p);
@@ -142,6 +143,19 @@ namespace Aspose.Words
             var document = new XDocument(new XProcessingInstruction("mso-application", "progid=\"Word.Document\""),
                 new XElement(w + "wordDocument", new XAttribute(XNamespace.Xmlns + "w", w), body));
             document.Save(stream);
+        }
+
+        /// <summary>
+        /// A run's text as WordML: tabs, line and page breaks and the special hyphens as their
+        /// elements (as DocxWriter writes them), the rest as text.
+        /// </summary>
+        static System.Collections.Generic.IEnumerable<XElement> WordMLText(XNamespace w, string text)
+        {
+            foreach (string part in Regex.Split(text ?? string.Empty, "([\t\v\f\u001e\u001f])").Where(t => t.Length > 0))
+            {
+                yield return part == "\t" ? new XElement(w + "tab") : part == "\v" ? new XElement(w + "br") : part == "\f" ? new XElement(w + "br", new XAttribute(w + "type", "page"))
+                    : part == "\u001e" ? new XElement(w + "noBreakHyphen") : part == "\u001f" ? new XElement(w + "softHyphen") : new XElement(w + "t", part);
+            }
         }
     }
 }
