@@ -13,6 +13,7 @@ using TELTATRO.CoreKit;
 using TELTATRO.PptxKit;
 using TELTATRO.SvgKit;
 using TELTATRO.XmlTextKit;
+using TELTATRO.XmlTextPptxKit;
 using Xunit;
 
 namespace Catapult.Tests
@@ -121,6 +122,27 @@ namespace Catapult.Tests
                 Assert.Equal(new Size(200, 100), bitmap.Size);
                 Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(190, 90).ToArgb());
             }
+        }
+
+        [Fact]
+        public void SavesALayoutBesideItsTopicAsPptx()
+        {
+            var document = new BoxDocument(BoxDocument.Mode.Compiler);
+            document.Load(new Url(File("Welcome.htm", Topic)));
+            new BoxLayoutPptxSaver { ExecContext = new ExecContext() }.Save(document.GetLayout(new BoxLayoutSettings()));
+            Assert.True(System.IO.File.Exists(Path.Combine(_dir, "Welcome.pptx")));
+        }
+
+        [Fact]
+        public void RefusesAnSvgOutputOtherThanPngOrPdf()
+        {
+            string gif = Path.Combine(_dir, "pic.gif");
+            using (var console = new ConsoleOutput())
+            {
+                Assert.Equal(1, new Program().Run(new[] { "svg", File("pic.svg", Svg), gif }));
+                Assert.Contains("Usage: catapult svg", console.Error);
+            }
+            Assert.False(System.IO.File.Exists(gif));
         }
 
         [Fact]

@@ -6,6 +6,6 @@ namespace TELTATRO.CoreKit
 
         public static string MsWord => "doc;docx";
 
-        public static string MsPowerPoint => "ppt;pptx";
+        public static string MsPowerPoint => "pptx";
     }
 }
