@@ -62,6 +62,17 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void FilesWordsUnderTheirEnglishStems()
+        {
+            Write("Output/Content/Spring.htm", "<html><head><title>Spring</title></head><body><p>Cut the branches in spring.</p></body></html>");
+            Assert.Equal(0, Run());
+            string stems = Read("SearchStem_Chunk0.js");
+            Assert.Contains("\"spring\":{\"spring\":[", stems);
+            Assert.Contains("\"branch\":{\"branches\":[", stems);
+            Assert.Matches("\"prune\":\\{[^}]*\"pruning\":\\[", stems);
+        }
+
+        [Fact]
         public void SplitsChunksAtTheChunkSize()
         {
             Assert.Equal(0, Run("--chunk-size", "120"));

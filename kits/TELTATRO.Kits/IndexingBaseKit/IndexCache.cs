@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Lucene.Net.Tartarus.Snowball.Ext;
 
 namespace TELTATRO.IndexingBaseKit
 {
@@ -44,17 +45,15 @@ namespace TELTATRO.IndexingBaseKit
         }
 
         /// <summary>
-        /// The stem of an English word: a common ending taken off ("pruning" and "pruned" give
-        /// "prun", "apples" gives "apple"), keeping at least three letters.
+        /// The stem of an English word, by the Snowball English (Porter) stemmer ("pruning" and
+        /// "pruned" give "prune", "branches" gives "branch", "spring" stays).
         /// </summary>
         public static string Stem(string word)
         {
-            foreach (string ending in new[] { "ing", "ed", "s" })
-            {
-                if (word.Length - ending.Length >= 3 && word.EndsWith(ending) && !word.EndsWith("ss"))
-                    return word.Substring(0, word.Length - ending.Length);
-            }
-            return word;
+            var stemmer = new EnglishStemmer();
+            stemmer.SetCurrent(word);
+            stemmer.Stem();
+            return stemmer.Current;
         }
     }
 }
