@@ -140,8 +140,8 @@ namespace Cli.Catapult
 
         /// <summary>
         /// The provider's logout (cookies, then the revocation it starts in the background), then
-        /// what the host does after it: the credentials are forgotten. The command waits until the
-        /// refresh token no longer signs in.
+        /// what the host does after it: the credentials are forgotten. The command waits for that
+        /// revocation, then until the refresh token no longer signs in.
         /// </summary>
         private async Task<int> LogoutSalesforceAsync(string[] args, CancellationToken cancellationToken)
         {
@@ -152,15 +152,21 @@ namespace Cli.Catapult
             if (!safe.LookupCredential(host, SalesforceDirectory, out var user, out var refreshToken))
                 throw new CommandException(string.Format(S.Get(907, "There are no credentials for {0}; log in first (catapult login salesforce)."), host));
 
+            var revocation = new TaskCompletionSource<Task>();
+            Action<Task> revoking = task => revocation.TrySetResult(task);
             var previous = WebBrowserProvider.Shared;
             WebBrowserProvider.Shared = new ConsoleWebBrowserProvider();
+            SalesforceClient.Revoking += revoking;
             try
             {
                 RunWindowed(() => new SalesforceDestinationProvider().Logout(null, new ConsoleUserAssistant(), SalesforceDirectory, Publisher.CredentialsRegistry, sandbox) ? 0 : 1);
+                if (await Task.WhenAny(revocation.Task, Task.Delay(ServiceNowLoadTimeout, cancellationToken)) == revocation.Task)
+                    await Task.WhenAny(revocation.Task.Result);
             }
             finally
             {
                 WebBrowserProvider.Shared = previous;
+                SalesforceClient.Revoking -= revoking;
             }
             safe.Load();
             safe.RemoveCredential(host, SalesforceDirectory);
@@ -392,7 +398,7 @@ namespace Cli.Catapult
                 ["ArticleType"] = Required(values, "ArticleType"),
                 ["RichTextField"] = string.Empty,
                 ["Summary"] = string.Empty,
-                ["PublishAfterUpload"] = "True",
+                ["PublishAfterUpload"] = "False",
                 ["IncludeImages"] = "True",
                 ["DestinationName"] = "Salesforce",
                 ["ProjectName"] = project?.SourceUrl.GetFileName() ?? output.GetFileName(),

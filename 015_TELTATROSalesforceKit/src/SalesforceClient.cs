@@ -166,11 +166,19 @@ public class SalesforceClient : WebRequestRoot
     }
 
     /// <summary>
+    /// Raised with each revocation as it starts (a logout revokes in the background, unawaited),
+    /// so that the program can wait for it to end.
+    /// </summary>
+    public static event Action<Task> Revoking;
+
+    /// <summary>
     /// Revokes a refresh token (and the sessions made with it).
     /// </summary>
-    public async Task RevokeTokenAsync( string refreshToken )
+    public Task RevokeTokenAsync( string refreshToken )
     {
-        await this[$"https://{GetLoginHost( IsSandbox )}/services/oauth2/revoke"][Requests.POST].InvokeAsync<object>( new FormUrlEncodedContent( new Dictionary<string, string> { ["token"] = refreshToken } ) );
+        Task revoke = this[$"https://{GetLoginHost( IsSandbox )}/services/oauth2/revoke"][Requests.POST].InvokeAsync<object>( new FormUrlEncodedContent( new Dictionary<string, string> { ["token"] = refreshToken } ) );
+        Revoking?.Invoke( revoke );
+        return revoke;
     }
 
     private Task RequestClientCredentialsTokenAsync()

@@ -1716,7 +1716,7 @@ namespace TELTATRO.SalesforceKit
 					// The rich text field is taken to be the first key that is not a standard
 					// article key. An ejection with no extra key makes First() throw.
 					string richTextField = urlToProps.Keys.Where(key => !new String[]{ "Title", "UrlName", "Path", "Summary", "Id", "IsVisibleInPkb", "IsVisibleInCsp", "IsVisibleInPrm" }.Contains(key)).First();
-					String[] keys = {"Title", "UrlName", "Summary", "Language", "IsVisibleInPkb", "IsVisibleInCsp", "IsVisibleInPrm", richTextField};
+					String[] keys = {"Title", "UrlName", "Summary", "Language", "RecordTypeId", "IsVisibleInPkb", "IsVisibleInCsp", "IsVisibleInPrm", richTextField};
 					Dictionary<string, object> value = new Dictionary<string, object>();
 
 					foreach(string k in keys)

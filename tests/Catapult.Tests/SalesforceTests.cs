@@ -53,7 +53,8 @@ namespace Catapult.Tests
         [Fact]
         public async Task LoginKeepsTheTokensLogoutRevokesThemAndWrongPasswordsAreReported()
         {
-            using (var server = new StandInServer("salesforce"))
+            // A slow revoke: logout waits for it, longer than it would check the token itself.
+            using (var server = new StandInServer("salesforce", "--revoke-delay", "15000"))
             {
                 var wrong = Login(server, "wrong");
                 Assert.Equal(1, wrong.ExitCode);
@@ -92,7 +93,7 @@ namespace Catapult.Tests
                 string logs = (await QueryAsync(server, "select Id from ContentWorkspace where Name = 'Publish Logs'")).Single()["Id"];
 
                 var options = Run("options", "salesforce", "Host=" + server.Host, "ArticleType=Knowledge__kav", "RichTextField=Details__c", "RecordType=How To",
-                    "AssetLibrary=Publish Logs", "Channels=Pkb,Csp", "Categories=Products:Mobile_Phones", "UrlAffix=v2");
+                    "AssetLibrary=Publish Logs", "Channels=Pkb,Csp", "Categories=Products:Mobile_Phones", "UrlAffix=v2", "UrlGenerator=title+suffix");
 
                 Assert.True(options.ExitCode == 0, options.Out + options.Error);
                 Assert.Contains("Knowledge__kav  Knowledge", options.Out);
@@ -113,6 +114,9 @@ namespace Catapult.Tests
                 Assert.Contains("AssetLibrary=" + logs, options.Out);
                 Assert.Contains("Channels=Internal App:App,Customer:Csp,Public Knowledge Base:Pkb", options.Out);
                 Assert.Contains("Categories=Products:Mobile_Phones", options.Out);
+                // A stored setting is shown, an unstored one its default.
+                Assert.Contains("UrlGenerator=title+suffix", options.Out);
+                Assert.Contains("CategoryMappingType=Default", options.Out);
 
                 var empty = Run("options", "salesforce", "Host=" + server.Host, "ArticleType=");
                 Assert.Equal(1, empty.ExitCode);
@@ -135,7 +139,7 @@ namespace Catapult.Tests
                 string sample = CopySample("Salesforce");
                 string output = Path.Combine(sample, "Output", "CleanXHTML");
                 string[] publish = { "publish", "salesforce", output, "Host=" + server.Host, "Project=" + Path.Combine(sample, "Sample.flprj"), "ArticleType=Knowledge__kav",
-                    "RichTextField=Body__c", "RecordType=" + howTo, "AssetLibrary=" + logs, "Categories=Products:Mobile_Phones", "Channels=Internal App:App,Public Knowledge Base:Pkb" };
+                    "RichTextField=Body__c", "RecordType=" + howTo, "AssetLibrary=" + logs, "Categories=Products:Mobile_Phones", "Channels=Internal App:App,Public Knowledge Base:Pkb", "PublishAfterUpload=True" };
                 const string Online = "select Id, KnowledgeArticleId, Title, UrlName, Body__c, IsVisibleInPkb, IsVisibleInCsp, RecordTypeId, VersionNumber from Knowledge__kav where PublishStatus = 'Online'";
 
                 var first = Run(publish);
@@ -147,8 +151,7 @@ namespace Catapult.Tests
                 Assert.Contains("/articles/Knowledge/" + articles["Settings"]["UrlName"] + "#proxy", install["Body__c"]);
                 Assert.True(articles["Manual"]["Body__c"].Length > UpsertArchive._MAX_FIELD_SIZE);
                 Assert.All(articles.Values, a => Assert.Equal(("true", "false"), (a["IsVisibleInPkb"], a["IsVisibleInCsp"])));
-                // The composite batch for oversized topics sends no record type.
-                Assert.Equal((howTo, ""), (install["RecordTypeId"], articles["Manual"]["RecordTypeId"]));
+                Assert.All(articles.Values, a => Assert.Equal(howTo, a["RecordTypeId"]));
                 var selections = await QueryAsync(server, "select ParentId, DataCategoryGroupName, DataCategoryName from Knowledge__DataCategorySelection");
                 Assert.Equal(articles.Values.Select(a => a["Id"]).OrderBy(i => i), selections.Select(s => s["ParentId"]).OrderBy(i => i));
                 Assert.All(selections, s => Assert.Equal("Products/Mobile_Phones", s["DataCategoryGroupName"] + "/" + s["DataCategoryName"]));
@@ -171,6 +174,29 @@ namespace Catapult.Tests
                 Assert.Empty(await QueryAsync(server, "select Id from Knowledge__kav where Title = 'Welcome'"));
                 Assert.Equal(articles["Settings"]["Id"], now["Settings"]["Id"]);
                 Assert.Equal("2", (await QueryAsync(server, "select VersionNumber from ContentVersion where IsLatest = true")).Single()["VersionNumber"]);
+            }
+        }
+
+        /// <summary>
+        /// Publishes with the options pane's defaults (the articles stay drafts) and the TOC's
+        /// categories: a topic gets the category its TOC entry lies under, one the TOC does not
+        /// place the default category.
+        /// </summary>
+        [Fact]
+        public async Task PublishTakesThePanesDefaultsAndTheCategoriesOfTheToc()
+        {
+            using (var server = new StandInServer("salesforce"))
+            {
+                LoginOrFail(server);
+                string sample = CopySample("Salesforce");
+                var publish = Run("publish", "salesforce", Path.Combine(sample, "Output", "CleanXHTML"), "Host=" + server.Host, "Project=" + Path.Combine(sample, "Sample.flprj"),
+                    "ArticleType=Knowledge__kav", "RichTextField=Body__c", "CategoryMappingType=Name", "Categories=Products:Mobile_Phones");
+
+                Assert.True(publish.ExitCode == 0, publish.Out + publish.Error);
+                var articles = (await QueryAsync(server, "select Id, Title, PublishStatus from Knowledge__kav")).ToDictionary(a => a["Title"]);
+                Assert.All(articles.Values, a => Assert.Equal("Draft", a["PublishStatus"]));
+                var selections = (await QueryAsync(server, "select ParentId, DataCategoryName from Knowledge__DataCategorySelection")).ToDictionary(s => s["ParentId"], s => s["DataCategoryName"]);
+                Assert.Equal(("All_Products", "Mobile_Phones"), (selections[articles["Installing"]["Id"]], selections[articles["Manual"]["Id"]]));
             }
         }
 

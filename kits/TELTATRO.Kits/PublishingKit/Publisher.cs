@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
 using TELTATRO.CommonInterfacesKit;
@@ -34,6 +35,13 @@ namespace TELTATRO.PublishingKit
         /// The registry key the host keeps destination credentials below.
         /// </summary>
         public static Registry CredentialsRegistry => new Registry(Registry.Shared, "Destinations/Credentials");
+
+        private static readonly AsyncLocal<Publisher> _current = new AsyncLocal<Publisher>();
+
+        /// <summary>
+        /// The publisher whose PublishAsync runs the calling code; null outside a publish.
+        /// </summary>
+        public static Publisher Current => _current.Value;
 
         /// <summary>
         /// The destination's server, host[:port], as "https://" + Host addresses it.
@@ -103,6 +111,25 @@ namespace TELTATRO.PublishingKit
         public List<IUrl> Failed { get; } = new List<IUrl>();
 
         /// <summary>
+        /// The project's master TOC: the target's MasterToc, else the first TOC of the project's
+        /// Project/TOCs folder; null when there is none.
+        /// </summary>
+        public IUrl GetMasterTocUrl()
+        {
+            if (ProjectFolder == null)
+                return null;
+            string named = Target?.LookupAttribute("MasterToc");
+            if (!string.IsNullOrEmpty(named))
+            {
+                IUrl url = ProjectFolder.AddFile(named);
+                if (url.DoesFileExist())
+                    return url;
+            }
+            return FileSystem.Shared.CollectFiles(ProjectFolder.AddFolder("Project/TOCs"), FileTreeOperation.Flat)
+                .FirstOrDefault(file => file.HasExtensionIn("fltoc"));
+        }
+
+        /// <summary>
         /// Keeps renewed credentials of the host (a new refresh and access token, say).
         /// </summary>
         public void SaveCredentials(string user, string password)
@@ -132,6 +159,7 @@ namespace TELTATRO.PublishingKit
         /// </summary>
         public async Task PublishAsync(FileTransporter transporter, Dictionary<string, string> settings, string user, string password)
         {
+            _current.Value = this;
             Uploaded.Clear();
             Unchanged.Clear();
             Removed.Clear();

@@ -23,32 +23,16 @@ namespace TELTATRO.PublishingKit
         protected Dictionary<string, IUrl> ExportedProjects { get; } = new Dictionary<string, IUrl>();
 
         /// <summary>
-        /// The project's master TOC: the target's MasterToc, else the first TOC of the project's
-        /// Project/TOCs folder; null when there is none.
+        /// The project's master TOC (Publisher.GetMasterTocUrl) read; null when there is none.
         /// </summary>
         public XmlDocument GetMasterToc()
         {
-            IUrl url = GetMasterTocUrl();
+            IUrl url = Publisher.GetMasterTocUrl();
             if (url == null)
                 return null;
             var doc = new XmlDocument();
             doc.Load(url.ToFileSystemPath());
             return doc;
-        }
-
-        protected IUrl GetMasterTocUrl()
-        {
-            if (Publisher.ProjectFolder == null)
-                return null;
-            string named = Publisher.Target?.LookupAttribute("MasterToc");
-            if (!string.IsNullOrEmpty(named))
-            {
-                IUrl url = Publisher.ProjectFolder.AddFile(named);
-                if (url.DoesFileExist())
-                    return url;
-            }
-            return FileSystem.Shared.CollectFiles(Publisher.ProjectFolder.AddFolder("Project/TOCs"), FileTreeOperation.Flat)
-                .FirstOrDefault(file => file.HasExtensionIn("fltoc"));
         }
 
         /// <summary>
@@ -59,7 +43,7 @@ namespace TELTATRO.PublishingKit
         public Dictionary<string, Tuple<XmlDocument, IUrl>> GetAllTocs()
         {
             var tocs = new Dictionary<string, Tuple<XmlDocument, IUrl>>();
-            IUrl master = GetMasterTocUrl();
+            IUrl master = Publisher.GetMasterTocUrl();
             if (master == null)
                 return tocs;
             foreach (string locale in TargetLocales)

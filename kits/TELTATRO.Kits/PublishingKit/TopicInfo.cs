@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 using TELTATRO.CoreKit;
 
@@ -29,8 +30,9 @@ namespace TELTATRO.PublishingKit
     {
         /// <summary>
         /// The topic's information read from the output file: the title (the title element, else
-        /// the first h1), the description meta tag and the language; what the file does not give, or a file
-        /// that does not load, keeps the defaults' values.
+        /// the first h1), the description meta tag and the language; and the TOC paths from the
+        /// master TOC of the publish that runs; what the file does not give, or a file that does
+        /// not load, keeps the defaults' values.
         /// </summary>
         public static TopicInfo TryLoadTopicInfo(IUrl file, TopicInfo defaults)
         {
@@ -46,11 +48,34 @@ namespace TELTATRO.PublishingKit
                 string language = root?.GetAttribute("xml:lang");
                 info.Language = string.IsNullOrEmpty(language) ? root?.GetAttribute("lang") : language;
                 info.Language = string.IsNullOrEmpty(info.Language) ? defaults.Language : info.Language;
+                info.TocPaths = ReadTocPaths(file) ?? info.TocPaths;
             }
             catch (Exception e) when (e is XmlException || e is System.IO.IOException || e is UnauthorizedAccessException)
             {
             }
             return info;
+        }
+
+        /// <summary>
+        /// For each entry of the publish's master TOC that links to the file, the titles of the
+        /// entries above it (from the top); null outside a publish or without a TOC.
+        /// </summary>
+        private static List<StringList> ReadTocPaths(IUrl file)
+        {
+            var publisher = Publisher.Current;
+            IUrl tocUrl = publisher?.GetMasterTocUrl();
+            if (tocUrl == null)
+                return null;
+            var toc = new XmlDocument { XmlResolver = null };
+            toc.Load(tocUrl.ToFileSystemPath());
+            // The links name the project's files; the output may hold Content's files at its root.
+            string rel = file.ToRelative(publisher.SourceFolder).ToString();
+            if (string.Equals(publisher.Target?.LookupAttribute("MoveOutputContentToRoot"), "true", StringComparison.OrdinalIgnoreCase))
+                rel = "Content/" + rel;
+            return toc.SelectNodes("//TocEntry[@Link]").Cast<XmlElement>()
+                .Where(entry => string.Equals(new Url(entry.GetAttribute("Link")).PlainPath.TrimStart('/'), rel, StringComparison.OrdinalIgnoreCase))
+                .Select(entry => new StringList(entry.SelectNodes("ancestor::TocEntry").Cast<XmlElement>().Select(a => a.GetAttribute("Title"))))
+                .ToList();
         }
 
         private static string Text(XmlNode node)
