@@ -129,6 +129,27 @@ namespace TELTATRO.PublishingKit
                 .FirstOrDefault(file => file.HasExtensionIn("fltoc"));
         }
 
+        private Lazy<XmlDocument> _masterToc;
+
+        /// <summary>
+        /// The master TOC read (GetMasterTocUrl), a new document each time; null when there is none.
+        /// </summary>
+        public XmlDocument LoadMasterToc()
+        {
+            IUrl url = GetMasterTocUrl();
+            if (url == null)
+                return null;
+            var doc = new XmlDocument { XmlResolver = null };
+            doc.Load(url.ToFileSystemPath());
+            return doc;
+        }
+
+        /// <summary>
+        /// The master TOC read once for the publish that runs, for reading only; null when there
+        /// is none.
+        /// </summary>
+        public XmlDocument MasterToc => (_masterToc ?? (_masterToc = new Lazy<XmlDocument>(LoadMasterToc))).Value;
+
         /// <summary>
         /// Keeps renewed credentials of the host (a new refresh and access token, say).
         /// </summary>
@@ -160,6 +181,7 @@ namespace TELTATRO.PublishingKit
         public async Task PublishAsync(FileTransporter transporter, Dictionary<string, string> settings, string user, string password)
         {
             _current.Value = this;
+            _masterToc = null;
             Uploaded.Clear();
             Unchanged.Clear();
             Removed.Clear();

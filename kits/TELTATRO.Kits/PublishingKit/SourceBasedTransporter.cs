@@ -23,16 +23,11 @@ namespace TELTATRO.PublishingKit
         protected Dictionary<string, IUrl> ExportedProjects { get; } = new Dictionary<string, IUrl>();
 
         /// <summary>
-        /// The project's master TOC (Publisher.GetMasterTocUrl) read; null when there is none.
+        /// The project's master TOC (Publisher.LoadMasterToc) read; null when there is none.
         /// </summary>
         public XmlDocument GetMasterToc()
         {
-            IUrl url = Publisher.GetMasterTocUrl();
-            if (url == null)
-                return null;
-            var doc = new XmlDocument();
-            doc.Load(url.ToFileSystemPath());
-            return doc;
+            return Publisher.LoadMasterToc();
         }
 
         /// <summary>

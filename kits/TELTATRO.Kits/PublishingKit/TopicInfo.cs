@@ -63,11 +63,9 @@ namespace TELTATRO.PublishingKit
         private static List<StringList> ReadTocPaths(IUrl file)
         {
             var publisher = Publisher.Current;
-            IUrl tocUrl = publisher?.GetMasterTocUrl();
-            if (tocUrl == null)
+            XmlDocument toc = publisher?.MasterToc;
+            if (toc == null)
                 return null;
-            var toc = new XmlDocument { XmlResolver = null };
-            toc.Load(tocUrl.ToFileSystemPath());
             // The links name the project's files; the output may hold Content's files at its root.
             string rel = file.ToRelative(publisher.SourceFolder).ToString();
             if (string.Equals(publisher.Target?.LookupAttribute("MoveOutputContentToRoot"), "true", StringComparison.OrdinalIgnoreCase))
