@@ -109,15 +109,8 @@ namespace Cli.Catapult
                 var shownDialog = (Dialog)o;
                 shownDialog.BeginInvoke((Action)(() =>
                 {
-                    try
-                    {
-                        userPart(shownDialog);
-                    }
-                    catch (Exception error)
-                    {
-                        failure = error;
-                        shownDialog.DialogResult = dialog.DialogResult = DialogResult.Cancel;
-                    }
+                    if (!DoUserPart(shownDialog, () => userPart(shownDialog), ref failure))
+                        dialog.DialogResult = DialogResult.Cancel;
                 }));
             };
             Dialog.DialogShown += shown;
@@ -131,6 +124,26 @@ namespace Cli.Catapult
             finally
             {
                 Dialog.DialogShown -= shown;
+            }
+        }
+
+        /// <summary>
+        /// Does the user's part in a dialog on screen; when it fails (a name the dialog does not
+        /// list), the dialog is cancelled and the error kept in failure, to be thrown once the
+        /// dialog has closed. False when it failed.
+        /// </summary>
+        private static bool DoUserPart(Form dialog, Action userPart, ref Exception failure)
+        {
+            try
+            {
+                userPart();
+                return true;
+            }
+            catch (Exception error)
+            {
+                failure = error;
+                dialog.DialogResult = DialogResult.Cancel;
+                return false;
             }
         }
 

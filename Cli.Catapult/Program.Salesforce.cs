@@ -205,6 +205,7 @@ namespace Cli.Catapult
                     var timer = new System.Windows.Forms.Timer { Interval = 100 };
                     var started = DateTime.Now;
                     int step = 0;
+                    Exception failure = null;
                     bool Loaded(string list) => dialog.GetControlProperty(combos[list], ControlProperties.loading) as bool? == false;
                     dialog.Shown += (o, e) =>
                     {
@@ -240,25 +241,29 @@ namespace Cli.Catapult
                             step = 1;
                             if (values.TryGetValue("ArticleType", out var articleType) && articleType == string.Empty)
                                 combos["ArticleType"].SelectedIndex = -1;
-                            else
-                                Select(combos["ArticleType"], articleType);
+                            else if (!DoUserPart(dialog, () => SelectListed(combos["ArticleType"], articleType), ref failure))
+                                timer.Stop();
                             return;
                         }
                         if (combos["ArticleType"].SelectedIndex >= 0 && (!Loaded("RichTextField") || !Loaded("RecordType")))
                             return;
                         timer.Stop();
-                        Select(combos["RichTextField"], values.TryGetValue("RichTextField", out var field) ? field : null);
-                        Select(combos["RecordType"], values.TryGetValue("RecordType", out var recordType) ? recordType : null);
-                        Select(combos["AssetLibrary"], values.TryGetValue("AssetLibrary", out var library) ? library : null);
-                        PrintItems(S.Get(911, "Article types:"), combos["ArticleType"]);
-                        PrintItems(string.Format(S.Get(912, "Rich text fields of {0}:"), combos["ArticleType"].Text), combos["RichTextField"]);
-                        PrintItems(string.Format(S.Get(913, "Record types of {0}:"), combos["ArticleType"].Text), combos["RecordType"]);
-                        PrintItems(S.Get(914, "Libraries:"), combos["AssetLibrary"]);
-                        if (values.TryGetValue("Channels", out var channels))
-                            ChooseInDialog<ChannelsDialog>(dialog, "mSelectChannelsButton", d => CheckChannels(d, channels));
-                        if (values.TryGetValue("Categories", out var categories))
-                            ChooseInDialog<CategoriesDialog>(dialog, "mCategorySelectionButton", d => CheckCategories(d, categories));
-                        PrintUrlNames(dialog);
+                        if (!DoUserPart(dialog, () =>
+                        {
+                            SelectListed(combos["RichTextField"], values.TryGetValue("RichTextField", out var field) ? field : null);
+                            SelectListed(combos["RecordType"], values.TryGetValue("RecordType", out var recordType) ? recordType : null);
+                            SelectListed(combos["AssetLibrary"], values.TryGetValue("AssetLibrary", out var library) ? library : null);
+                            PrintItems(S.Get(911, "Article types:"), combos["ArticleType"]);
+                            PrintItems(string.Format(S.Get(912, "Rich text fields of {0}:"), combos["ArticleType"].Text), combos["RichTextField"]);
+                            PrintItems(string.Format(S.Get(913, "Record types of {0}:"), combos["ArticleType"].Text), combos["RecordType"]);
+                            PrintItems(S.Get(914, "Libraries:"), combos["AssetLibrary"]);
+                            if (values.TryGetValue("Channels", out var channels))
+                                ChooseInDialog<ChannelsDialog>(dialog, "mSelectChannelsButton", d => CheckChannels(d, channels));
+                            if (values.TryGetValue("Categories", out var categories))
+                                ChooseInDialog<CategoriesDialog>(dialog, "mCategorySelectionButton", d => CheckCategories(d, categories));
+                            PrintUrlNames(dialog);
+                        }, ref failure))
+                            return;
                         Find<Button>(dialog, "_OKButton").PerformClick();
                         if (dialog.DialogResult != DialogResult.OK)
                         {
@@ -268,6 +273,8 @@ namespace Cli.Catapult
                     };
                     var result = dialog.ShowDialog();
                     timer.Dispose();
+                    if (failure != null)
+                        throw failure;
                     if (result != DialogResult.OK)
                         return 1;
                     // The lists the pane fills itself are not synced: the host reads them off the pane.
@@ -281,19 +288,21 @@ namespace Cli.Catapult
 
         /// <summary>
         /// Presses the pane's button that opens a dialog of type T, lets choose do the user's part
-        /// in it once it shows, and presses its OK button.
+        /// in it once it shows, and presses its OK button; when choose fails (a name the dialog
+        /// does not list), the dialog is cancelled and the error thrown.
         /// </summary>
         private static void ChooseInDialog<T>(Form owner, string button, Action<T> choose) where T : Dialog
         {
             bool done = false;
+            Exception failure = null;
             EventHandler shown = (o, e) =>
             {
                 if (o is T chooser)
                 {
                     chooser.BeginInvoke((Action)(() =>
                     {
-                        choose(chooser);
-                        chooser.Controls.Find("mOKButton", true).Concat(chooser.Controls.Find("mOkButton", true)).OfType<Button>().First().PerformClick();
+                        if (DoUserPart(chooser, () => choose(chooser), ref failure))
+                            chooser.Controls.Find("mOKButton", true).Concat(chooser.Controls.Find("mOkButton", true)).OfType<Button>().First().PerformClick();
                         done = true;
                     }));
                 }
@@ -314,16 +323,21 @@ namespace Cli.Catapult
             {
                 Dialog.DialogShown -= shown;
             }
+            if (failure != null)
+                throw failure;
         }
 
         /// <summary>
         /// Ticks the channels named by their values (Pkb, Csp, Prm) or their labels, and prints
-        /// what the dialog returns.
+        /// what the dialog returns; one the dialog does not list is thrown.
         /// </summary>
         private static void CheckChannels(ChannelsDialog dialog, string channels)
         {
             var list = Find<CheckedListBox>(dialog, "mChannelsList");
             var wanted = channels.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            var unlisted = wanted.FirstOrDefault(w => !dialog.Items.Any(i => i.Value == w || i.Literal == w));
+            if (unlisted != null)
+                throw new CommandException(string.Format(S.Get(1311, "The dialog lists no '{0}'."), unlisted));
             for (int i = 0; i < dialog.Items.Count; i++)
                 list.SetItemChecked(i, wanted.Contains(dialog.Items[i].Value) || wanted.Contains(dialog.Items[i].Literal));
             Console.WriteLine(S.Get(917, "Channels: {0}"), dialog.SelectedChannels);
@@ -331,13 +345,14 @@ namespace Cli.Catapult
 
         /// <summary>
         /// Ticks, group by group, the categories named group:category (API names), and prints what
-        /// the dialog returns.
+        /// the dialog returns; one the dialog does not list is thrown.
         /// </summary>
         private static void CheckCategories(CategoriesDialog dialog, string categories)
         {
             var groups = Find<ListBox>(dialog, "mGroupList");
             var tree = Find<TreeView>(dialog, "mCategoryTree");
             var wanted = categories.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Split(':')).ToList();
+            var unlisted = wanted.ToList();
             for (int i = 0; i < groups.Items.Count; i++)
             {
                 groups.SelectedIndex = i;
@@ -348,7 +363,10 @@ namespace Cli.Catapult
                     if (wanted.Any(w => w[0] == group && w.Length > 1 && w[1] == node.Name) && !node.Checked)
                         node.Checked = true;
                 }
+                unlisted.RemoveAll(w => w[0] == group && w.Length > 1 && Traverse(tree.Nodes).Any(n => n.Name == w[1]));
             }
+            if (unlisted.Count > 0)
+                throw new CommandException(string.Format(S.Get(1311, "The dialog lists no '{0}'."), string.Join(":", unlisted[0])));
             Console.WriteLine(S.Get(919, "Categories: {0}"), dialog.Selections);
         }
 

@@ -130,8 +130,8 @@ namespace Cli.Catapult
                 {
                     var knowledgeBases = Find<ComboBox>(dialog, "sync_attribute_DefaultKnowledgeBase");
                     var categories = Find<ComboBox>(dialog, "sync_attribute_ServiceNowDefaultCategory");
-                    Select(knowledgeBases, values.TryGetValue("DefaultKnowledgeBase", out var knowledgeBase) ? knowledgeBase : null);
-                    Select(categories, values.TryGetValue("ServiceNowDefaultCategory", out var category) ? category : null);
+                    SelectListed(knowledgeBases, values.TryGetValue("DefaultKnowledgeBase", out var knowledgeBase) ? knowledgeBase : null);
+                    SelectListed(categories, values.TryGetValue("ServiceNowDefaultCategory", out var category) ? category : null);
                     PrintItems(S.Get(508, "Knowledge bases:"), knowledgeBases);
                     PrintItems(string.Format(S.Get(509, "Categories of {0}:"), knowledgeBases.Text), categories);
                     Console.WriteLine(S.Get(510, "Versioning: {0}"), Find<CheckBox>(dialog, "sync_attribute_UseVersioning").Enabled ? S.Get(511, "available") : S.Get(512, "not available"));
@@ -144,7 +144,8 @@ namespace Cli.Catapult
         /// the host (noCredentials says so) it is cancelled, and so it is when the list named does
         /// not load in time (timeout says so) or the pane stays disabled or the list empty. Once the
         /// list has loaded, choose does the user's part and OK is pressed; the settings chosen are
-        /// printed below settingsTitle.
+        /// printed below settingsTitle. A value that a list lacks is thrown once the dialog has
+        /// closed.
         /// </summary>
         private static int ShowDestinationOptions(DestinationProvider provider, string urlSetting, string host, Dictionary<string, string> values, string list, string noCredentials, string timeout, string settingsTitle, Action<DestinationDialog> choose)
         {
@@ -157,6 +158,7 @@ namespace Cli.Catapult
                 var loadingList = Find<ComboBox>(dialog, list);
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
                 var started = DateTime.Now;
+                Exception failure = null;
                 dialog.Shown += (o, e) =>
                 {
                     if (!dialog.HasCredentials(dialog.Host))
@@ -185,11 +187,13 @@ namespace Cli.Catapult
                         dialog.DialogResult = DialogResult.Cancel;
                         return;
                     }
-                    choose(dialog);
-                    Find<Button>(dialog, "_OKButton").PerformClick();
+                    if (DoUserPart(dialog, () => choose(dialog), ref failure))
+                        Find<Button>(dialog, "_OKButton").PerformClick();
                 };
                 var result = dialog.ShowDialog();
                 timer.Dispose();
+                if (failure != null)
+                    throw failure;
                 if (result != DialogResult.OK)
                     return 1;
                 return PrintSettings(settingsTitle, dialog.GetSettings());
@@ -233,6 +237,16 @@ namespace Cli.Catapult
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// Selects the item as Select does; one the list lacks is reported as the dialogs report a
+        /// name they do not list.
+        /// </summary>
+        private static void SelectListed(ComboBox combo, string valueOrText)
+        {
+            if (!Select(combo, valueOrText))
+                throw new CommandException(string.Format(S.Get(1311, "The dialog lists no '{0}'."), valueOrText));
         }
 
         private async Task<int> PublishServiceNowAsync(string[] args, CancellationToken cancellationToken)

@@ -108,10 +108,10 @@ namespace Cli.Catapult
                     var sections = Find<ComboBox>(dialog, "sync_attribute_DefaultSection");
                     var segments = Find<ComboBox>(dialog, "sync_attribute_UserVisibility");
                     var groups = Find<ComboBox>(dialog, "sync_attribute_PermissionGroup");
-                    Select(categories, values.TryGetValue("DefaultCategory", out var category) ? category : null);
-                    Select(sections, values.TryGetValue("DefaultSection", out var section) ? section : null);
-                    Select(segments, values.TryGetValue("UserVisibility", out var segment) ? segment : null);
-                    Select(groups, values.TryGetValue("PermissionGroup", out var group) ? group : null);
+                    SelectListed(categories, values.TryGetValue("DefaultCategory", out var category) ? category : null);
+                    SelectListed(sections, values.TryGetValue("DefaultSection", out var section) ? section : null);
+                    SelectListed(segments, values.TryGetValue("UserVisibility", out var segment) ? segment : null);
+                    SelectListed(groups, values.TryGetValue("PermissionGroup", out var group) ? group : null);
                     PrintItems(S.Get(707, "Permission groups:"), groups);
                     PrintItems(S.Get(708, "User segments:"), segments);
                     PrintItems(S.Get(709, "Categories:"), categories);

@@ -124,6 +124,22 @@ namespace Catapult.Tests
             }
         }
 
+        [Fact]
+        public void OptionsReportARecordTypeChannelOrCategoryThePaneOrItsDialogsLack()
+        {
+            using (var server = new StandInServer("salesforce"))
+            {
+                LoginOrFail(server);
+                foreach (var (setting, value) in new[] { ("RecordType=How Too", "How Too"), ("Channels=Pkb,Kiosk", "Kiosk"), ("Categories=Products:Tablettes", "Products:Tablettes") })
+                {
+                    var options = Run("options", "salesforce", "Host=" + server.Host, "ArticleType=Knowledge__kav", setting);
+                    Assert.Equal(1, options.ExitCode);
+                    Assert.Contains("The dialog lists no '" + value + "'.", options.Error);
+                    Assert.DoesNotContain("Settings:", options.Out);
+                }
+            }
+        }
+
         /// <summary>
         /// Publishes the sample output (four topics with links and an image, one too big for the
         /// bulk job), then again after one topic changed and one was removed.

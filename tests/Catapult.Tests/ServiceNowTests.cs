@@ -114,6 +114,22 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void OptionsReportAKnowledgeBaseOrCategoryTheListsLack()
+        {
+            using (var server = new StandInServer("servicenow"))
+            {
+                LoginOrFail(server);
+                foreach (var (setting, value) in new[] { ("DefaultKnowledgeBase", "Gardening"), ("ServiceNowDefaultCategory", "Orchards") })
+                {
+                    var options = Run("options", "servicenow", "Host=" + server.Host, setting + "=" + value);
+                    Assert.Equal(1, options.ExitCode);
+                    Assert.Contains("The dialog lists no '" + value + "'.", options.Error);
+                    Assert.DoesNotContain("Settings:", options.Out);
+                }
+            }
+        }
+
+        [Fact]
         public Task PublishWithVersioningCreatesUpdatesAndDeletesArticles()
         {
             return PublishTwiceAsync(new string[0], "UseVersioning=True", "KeywordsForTags=True");

@@ -95,6 +95,22 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void OptionsReportACategoryOrGroupTheListsLack()
+        {
+            using (var server = new StandInServer("zendesk"))
+            {
+                Assert.Equal(0, Login(server).ExitCode);
+                foreach (var (setting, value) in new[] { ("DefaultCategory", "Greenhouse"), ("PermissionGroup", "Gardeners") })
+                {
+                    var options = Run("options", "zendesk", "Host=" + server.Host, setting + "=" + value);
+                    Assert.Equal(1, options.ExitCode);
+                    Assert.Contains("The dialog lists no '" + value + "'.", options.Error);
+                    Assert.DoesNotContain("Settings:", options.Out);
+                }
+            }
+        }
+
+        [Fact]
         public async Task PublishBuildsTheHelpCenterFromTheTocThenUpdatesAndRemovesArticles()
         {
             using (var server = new StandInServer("zendesk", "--page-size", "1"))
