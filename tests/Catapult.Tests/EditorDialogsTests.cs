@@ -139,6 +139,22 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void AnalyzeKeepsWordsApartAtBlanksLineBreaksAndCells()
+        {
+            // The topics go into the test's own folder, removed afterwards.
+            Directory.CreateDirectory(Registry.Folder);
+            string inline = Path.Combine(Registry.Folder, "Inline Blanks.htm");
+            File.WriteAllText(inline, "<html><body><p>Press <b>Save</b> <i>now</i>.</p></body></html>");
+            var analysis = Run("analyze", inline);
+            Assert.Contains("Words: 3, sentences: 1, syllables: 3", analysis.Out);
+            Assert.Contains("Reading ease score: 119.2", analysis.Out);
+            Assert.Contains("Grade level score: -2.6", analysis.Out);
+            string blocks = Path.Combine(Registry.Folder, "Blöcke.htm");
+            File.WriteAllText(blocks, "<html><body><p>Cats sleep<br/>dogs run.</p><table><caption>Sizes</caption><tr><th>Name</th><th>Size</th></tr></table><dl><dt>Big</dt><dd>Large</dd></dl></body></html>");
+            Assert.Contains("Words: 9,", Run("analyze", blocks).Out);
+        }
+
+        [Fact]
         public void ExpressionTreesAreLaidOutInReadingOrderAndBasicExpressionsRoundTrip()
         {
             var root = Node.Parse("Primary.Online and not (Primary.Beta or Primary.Print)");

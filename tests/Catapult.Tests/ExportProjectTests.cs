@@ -27,7 +27,7 @@ namespace Catapult.Tests
             Write("Orchard/Orchard.flprj", "<CatapultProject MasterToc=\"/Project/TOCs/Master.fltoc\" DefaultTarget=\"/Project/Targets/HTML5.fltar\" />");
             Write("Orchard/Content/Welcome.htm", $"<html {Ns}><head><title>Welcome</title></head><body><h1>Welcome</h1>" +
                 "<p TorbeTra:conditions=\"Default.Print\">Print only</p><p>Product: <TorbeTra:variable name=\"General.ProductName\" /></p>" +
-                "<TorbeTra:snippetBlock src=\"Resources/Snippets/Note.flsnp\" /><p>[%=General.ProductName%] grows</p><img src=\"Resources/Images/logo.png\" /></body></html>");
+                "<TorbeTra:snippetBlock src=\"Resources/Snippets/Note.flsnp\" /><p>[%=General.ProductName%] grows</p><p><b>Pick</b><i>ing</i> <b>now</b></p><img src=\"Resources/Images/logo.png\" /></body></html>");
             Write("Orchard/Content/Welcome.htm.props", "<CatapultFileProperties FileTags=\"Status.Approved\" />");
             Write("Orchard/Content/Online.htm", $"<html {Ns} TorbeTra:conditions=\"Default.Online\"><body><h1>Online</h1></body></html>");
             Write("Orchard/Content/PrintOnly.htm", $"<html {Ns} TorbeTra:conditions=\"Default.Print\"><body><h1>Print</h1></body></html>");
@@ -89,6 +89,8 @@ namespace Catapult.Tests
             Assert.DoesNotContain("snippetBlock", welcome);
             Assert.Contains("Product: Orchard", welcome);
             Assert.Contains("Orchard grows", welcome);
+            // Saved as it was read: no new blanks inside paragraphs.
+            Assert.Contains("<p><b>Pick</b><i>ing</i> <b>now</b></p>", welcome);
             Assert.True(File.Exists(Out("Orchard/Content/Online.htm")));
             Assert.True(File.Exists(Out("Orchard/Content/Resources/Images/logo.png")));
             Assert.False(File.Exists(Out("Orchard/Content/PrintOnly.htm")));

@@ -73,6 +73,20 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void IndexesTheTextAsItStandsWithoutScriptsAndStyles()
+        {
+            Write("Output/Content/Closing.htm", "<html><head><title>Closing</title></head><body><h1>Closing</h1><p>Press <b>OK</b>, then <i>Close</i> <b>now</b>.</p><script>var zebra = 1;</script><style>.quagga { }</style></body></html>");
+            Assert.Equal(0, Run());
+            Assert.Contains("a:\"Closing Press OK, then Close now.\"", Read("SearchTopic_Chunk0.js"));
+            foreach (string file in new[] { "SearchStem_Chunk0.js", "SearchPhrase_Chunk0.js" })
+            {
+                Assert.Contains("\"now\":", Read(file));
+                Assert.DoesNotContain("zebra", Read(file));
+                Assert.DoesNotContain("quagga", Read(file));
+            }
+        }
+
+        [Fact]
         public void SplitsChunksAtTheChunkSize()
         {
             Assert.Equal(0, Run("--chunk-size", "120"));

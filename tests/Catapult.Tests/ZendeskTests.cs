@@ -117,6 +117,8 @@ namespace Catapult.Tests
             {
                 Assert.Equal(0, Login(server).ExitCode);
                 string sample = CopySample("Zendesk");
+                string welcome = Path.Combine(sample, "Output", "HTML5", "Welcome.htm");
+                File.WriteAllText(welcome, File.ReadAllText(welcome).Replace("<p>Start", "<p>Press <b>Save</b> <i>then</i> <a href=\"Install.htm\">two words</a> and <span>grüße</span> <em>Müller</em>.</p><p>Start"));
                 var first = Publish(server, sample);
                 Assert.True(first.ExitCode == 0, first.Out + first.Error);
                 Assert.Contains(": 3 uploaded, 0 unchanged, 0 removed,", first.Out);
@@ -135,6 +137,9 @@ namespace Catapult.Tests
                 Assert.Contains("/hc/article_attachments/", body);
                 Assert.Contains(articles.Single(a => a.Title == "Settings").HtmlUrl + "#proxy", body);
                 Assert.True(File.Exists(Path.Combine(sample, "Output", "TorbeTra.HTML5.Theme.zip")));
+                // The blanks between inline elements stay.
+                Assert.Contains("<p>Press <b>Save</b> <i>then</i> <a href=\"" + install.HtmlUrl + "\">two words</a> and <span>grüße</span> <em>Müller</em>.</p>",
+                    (await client.GetArticleTranslationsAsync(articles.Single(a => a.Title == "Welcome").Id)).Single().Body);
 
                 File.WriteAllText(Path.Combine(sample, "Output", "HTML5", "Install.htm"), File.ReadAllText(Path.Combine(sample, "Output", "HTML5", "Install.htm")).Replace("Run the installer", "Run the new installer"));
                 File.Delete(Path.Combine(sample, "Output", "HTML5", "Reference", "Settings.htm"));

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
 using TELTATRO.CoreKit;
@@ -25,6 +25,7 @@ namespace TELTATRO.IndexingBaseKit
     public abstract class IndexDatabase
     {
         private static readonly Regex Word = new Regex(@"\w+", RegexOptions.Compiled);
+        private static readonly HashSet<string> Blocks = new HashSet<string> { "address", "blockquote", "br", "caption", "dd", "div", "dl", "dt", "h1", "h2", "h3", "h4", "h5", "h6", "hr", "li", "ol", "p", "pre", "table", "td", "th", "tr", "ul" };
 
         protected UrlList mSourceFiles = new UrlList();
         protected UrlList mChunkFiles = new UrlList();
@@ -108,15 +109,34 @@ namespace TELTATRO.IndexingBaseKit
         }
 
         /// <summary>
-        /// The node's text, its text nodes joined by a space (so "&lt;h1&gt;A&lt;/h1&gt;&lt;p&gt;B" gives
-        /// "A B").
+        /// The node's text as it stands, less scripts and styles, with a space between block
+        /// elements and at line breaks (so "&lt;h1&gt;A&lt;/h1&gt;&lt;p&gt;B &lt;b&gt;C&lt;/b&gt;." gives "A B C.").
         /// </summary>
         private static string Text(XmlNode node)
         {
             if (node == null)
                 return null;
-            var texts = node.SelectNodes(".//text()").Cast<XmlNode>().Select(text => text.Value);
-            return Regex.Replace(string.Join(" ", texts), @"\s+", " ").Trim();
+            var text = new StringBuilder();
+            AppendText(node, text);
+            return Regex.Replace(text.ToString(), @"\s+", " ").Trim();
+        }
+
+        private static void AppendText(XmlNode node, StringBuilder text)
+        {
+            if (node is XmlElement)
+            {
+                if (node.LocalName == "script" || node.LocalName == "style")
+                    return;
+                bool block = Blocks.Contains(node.LocalName);
+                if (block)
+                    text.Append(' ');
+                foreach (XmlNode child in node.ChildNodes)
+                    AppendText(child, text);
+                if (block)
+                    text.Append(' ');
+            }
+            else if (node is XmlCharacterData && !(node is XmlComment))
+                text.Append(node.Value);
         }
 
         private class UrlTextComparer : IEqualityComparer<IUrl>

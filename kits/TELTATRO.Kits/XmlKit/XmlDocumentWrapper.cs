@@ -17,17 +17,26 @@ namespace TELTATRO.XmlKit
         /// </summary>
         public const string TorbeTraURI = "http://www.torbetra.example/Schemas/TorbeTra.xsd";
 
+        /// <summary>
+        /// Loads the file with its whitespace: a topic's blanks (between inline elements, too)
+        /// are part of its text.
+        /// </summary>
         public static void Load(XmlDocument document, IUrl url)
         {
+            document.PreserveWhitespace = true;
             using (var stream = File.OpenRead(url.ToFileSystemPath()))
                 document.Load(stream);
         }
 
+        /// <summary>
+        /// Saves the document, indented unless it keeps its whitespace (as Load gives it): indenting
+        /// would put new blanks into a topic's paragraphs.
+        /// </summary>
         public static void Save(XmlDocument document, IUrl url)
         {
             string path = url.ToFileSystemPath();
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            var settings = new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = true };
+            var settings = new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = !document.PreserveWhitespace };
             using (var writer = XmlWriter.Create(path, settings))
                 document.Save(writer);
         }

@@ -130,7 +130,7 @@ namespace TELTATRO.TextAnalysisKit.Controllers
         private static string TextOf(IUrl file)
         {
             string content = FileSystem.Shared.ReadStringFromDisk(file);
-            var doc = new XmlDocument { XmlResolver = null };
+            var doc = new XmlDocument { XmlResolver = null, PreserveWhitespace = true };
             try
             {
                 doc.LoadXml(content);
@@ -140,7 +140,7 @@ namespace TELTATRO.TextAnalysisKit.Controllers
                 return content;
             }
             var root = doc.GetElementsByTagName("body").Cast<XmlNode>().FirstOrDefault() ?? doc.DocumentElement;
-            foreach (XmlElement block in root.SelectNodes("descendant-or-self::*[local-name()='p' or starts-with(local-name(),'h') or local-name()='li' or local-name()='td' or local-name()='div']").Cast<XmlElement>().ToList())
+            foreach (XmlElement block in root.SelectNodes("descendant-or-self::*[local-name()='p' or starts-with(local-name(),'h') or local-name()='li' or local-name()='td' or local-name()='th' or local-name()='div' or local-name()='br' or local-name()='dt' or local-name()='dd' or local-name()='caption']").Cast<XmlElement>().ToList())
                 block.AppendChild(doc.CreateTextNode("\n\n"));
             foreach (XmlNode script in root.SelectNodes("descendant::*[local-name()='script' or local-name()='style']").Cast<XmlNode>().ToList())
                 script.ParentNode.RemoveChild(script);
