@@ -193,6 +193,7 @@ namespace TELTATRO.CatapultProjectExporterKit {
                         if (options != null && options.TargetConvertVariables)
                         {
                             ExecContext.LogOutput(ExporterStrings.Get(128, "Converting TOC variables"));
+                            CurrentExportFile = conditionedToc;
                             FlattenVariables(conditionedToc.XmlRoot, conditionedToc.SourceUrl);
                         }
 

@@ -118,6 +118,18 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void AutoNumberDialogListsClassNamesWithNonAsciiLetters()
+        {
+            Directory.CreateDirectory(Registry.Folder);
+            string stylesheet = Path.Combine(Registry.Folder, "Café styles.css");
+            File.WriteAllText(stylesheet, "span.Numéro { font-weight: bold; }");
+            var run = Run("dialog", "autonumber-format", "Step {n}.", "--class", "Numéro", "--stylesheet", stylesheet);
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("block-style/mc-auto-number-class = Numéro", run.Out);
+            Assert.Equal(1, Run("dialog", "autonumber-format", "Step {n}.", "--class", "Num", "--stylesheet", stylesheet).ExitCode);
+        }
+
+        [Fact]
         public void NamesTheDialogsDoNotListAreReported()
         {
             var tag = Run("dialog", "conditions", TagSet, "--include", "Primary.Nope");

@@ -101,6 +101,21 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void FlattenedSystemVariablesResolveInATargetsTocAndWithoutATarget()
+        {
+            Write("Orchard/Project/TOCs/Master.fltoc", "<CatapultTree Version=\"1\"><TocEntry Title=\"[%=System.LinkedTitle%]\" Link=\"/Content/Welcome.htm\" /><TocEntry Title=\"Online\" Link=\"/Content/Online.htm\" /></CatapultTree>");
+            Write("Orchard/Project/Targets/HTML5.fltar", "<CatapultTarget Type=\"WebHelp2\" MasterToc=\"/Project/TOCs/Master.fltoc\" DefaultUrl=\"https://orchard.example/\" Jump1Text=\"Shop\" />");
+            Write("Orchard/Content/Online.htm", $"<html {Ns}><body><p>[%=System.HomeUrl%] [%=System.Jump1Text%] [%=System.Jump2Text%]|</p></body></html>");
+            using (var console = new ConsoleOutput())
+            {
+                Assert.Equal(0, Export(console, "--type", "target", "--target", "HTML5.fltar", "--flatten-variables"));
+                Assert.Equal(0, Export(console, "--type", "condition", "--expression", "exclude[Default.Print]", "--flatten-variables", "--name", "Plain"));
+            }
+            Assert.Contains("Title=\"Welcome\"", File.ReadAllText(Out("Orchard/Project/TOCs/Master.fltoc")));
+            Assert.Contains("<p>https://orchard.example/ Shop |</p>", File.ReadAllText(Out("Plain/Content/Online.htm")));
+        }
+
+        [Fact]
         public void FileTagExpressionKeepsTheTaggedFilesAndTheirReferences()
         {
             using (var console = new ConsoleOutput())

@@ -77,6 +77,21 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void UnderlinesUInsAndLinksUnlessTheStylesheetSaysOtherwise()
+        {
+            string topic = File("Süß.htm", "<html><head><style>a.plain { text-decoration: none; } span.Soulignée { text-decoration: underline; }</style></head><body>"
+                + "<p>Press <u>here</u> or <a href=\"x.htm\">there</a>, <ins>new</ins>, <a name=\"m\">mark</a>, <a class=\"plain\" href=\"y.htm\">plain</a>, <span class=\"Soulignée\">styled</span>.</p></body></html>");
+            string output = Path.Combine(_dir, "out.pptx");
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, new Program().Run(new[] { "pptx", topic, output }));
+            using (var document = PresentationDocument.Open(output, false))
+            {
+                var runs = document.PresentationPart.SlideParts.Single().Slide.Descendants<DocumentFormat.OpenXml.Drawing.Run>();
+                Assert.Equal(new[] { "here", "there", "new", "styled" }, runs.Where(r => r.RunProperties.Underline?.Value == DocumentFormat.OpenXml.Drawing.TextUnderlineValues.Single).Select(r => r.Text.Text));
+            }
+        }
+
+        [Fact]
         public void DrawsABoxAsAOneCellTableWithFormattedPortions()
         {
             var document = new XmlDocument();

@@ -266,7 +266,9 @@ namespace TELTATRO.CatapultProjectKit
         }
 
         /// <summary>
-        /// The project's own System variables; null for one it does not know.
+        /// The project's own System variables; null for one it does not know. DefaultUrl, HomeUrl
+        /// and the Jump variables come from the primary target's attributes (HomeUrl and the Jump
+        /// URLs falling back to DefaultUrl), an empty string where there is none.
         /// </summary>
         public string LookupSystemVariable(string name)
         {
@@ -276,7 +278,13 @@ namespace TELTATRO.CatapultProjectKit
                 case "GlossaryTitle":
                     return SourceUrl?.GetFileName();
                 case "DefaultUrl":
-                    return TryLoadPrimaryTarget()?.LookupAttribute("DefaultUrl");
+                case "Jump1Text":
+                case "Jump2Text":
+                    return TryLoadPrimaryTarget()?.LookupAttribute(name) ?? "";
+                case "HomeUrl":
+                case "Jump1Url":
+                case "Jump2Url":
+                    return TryLoadPrimaryTarget()?.LookupAttribute(name) ?? LookupSystemVariable("DefaultUrl");
                 case "Date":
                     return DateTime.Now.ToShortDateString();
                 case "Time":

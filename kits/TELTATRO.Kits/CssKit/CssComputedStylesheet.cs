@@ -77,7 +77,7 @@ namespace TELTATRO.CssKit
                     string compound = LastCompound(selector);
                     if (TagOf(compound) != tag)
                         continue;
-                    foreach (Match match in Regex.Matches(compound, @"\.([-_a-zA-Z0-9]+)"))
+                    foreach (Match match in Regex.Matches(compound, @"\.([-_a-zA-Z0-9\u0080-\uFFFF]+)"))
                         classes.AddUnique(match.Groups[1].Value);
                 }
             }
@@ -96,6 +96,9 @@ namespace TELTATRO.CssKit
                 foreach (var pair in inherited.Properties.Where(p => Inherited.Contains(p.Key)))
                     style.Properties[pair.Key] = pair.Value;
             }
+            // The elements' own defaults, which the stylesheet's rules may override.
+            if (node.Name == "u" || node.Name == "ins" || (node.Name == "a" && (node as XmlElement)?.HasAttribute("href") == true))
+                style.Properties["text-decoration"] = "underline";
             var applied = new List<Tuple<int, int, CssRulesetItem>>();
             for (int order = 0; order < _rules.Count; order++)
             {
@@ -167,7 +170,7 @@ namespace TELTATRO.CssKit
                 return false;
             var element = node as XmlElement;
             var classes = (element?.GetAttribute("class") ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            foreach (Match match in Regex.Matches(compound, @"([.#])([-_a-zA-Z0-9]+)"))
+            foreach (Match match in Regex.Matches(compound, @"([.#])([-_a-zA-Z0-9\u0080-\uFFFF]+)"))
             {
                 if (match.Groups[1].Value == "." && !classes.Contains(match.Groups[2].Value))
                     return false;
