@@ -57,7 +57,7 @@ namespace Cli.Catapult
             {
                 if (setting.Key == "Pages")
                     pages = setting.Value;
-                else if (!importFile.TrySetSetting(setting.Key, setting.Value))
+                else if (!importFile.TrySetSetting(setting.Key, ImportSettingValue(importFile, setting)))
                     throw new CommandException(string.Format(S.Get(1003, "The import has no setting '{0}' that takes '{1}'."), setting.Key, setting.Value));
             }
 

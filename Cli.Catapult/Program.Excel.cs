@@ -64,7 +64,7 @@ namespace Cli.Catapult
                 // Excel Files Without MS Office"), kept in the registry; the rest are the import's.
                 if (setting.Key.LastIndexOf('/') > 0)
                     SetProgramOption(setting.Key, setting.Value);
-                else if (!importFile.TrySetSetting(setting.Key, setting.Value))
+                else if (!importFile.TrySetSetting(setting.Key, ImportSettingValue(importFile, setting)))
                     throw new CommandException(string.Format(S.Get(1106, "The import has no setting '{0}' that takes '{1}'."), setting.Key, setting.Value));
             }
 

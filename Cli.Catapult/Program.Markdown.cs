@@ -53,7 +53,7 @@ namespace Cli.Catapult
             {
                 if (setting.Key == nameof(CatapultImportMarkdownFile.NewTopicStyles))
                     importFile.NewTopicStyles = new ValueStringList(setting.Value.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries));
-                else if (!importFile.TrySetSetting(setting.Key, setting.Value))
+                else if (!importFile.TrySetSetting(setting.Key, ImportSettingValue(importFile, setting)))
                     throw new CommandException(string.Format(S.Get(603, "The import has no setting '{0}' that takes '{1}'."), setting.Key, setting.Value));
             }
 
@@ -109,7 +109,8 @@ namespace Cli.Catapult
         /// The project an import goes into; where it must exist and doesn't, the command fails
         /// with <paramref name="noProject"/> ({0} the project file). A new project is made as
         /// &lt;folder&gt;/&lt;name&gt;/&lt;name&gt;.flprj (the wizard's folder and name): a file
-        /// given outside a folder of its name is refused before anything is written.
+        /// given outside a folder of its name, or where a project file already is, is refused
+        /// before anything is written.
         /// </summary>
         private static Url ImportProject(string projectFile, bool newProject, bool mustExist, string noProject)
         {
@@ -118,7 +119,20 @@ namespace Cli.Catapult
                 throw new CommandException(string.Format(noProject, project.ToFileSystemPath()));
             if (newProject && Path.GetFileName(Path.GetDirectoryName(project.ToFileSystemPath())) != project.NameWithoutExtension)
                 throw new CommandException(string.Format(S.Get(607, "A new project is made in a folder of its own name: {0} is not in a folder named {1}."), project.ToFileSystemPath(), project.NameWithoutExtension));
+            if (newProject && project.DoesFileExist())
+                throw new CommandException(string.Format(S.Get(608, "A project is already at {0}: a new project is not made over it."), project.ToFileSystemPath()));
             return project;
+        }
+
+        /// <summary>
+        /// A setting's value as the wizard gives it: a relative path in a setting that names a
+        /// file (a Url setting such as TableStyleSheet, which the wizard's file picker fills) is
+        /// made absolute against the working folder, so that a re-import from elsewhere finds it.
+        /// </summary>
+        private static string ImportSettingValue(CatapultImportFile importFile, KeyValuePair<string, string> setting)
+        {
+            bool namesFile = importFile.GetType().GetProperties().Any(p => p.PropertyType == typeof(Url) && string.Equals(p.Name, setting.Key, StringComparison.OrdinalIgnoreCase));
+            return namesFile && setting.Value.Length > 0 && new Url(setting.Value).IsRelative ? Path.GetFullPath(setting.Value) : setting.Value;
         }
 
         /// <summary>

@@ -204,7 +204,7 @@ namespace TELTATRO.CatapultMarkdownImportKit
 			String sourceText = File.ReadAllText(TargetPath.ToFileSystemPath(), Encoding.UTF8);
 			string bodyHtml = Markdown.ToHtml(sourceText, pipeline);
 
-			TargetUrl = GenerateFileUrl(TargetFolder, TargetPath.GetFileName());
+			TargetUrl = GenerateFileUrl(TargetFolder, SourceUrl.GetFileName());
 			List<XmlDocument> docList = GenerateSplitTopics(bodyHtml);
 
 			for (int docIndex = 0; docIndex < docList.Count; docIndex++)
@@ -219,7 +219,7 @@ namespace TELTATRO.CatapultMarkdownImportKit
 				
 				// Every split starts from the file name; a topic whose first child has text is
 				// renamed after that text, trimmed to the configured length.
-				TargetUrl = GenerateFileUrl(TargetFolder, TargetPath.GetFileName());
+				TargetUrl = GenerateFileUrl(TargetFolder, SourceUrl.GetFileName());
 				String filename = GetValidFileNameFromNode(body);
 				if (!String.IsNullOrEmpty(filename))
 				{
@@ -502,7 +502,7 @@ namespace TELTATRO.CatapultMarkdownImportKit
 				XmlNode title = doc.DocumentElement.LookupDecendant("title");
                 if (!ImportDocument.UseFirstHeadingAsTopicTitle)
                 {  
-					title.InnerText = TargetPath.GetFileName();
+					title.InnerText = SourceUrl.GetFileName();
                 }
 
                 LinkDocumentToCss(PrimaryCss, doc, TargetUrl);

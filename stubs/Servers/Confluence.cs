@@ -15,7 +15,9 @@
 //                            {"spaces":[{"key":"DOC","name":"Guide","pages":[{"id":"101","title":"Welcome",
 //                             "parent":null,"body":"<p>...</p>","attachments":{"a.png":"<base64>"}}]}]}
 // Page bodies are kept in storage form; body.view renders <ac:link><ri:page ri:content-title="T"/></ac:link>
-// as a link to that page (Cloud: /wiki/spaces/KEY/pages/ID/Title, Server: /display/KEY/Title) and
+// as a link to that page (Cloud: /wiki/spaces/KEY/pages/ID/Title, Server: /display/KEY/Title, or
+// /pages/viewpage.action?pageId=ID for a title that holds any of % & ? / \ ; " + : or ends in a
+// character that is not a letter or digit) and
 // <ac:image><ri:attachment ri:filename="f"/></ac:image> as an image whose src is the thumbnail and whose
 // data-image-src is the attachment download. Listings are paged by start/limit (limit at most 100;
 // children expanded in a listing come 25 at a time, as Confluence does).
@@ -174,7 +176,9 @@ namespace Stubs.Servers
                     return $"<a class=\"createlink\" href=\"{_prefix}/pages/createpage.action?spaceKey={page.Space}\">{m.Groups[1].Value}</a>";
                 string href = _prefix == "/wiki"
                     ? $"/wiki/spaces/{target.Space}/pages/{target.Id}/{Uri.EscapeDataString(target.Title).Replace("%20", "+")}"
-                    : $"/display/{target.Space}/{Uri.EscapeDataString(target.Title).Replace("%20", "+")}";
+                    : target.Title.IndexOfAny("%&?/\\;\"+:".ToCharArray()) >= 0 || !char.IsLetterOrDigit(target.Title.LastOrDefault())
+                        ? $"/pages/viewpage.action?pageId={target.Id}"
+                        : $"/display/{target.Space}/{Uri.EscapeDataString(target.Title).Replace("%20", "+")}";
                 return $"<a href=\"{href}\" data-linked-resource-id=\"{target.Id}\">{m.Groups[1].Value}</a>";
             });
             return Regex.Replace(html, @"<ac:image>\s*<ri:attachment ri:filename=""([^""]*)""\s*/>\s*</ac:image>", m =>

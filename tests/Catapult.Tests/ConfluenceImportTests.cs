@@ -131,6 +131,25 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void ServerLinksToTitlesWithReservedCharactersAreRewrittenByPageId()
+        {
+            // Server links these titles as /pages/viewpage.action?pageId=<id>, not /display/.
+            string link = "<ac:link><ri:page ri:content-title=\\\"{0}\\\" /></ac:link>";
+            string seed = Path.Combine(_dir, "seed.json");
+            File.WriteAllText(seed, "{\"spaces\":[{\"key\":\"KUE\",\"name\":\"Küche\",\"pages\":[" +
+                "{\"id\":\"1\",\"title\":\"Übersicht\",\"body\":\"" + string.Format(link, "Was? Warum: jetzt") + string.Format(link, "Brot &amp; Butter") + "\"}," +
+                "{\"id\":\"2\",\"title\":\"Was? Warum: jetzt\",\"body\":\"<p>Jetzt.</p>\"},{\"id\":\"3\",\"title\":\"Brot & Butter\",\"body\":\"<p>Brot.</p>\"}]}]}");
+            using (var server = new StandInServer("confluence", "--flavour", "server", "--seed", seed))
+            {
+                var run = Run("import", "confluence", server.Host, "KUE", "--user", "admin", "--password", "password", "--project", Project, "--new");
+                Assert.True(run.ExitCode == 0, run.Out + run.Error);
+                string overview = File.ReadAllText(Output("Content/Übersicht.htm"));
+                Assert.Contains("href=\"Was Warum jetzt.htm\"", overview);
+                Assert.Contains("href=\"Brot &amp; Butter.htm\"", overview);
+            }
+        }
+
+        [Fact]
         public void AMissingPageIsReportedByItsIdOnServer()
         {
             using (var server = new StandInServer("confluence", "--flavour", "server"))

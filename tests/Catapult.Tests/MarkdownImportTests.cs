@@ -98,6 +98,77 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void AReimportInACopiedProjectLeavesTheOriginalsFiles()
+        {
+            string tea = Source("grüner tee.md", "# Grüner Tee\n\nSteep it.\n");
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "import", "markdown", tea, "--project", Project, "--new"));
+            foreach (string file in Directory.GetFiles(Path.Combine(_dir, "out"), "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(_dir, "copy", file.Substring(Path.Combine(_dir, "out").Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+
+            string copied = Path.Combine(_dir, "copy", "Guide");
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "import", "markdown", Path.Combine(copied, "Project/Imports/grüner tee.flimpmd"), "--project", Path.Combine(copied, "Guide.flprj")));
+            Assert.True(File.Exists(Output("Content/Grüner Tee.htm")));
+            Assert.True(File.Exists(Output("Project/TOCs/grüner tee.fltoc")));
+            Assert.True(File.Exists(Output("Content/Resources/Stylesheets/grüner tee.css")));
+            Assert.False(File.Exists(Path.Combine(copied, "Content/Grüner Tee_1.htm")));
+        }
+
+        [Fact]
+        public void NewOverAnExistingProjectIsRefusedBeforeAnythingIsWritten()
+        {
+            string guide = Source("guide.md", Guide);
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "import", "markdown", guide, "--project", Project, "--new"));
+            File.WriteAllText(Output("Content/Usage.htm"), "mine");
+            string project = File.ReadAllText(Project);
+
+            using (var console = new ConsoleOutput())
+            {
+                Assert.Equal(1, Run(console, "import", "markdown", guide, "--project", Project, "--new"));
+                Assert.Contains("A project is already at " + Project, console.Error);
+            }
+            Assert.Equal("mine", File.ReadAllText(Output("Content/Usage.htm")));
+            Assert.Equal(project, File.ReadAllText(Project));
+        }
+
+        [Fact]
+        public void ARelativeTableStyleSheetIsKeptAbsolute()
+        {
+            string sheet = Path.Combine(_dir, "css", "Striped.css");
+            Directory.CreateDirectory(Path.GetDirectoryName(sheet));
+            File.WriteAllText(sheet, "/*<meta Version=\"1\" />*/\ntable.TableStyle-Striped { border-collapse: collapse; }\n.TableStyle-Striped-Body-Body1 { color: #333333; }\n");
+            string relative = new Url(sheet).ToRelative(new Url(Environment.CurrentDirectory + "/")).OriginalString;
+            string tea = Source("tea.md", "# Tea\n\n| A | B |\n|---|---|\n| 1 | 2 |\n");
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "import", "markdown", tea, "--project", Project, "--new", "TableStyleSheet=" + relative));
+
+            Assert.Contains("class=\"TableStyle-Striped\"", File.ReadAllText(Output("Content/Tea.htm")));
+            var importFile = new CatapultImportMarkdownFile();
+            importFile.Load(new Url(Output("Project/Imports/tea.flimpmd")));
+            Assert.Equal(sheet, importFile.TableStyleSheet.ToFileSystemPath());
+        }
+
+        [Fact]
+        public void TopicsOfANewProjectAreNamedAfterTheirSources()
+        {
+            string gallery = Source("gallery.md", "![pic](images/pic.gif)\n\nCups.\n"), tea = Source("grüner tee.md", "# Grüner Tee\n\nSteep it.\n");
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "import", "markdown", gallery, tea, "--project", Project, "--new", "UseFirstHeadingAsTopicTitle=false"));
+
+            Assert.True(File.Exists(Output("Content/gallery.htm")));
+            var toc = new XmlDocument();
+            toc.Load(Output("Project/TOCs/gallery.fltoc"));
+            Assert.Equal(new[] { "gallery", "grüner tee" }, toc.DocumentElement.ChildNodes.Cast<XmlElement>().Select(e => e.GetAttribute("Title")));
+            Assert.Equal("/Content/Grüner Tee.htm", ((XmlElement)toc.DocumentElement.ChildNodes[1]).GetAttribute("Link"));
+        }
+
+        [Fact]
         public void ALinkToAHeadingOfAnotherFileKeepsThatTopic()
         {
             string a = Source("a.md", "# A Topic\n\n[see](b.md#keeping-it-dry)\n");

@@ -14,7 +14,9 @@ namespace TELTATRO.CatapultProjectKit
     /// The settings of an import (its source files, where it goes, its options) and what its last
     /// run produced, kept in the project's Project/Imports folder so that it can run again. The
     /// file is a CatapultImport root whose attributes are the [ImportSetting] properties, with
-    /// Files, GeneratedFiles and the kind's lists and maps as child elements.
+    /// Files, GeneratedFiles and the kind's lists and maps as child elements. GeneratedFiles are
+    /// kept relative to the import file's folder, so that a copied project's import file names
+    /// the copy's files.
     /// </summary>
     public class CatapultImportFile : CatapultFile, IImportFile
     {
@@ -126,7 +128,7 @@ namespace TELTATRO.CatapultProjectKit
                 _files.Add(new Url(file.GetAttribute("Path")));
             GeneratedFiles = new UrlTimeStampList();
             foreach (XmlElement file in root.SelectNodes("GeneratedFiles/Url"))
-                GeneratedFiles.Add(new UrlTimeStamp(new Url(file.GetAttribute("Path")), new DateTime(long.Parse(file.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture), DateTimeKind.Local)));
+                GeneratedFiles.Add(new UrlTimeStamp(new Url(file.GetAttribute("Path")).ToAbsolute(url.ToFolder()).ToUrl(), new DateTime(long.Parse(file.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture), DateTimeKind.Local)));
             ReadLists(root);
         }
 
@@ -149,7 +151,7 @@ namespace TELTATRO.CatapultProjectKit
             foreach (var file in GeneratedFiles)
             {
                 var node = AddChild(generated, "Url");
-                node.SetAttribute("Path", file.Url.ToFileSystemPath());
+                node.SetAttribute("Path", file.Url.ToRelative(url.ToFolder()).ToFileSystemPath());
                 node.SetAttribute("TimeStamp", file.TimeStamp.Ticks.ToString(CultureInfo.InvariantCulture));
             }
             WriteLists(root);
