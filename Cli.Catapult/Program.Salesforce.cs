@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Mail;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
@@ -117,9 +118,20 @@ namespace Cli.Catapult
         /// <summary>
         /// The password grant, as the options pane signs in when the saved user is a mail address:
         /// the transporter's own sign-in; on success the user and password are kept for the host.
+        /// Another user name is refused (the transporter would take the password for a refresh
+        /// token).
         /// </summary>
         private static async Task<int> LoginSalesforceWithPasswordAsync(string host, string user, string password)
         {
+            try
+            {
+                new MailAddress(user);
+            }
+            catch (FormatException)
+            {
+                Console.Error.WriteLine(S.Get(923, "The password grant takes a user name that is a mail address, not '{0}'."), user);
+                return 1;
+            }
             var transporter = new SalesforceFileTransporter();
             try
             {
@@ -196,7 +208,7 @@ namespace Cli.Catapult
             return RunWindowed(() =>
             {
                 var provider = new SalesforceDestinationProvider();
-                using (var dialog = new DestinationDialog(provider, Publisher.CredentialsRegistry, provider.GetPath()) { UA = new ConsoleUserAssistant(), ExecContext = new ExecContext() })
+                using (var dialog = new DestinationDialog(provider, Publisher.CredentialsRegistry, provider.GetPath()) { UA = new ConsoleUserAssistant(), ExecContext = new ExecContext(), IsSandbox = sandbox })
                 {
                     var lists = new[] { "ArticleType", "RichTextField", "RecordType", "AssetLibrary" };
                     foreach (var setting in values.Where(v => !new[] { "Host", "Sandbox", "Channels", "Categories" }.Concat(lists).Contains(v.Key, StringComparer.OrdinalIgnoreCase)))

@@ -278,9 +278,11 @@ namespace Cli.Catapult
                 ["ProjectName"] = project?.SourceUrl.GetFileName() ?? output.GetFileName(),
                 ["UseVersioning"] = "False"
             };
-            return await PublishWithSettingsAsync(publisher, new ServiceNowFileTransporter(), settings, values,
+            // With versioning the transporter empties the publisher's lists: the summary counts its own actions.
+            var transporter = new ServiceNowFileTransporter();
+            return await PublishWithSettingsAsync(publisher, transporter, settings, values,
                 S.Get(506, "There are no credentials for {0}; log in first (catapult login servicenow)."),
-                S.Get(516, "Published to {0}: {1} uploaded, {2} unchanged, {3} removed, {4} failed, {5} errors, {6} warnings."));
+                S.Get(516, "Published to {0}: {1} uploaded, {2} unchanged, {3} removed, {4} failed, {5} errors, {6} warnings."), transporter.VersioningCounts);
         }
 
         /// <summary>

@@ -166,6 +166,7 @@ namespace TELTATRO.ServiceNowKit
 											{
 												// Create the keyword resource and get the Sys ID
 												KnowledgeKeywordResponse newKeyword = await Client.InsertKnowledgeKeywordAsync(keyword);
+												kws.Add(newKeyword);
 
 												keyword.SysId = newKeyword.SysId;
 											}
@@ -359,6 +360,7 @@ namespace TELTATRO.ServiceNowKit
 										{
 											// Create the tag resource and get the Sys ID
 											TagResponse tag = await Client.InsertTagAsync(tagRequest);
+											tags.Add(tag);
 
 											tagRequest.SysId = tag.SysId;
 										}

@@ -161,6 +161,20 @@ namespace TELTATRO.ServiceNowKit
             RelToRemote[art] = new Url("https://" + Publisher.Host + "/kb_view.do?sysparm_article=" + article.Number);
         }
 
+        /// <summary>
+        /// With versioning, the topics whose articles were created or updated, those left as they
+        /// were and those whose articles were deleted (PreprocessFiles empties the publisher's
+        /// lists); null without versioning.
+        /// </summary>
+        public int[] VersioningCounts()
+        {
+            if (!UseVersioning())
+                return null;
+            int uploaded = _publishActions.Values.Count(action => action.HasFlag(Actions.Update));
+            int removed = _publishActions.Values.Count(action => action.HasFlag(Actions.Delete));
+            return new[] { uploaded, _localTopicsData.Keys.Count(path => !_publishActions.ContainsKey(path)), removed };
+        }
+
         #region Legacy articles
 
         /// <summary>

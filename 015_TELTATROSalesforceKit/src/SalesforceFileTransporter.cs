@@ -2471,7 +2471,7 @@ namespace TELTATRO.SalesforceKit
 
 		public string GetBase64(string rel)
 		{
-			return Convert.ToBase64String(File.ReadAllBytes(GetAbsolutePath(rel)));
+			return Convert.ToBase64String(File.ReadAllBytes(CurrentUpload.ToBaseUrl().AddFile(rel).ToUrl().ToFileSystemPath()));
 		}
 
 		public XPathNodeIterator GetHelpControlItems(string items)

@@ -310,7 +310,8 @@ namespace TELTATRO.SalesforceKit
         /// </summary>
         public string Patch(string rel)
         {
-            string abs = GetAbsolutePath(rel);
+            // The link is escaped as the output writes it ("Codling%20Moth.htm").
+            string abs = GetAbsolutePath(Uri.UnescapeDataString(rel));
             string hash = rel.IndexOf("#") > -1 && !GenerateLightningLinks ? rel.Substring(rel.IndexOf("#")) : string.Empty;
             string no_hash = abs.IndexOf("#") > -1 ? abs.Substring(0, abs.IndexOf("#")) : abs;
             if (SmartLinks.ContainsKey(GetAbsolutePath(no_hash)))
@@ -332,7 +333,7 @@ namespace TELTATRO.SalesforceKit
 
         public bool Exists(string rel)
         {
-            return FileSystem.Shared.DoesFileExist(new Url(GetAbsolutePath(rel)));
+            return FileSystem.Shared.DoesFileExist(new Url(GetAbsolutePath(Uri.UnescapeDataString(rel))));
         }
 
         /// <summary>
@@ -344,7 +345,7 @@ namespace TELTATRO.SalesforceKit
             Url url = new Url(rel);
             if (url.IsRelative || url.IsLocalFile)
             {
-                return Convert.ToBase64String(File.ReadAllBytes(GetAbsolutePath(rel)));
+                return Convert.ToBase64String(File.ReadAllBytes(GetAbsolutePath(Uri.UnescapeDataString(rel))));
             }
 
             HttpResponseMessage response = HttpClientFactory.Shared.CreateClient(rel, null).GetAsync(rel).ConfigureAwait(false).GetAwaiter().GetResult();

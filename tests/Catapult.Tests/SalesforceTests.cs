@@ -62,9 +62,15 @@ namespace Catapult.Tests
                 var wrongGrant = Login(server, "wrong", "Grant=password");
                 Assert.Equal(1, wrongGrant.ExitCode);
                 Assert.Contains("Please enter Salesforce credentials in the destination file.", wrongGrant.Error);
+                // The password grant takes mail addresses only; another name is refused and not kept.
+                var notMail = Run("login", "salesforce", "Host=" + server.Host, "User=admin", "Password=password", "Grant=password");
+                Assert.Equal(1, notMail.ExitCode);
+                Assert.Contains("The password grant takes a user name that is a mail address, not 'admin'.", notMail.Error);
+                var safe = new PasswordSafe(Publisher.SafeRegistryFolder, Publisher.CredentialsRegistry);
+                safe.Load();
+                Assert.False(safe.LookupCredential(server.Host, "services/oauth2/authorize", out _, out _));
 
                 LoginOrFail(server);
-                var safe = new PasswordSafe(Publisher.SafeRegistryFolder, Publisher.CredentialsRegistry);
                 safe.Load();
                 Assert.True(safe.LookupCredential(server.Host, "services/oauth2/authorize", out var identity, out var refreshToken));
                 Assert.StartsWith("https://" + server.Host + "/id/", identity);
@@ -140,6 +146,21 @@ namespace Catapult.Tests
             }
         }
 
+        [Fact]
+        public void OptionsTakeTheCredentialsOfASandboxLogin()
+        {
+            using (var server = new StandInServer("salesforce"))
+            {
+                var login = Login(server, "password", "Sandbox=True");
+                Assert.True(login.ExitCode == 0, login.Out + login.Error);
+
+                var options = Run("options", "salesforce", "Host=" + server.Host, "Sandbox=True", "ArticleType=Knowledge__kav");
+
+                Assert.True(options.ExitCode == 0, options.Out + options.Error);
+                Assert.Contains("ArticleType=Knowledge__kav", options.Out);
+            }
+        }
+
         /// <summary>
         /// Publishes the sample output (four topics with links and an image, one too big for the
         /// bulk job), then again after one topic changed and one was removed.
@@ -190,6 +211,37 @@ namespace Catapult.Tests
                 Assert.Empty(await QueryAsync(server, "select Id from Knowledge__kav where Title = 'Welcome'"));
                 Assert.Equal(articles["Settings"]["Id"], now["Settings"]["Id"]);
                 Assert.Equal("2", (await QueryAsync(server, "select VersionNumber from ContentVersion where IsLatest = true")).Single()["VersionNumber"]);
+            }
+        }
+
+        /// <summary>
+        /// A link and an image whose file names hold a space, escaped as the output writes them:
+        /// the bulk job and the transporter's own upload (OptimizeUpload=False) alike rewrite the
+        /// link to the article and inline the image.
+        /// </summary>
+        [Theory]
+        [InlineData("True")]
+        [InlineData("False")]
+        public async Task LinksAndImagesWhoseNamesHoldASpaceArePatched(string optimizeUpload)
+        {
+            using (var server = new StandInServer("salesforce"))
+            {
+                LoginOrFail(server);
+                string sample = CopySample("Salesforce");
+                string output = Path.Combine(sample, "Output", "CleanXHTML");
+                Directory.CreateDirectory(Path.Combine(output, "Pests"));
+                File.WriteAllText(Path.Combine(output, "Pests", "Codling Moth.htm"), "<html xml:lang=\"en-us\"><head><title>Apfelwickler – Codling Moth</title></head><body><p>Eier</p></body></html>");
+                File.Copy(Path.Combine(output, "Images", "logo.png"), Path.Combine(output, "Images", "moth trap.png"));
+                File.WriteAllText(Path.Combine(output, "Install.htm"), File.ReadAllText(Path.Combine(output, "Install.htm"))
+                    .Replace("Images/logo.png", "Images/moth%20trap.png").Replace("Reference/Settings.htm#proxy", "Pests/Codling%20Moth.htm"));
+
+                var publish = Run("publish", "salesforce", output, "Host=" + server.Host, "Project=" + Path.Combine(sample, "Sample.flprj"), "ArticleType=Knowledge__kav",
+                    "RichTextField=Body__c", "OptimizeUpload=" + optimizeUpload);
+
+                Assert.True(publish.ExitCode == 0, publish.Out + publish.Error);
+                var articles = (await QueryAsync(server, "select Title, UrlName, Body__c from Knowledge__kav")).ToDictionary(a => a["Title"]);
+                Assert.Contains("src=\"data:image/png;base64,", articles["Installing"]["Body__c"]);
+                Assert.Contains("href=\"/articles/Knowledge/" + articles["Apfelwickler – Codling Moth"]["UrlName"] + "\"", articles["Installing"]["Body__c"]);
             }
         }
 

@@ -132,19 +132,20 @@ namespace Catapult.Tests
         [Fact]
         public Task PublishWithVersioningCreatesUpdatesAndDeletesArticles()
         {
-            return PublishTwiceAsync(new string[0], "UseVersioning=True", "KeywordsForTags=True");
+            return PublishTwiceAsync(new string[0], "UseVersioning=True", "KeywordsForTags=True", "DefaultTags=Orchard");
         }
 
         [Fact]
         public Task PublishWithoutVersioningCreatesUpdatesAndDeletesArticles()
         {
             // Without the scripted API the transporter runs its legacy steps.
-            return PublishTwiceAsync(new[] { "--versioning", "unregistered" }, "KeywordsForTags=True");
+            return PublishTwiceAsync(new[] { "--versioning", "unregistered" }, "KeywordsForTags=True", "DefaultTags=Orchard");
         }
 
         /// <summary>
-        /// Publishes the sample output (three topics, a TOC, keywords and an image), then again
-        /// after one topic changed and one was removed.
+        /// Publishes the sample output (three topics, a TOC, keywords, one shared by two topics, and
+        /// an image), then again after one topic changed and one was removed; the summary counts
+        /// the topics.
         /// </summary>
         private async Task PublishTwiceAsync(string[] serverArguments, params string[] settings)
         {
@@ -159,6 +160,7 @@ namespace Catapult.Tests
 
                 var first = Run(publish);
                 Assert.True(first.ExitCode == 0, first.Out + first.Error);
+                Assert.Contains(": 3 uploaded, 0 unchanged, 0 removed, 0 failed", first.Out);
                 var articles = await client.GetKnowledgeArticlesAsync();
                 Assert.Equal(new[] { "Installing", "Settings", "Welcome" }, articles.Select(a => a.ShortDescription).Where(t => t != "Sample-ServiceNow-PublishLog.xml").OrderBy(t => t));
                 var categories = await client.GetKnowledgeCategoriesAsync();
@@ -173,13 +175,18 @@ namespace Catapult.Tests
                 Assert.Contains(attachments, a => a.FileName.EndsWith("logo.png") && a.TableSysId == installing.SysId);
                 Assert.Contains(attachments, a => a.FileName == "Sample-ServiceNow-PublishLog.xml");
                 Assert.Subset(new HashSet<string>((await client.GetTagsAsync()).Select(t => t.Name)), new HashSet<string> { "install", "setup", "settings", "welcome", "overview" });
-                Assert.Equal(6, (await client.GetTagEntriesAsync()).Count);
+                // "setup" (Install and Settings) and the default tag are created once.
+                Assert.Single((await client.GetKnowledgeKeywordsAsync()).Where(k => k.Keyword == "setup"));
+                Assert.Single((await client.GetTagsAsync()).Where(t => t.Name == "setup"));
+                Assert.Single((await client.GetTagsAsync()).Where(t => t.Name == "Orchard"));
+                Assert.Equal(9, (await client.GetTagEntriesAsync()).Count);
                 Assert.Contains((await client.GetKnowledgeKeywordLinksAsync()), link => link.Knowledge.Value == installing.SysId && link.Keywords.Split(',').Length == 2);
 
                 File.WriteAllText(Path.Combine(output, "Install.htm"), File.ReadAllText(Path.Combine(output, "Install.htm")).Replace("Run the installer", "Run the new installer"));
                 File.Delete(Path.Combine(output, "Welcome.htm"));
                 var second = Run(publish.Concat(new[] { "RemoveStaleFiles=True" }).ToArray());
                 Assert.True(second.ExitCode == 0, second.Out + second.Error);
+                Assert.Contains(": 1 uploaded, 1 unchanged, 1 removed, 0 failed", second.Out);
 
                 articles = await client.GetKnowledgeArticlesAsync();
                 Assert.DoesNotContain(articles, a => a.ShortDescription == "Welcome");

@@ -52,9 +52,9 @@ namespace TELTATRO.PublishingKit
         public string Directory { get; }
 
         /// <summary>
-        /// The destination's host as its provider names it.
+        /// The destination's host as its provider names it (the sandbox's with IsSandbox).
         /// </summary>
-        public string Host => Provider.GetHostName();
+        public string Host => Provider.GetHostName(IsSandbox);
 
         /// <summary>
         /// One destination setting, e.g. this["DefaultKnowledgeBase"].
