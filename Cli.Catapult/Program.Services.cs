@@ -35,7 +35,7 @@ namespace Cli.Catapult
 
         private int ReportException(string[] args)
         {
-            if (args.Length == 0 || args[0].StartsWith("--"))
+            if (args.Length == 0 || args[0].StartsWith("--") || args.Last() == "--url")
                 throw new CommandException(S.Get(1502, "Usage: catapult report-exception <log.xml> [--url <service-url>]"));
             var log = new XmlDocument();
             log.Load(Path.GetFullPath(args[0]));

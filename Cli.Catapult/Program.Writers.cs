@@ -95,7 +95,7 @@ namespace Cli.Catapult
                 else
                     files.Add(args[i]);
             }
-            if (files.Count != 2 || (width > 0) != (height > 0) || !new Url(Path.GetFullPath(files[1])).HasExtensionIn("png;pdf"))
+            if (files.Count != 2 || (width > 0) != (height > 0) || !new Url(Path.GetFullPath(files[1])).HasExtensionIn(width > 0 ? "png" : "png;pdf"))
                 throw new CommandException(S.Get(1404, "Usage: catapult svg <file.svg> <out.png|out.pdf> [--width W --height H]"));
             var svg = new Url(Path.GetFullPath(files[0]));
             var output = new Url(Path.GetFullPath(files[1]));

@@ -53,6 +53,10 @@ namespace Cli.Catapult
                         {
                             loggedIn = dialog.Login();
                         }
+                        catch (HttpRequestException e)
+                        {
+                            Console.Error.WriteLine(S.Get(704, "The sign-in page did not sign in: {0}"), e.GetBaseException().Message);
+                        }
                         finally
                         {
                             WebAuthenticationDialog.ShowInPlace = null;

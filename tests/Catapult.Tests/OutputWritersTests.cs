@@ -149,15 +149,21 @@ namespace Catapult.Tests
         }
 
         [Fact]
-        public void RefusesAnSvgOutputOtherThanPngOrPdf()
+        public void RefusesAnSvgOutputOtherThanPngOrPdfAndASizedOneOtherThanPng()
         {
-            string gif = Path.Combine(_dir, "pic.gif");
+            string gif = Path.Combine(_dir, "pic.gif"), pdf = Path.Combine(_dir, "sized pic.pdf");
             using (var console = new ConsoleOutput())
             {
                 Assert.Equal(1, new Program().Run(new[] { "svg", File("pic.svg", Svg), gif }));
                 Assert.Contains("Usage: catapult svg", console.Error);
             }
+            using (var console = new ConsoleOutput())
+            {
+                Assert.Equal(1, new Program().Run(new[] { "svg", File("pic.svg", Svg), pdf, "--width", "100", "--height", "50" }));
+                Assert.Contains("Usage: catapult svg", console.Error);
+            }
             Assert.False(System.IO.File.Exists(gif));
+            Assert.False(System.IO.File.Exists(pdf));
         }
 
         [Fact]

@@ -52,6 +52,16 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void AnUrlOptionWithoutItsValueIsAUsageError()
+        {
+            string log = Path.Combine(_folder, "Grüße log.xml");
+            File.WriteAllText(log, "<CrashLog Version=\"12.0\"/>");
+            var usage = Run("report-exception", log, "--url");
+            Assert.Equal(1, usage.ExitCode);
+            Assert.Contains("Usage: catapult report-exception", usage.Error);
+        }
+
+        [Fact]
         public void ABuildsNotificationsReachTheServiceInOrderWithTheirHeader()
         {
             using (var server = new StandInServer("buildnotifications", "--urls", "http://127.0.0.1:0"))

@@ -86,9 +86,9 @@ namespace Catapult.Tests
         }
 
         [Fact]
-        public void ConvertsToHtmlAndDocx()
+        public void ConvertsToHtmlRtfAndDocx()
         {
-            string input = Docx("in.docx"), html = Path.Combine(_dir, "out.htm"), docx = Path.Combine(_dir, "out.docx");
+            string input = Docx("Grüße Datei.docx"), html = Path.Combine(_dir, "out.htm"), docx = Path.Combine(_dir, "out.docx"), rtf = Path.Combine(_dir, "Grüße Datei.rtf");
             Assert.Equal(0, Run("word", "convert", input, html).ExitCode);
             string text = File.ReadAllText(html);
             Assert.Contains("<span style=\"font-weight:bold;\">world</span>", text);
@@ -99,6 +99,11 @@ namespace Catapult.Tests
             Assert.Equal(new[] { "Hello world", "Second\tline", "Visible secret" }, Paragraphs(docx));
             using (var word = WordprocessingDocument.Open(docx, false))
                 Assert.Equal("Apple", word.MainDocumentPart.Document.Body.Elements<Table>().Single().Descendants<Text>().First().Text);
+
+            // An RTF reader reads the runs' text without blanks of their own.
+            Assert.Equal(0, Run("word", "convert", input, rtf).ExitCode);
+            using (var reader = new System.Windows.Forms.RichTextBox { Rtf = File.ReadAllText(rtf) })
+                Assert.Equal(new[] { "Hello world", "Second\tline", "Visible", "Apple", "February" }, reader.Lines.Where(l => l.Length > 0));
         }
 
         [Fact]

@@ -52,7 +52,7 @@ namespace Catapult.Tests
         }
 
         [Fact]
-        public void LoginKeepsTheTokensAndReportsARefusedSignInOrCode()
+        public void LoginKeepsTheTokensAndReportsARefusedSignInOrCodeOrAnUnreachableHost()
         {
             using (var server = new StandInServer("zendesk"))
             {
@@ -73,6 +73,10 @@ namespace Catapult.Tests
                 Assert.Equal(1, refused.ExitCode);
                 Assert.Contains("Unable to log in to Zendesk: The authorization code has expired.", refused.Error);
             }
+
+            var unreachable = Run("login", "zendesk", "Host=localhost:9", "User=admin", "Password=password");
+            Assert.Equal(1, unreachable.ExitCode);
+            Assert.Contains("Connection refused", unreachable.Error);
         }
 
         [Fact]

@@ -103,8 +103,9 @@ namespace Aspose.Words
             {
                 foreach (Run run in VisibleRuns(para).Where(r => !r.Font.Hidden))
                 {
-                    rtf.Append('{').Append(run.Font.Bold ? "\\b" : string.Empty).Append(run.Font.Italic ? "\\i" : string.Empty)
-                        .Append(run.Font.Underline != Underline.None ? "\\ul" : string.Empty).Append(' ');
+                    // A blank ends the control words; without them it would be text.
+                    string controls = (run.Font.Bold ? "\\b" : string.Empty) + (run.Font.Italic ? "\\i" : string.Empty) + (run.Font.Underline != Underline.None ? "\\ul" : string.Empty);
+                    rtf.Append('{').Append(controls.Length > 0 ? controls + " " : string.Empty);
                     foreach (char c in run.Text)
                     {
                         rtf.Append(c == '\\' || c == '{' || c == '}' ? "\\" + c : c == '\t' ? "\\tab " : c == '\v' ? "\\line " : c == '\f' ? "\\page " : c > 127 ? "\\u" + (short)c + "?" : c.ToString());
