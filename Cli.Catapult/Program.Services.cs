@@ -65,7 +65,7 @@ namespace Cli.Catapult
         /// </summary>
         private Task<int> NotifyBuildAsync(string[] args, CancellationToken cancellationToken)
         {
-            if (args.Length == 0 || args[0].StartsWith("--"))
+            if (args.Length == 0 || args[0].StartsWith("--") || args.Last() == "--target")
                 throw new CommandException(S.Get(1503, "Usage: catapult notify-build <service-url> [--target <name>]"));
             // On a thread of the pool, as the build engine runs: Mono's WCF client ends its calls
             // through the caller's synchronization context, which the console's context would

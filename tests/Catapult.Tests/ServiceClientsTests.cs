@@ -52,13 +52,16 @@ namespace Catapult.Tests
         }
 
         [Fact]
-        public void AnUrlOptionWithoutItsValueIsAUsageError()
+        public void AnOptionWithoutItsValueIsAUsageError()
         {
             string log = Path.Combine(_folder, "Grüße log.xml");
             File.WriteAllText(log, "<CrashLog Version=\"12.0\"/>");
             var usage = Run("report-exception", log, "--url");
             Assert.Equal(1, usage.ExitCode);
             Assert.Contains("Usage: catapult report-exception", usage.Error);
+            var notify = Run("notify-build", "http://localhost:9/BuildNotificationService", "--target");
+            Assert.Equal(1, notify.ExitCode);
+            Assert.Contains("Usage: catapult notify-build", notify.Error);
         }
 
         [Fact]
