@@ -350,7 +350,7 @@ namespace TELTATRO.CatapultMsExcelImportKit
             {
               // For example, with LimitRowsCount 10 and row 25, the format is looked up at row 25
               // - 2 = 23.
-              format = Formats[sheet][row - (row / LimitRowsCount)][col];
+              format = Formats[sheet][row - ((row - 1) / LimitRowsCount)][col];
             }
           }
           else

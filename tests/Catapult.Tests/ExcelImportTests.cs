@@ -183,6 +183,29 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void EveryRowOfTheChunksKeepsItsOwnFormat()
+        {
+            string path = Path.Combine(_dir, "Ledger.xlsx");
+            using (var book = new XLWorkbook())
+            {
+                var sheet = book.Worksheets.Add("Ledger");
+                sheet.Cell(1, 1).Value = "Amount";
+                for (int row = 2; row <= 25; row++)
+                {
+                    sheet.Cell(row, 1).Value = row + 0.25;
+                    sheet.Cell(row, 1).Style.NumberFormat.Format = row % 2 == 0 ? "0.000" : "#,##0";
+                }
+                book.SaveAs(path);
+            }
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "import", "excel", path, "--project", Project, "--new", "Office/DontUseExcel=true", "LimitRows=true", "LimitRowsCount=10", "PersistFirstRowAsHeader=true"));
+            // Rows 2-10, 11-19 and 20-25, alternating formats: a row in another row's format shows.
+            var chunks = Directory.GetFiles(Output("Content/Ledger"), "*.htm").OrderBy(file => file, StringComparer.Ordinal).Select(File.ReadAllText);
+            Assert.Equal(string.Join(" ", Enumerable.Range(2, 24).Select(row => row % 2 == 0 ? row + ".250" : row.ToString())),
+                string.Join(" ", chunks.SelectMany(chunk => Regex.Matches(chunk, ">([\\d.]+)<").Cast<Match>().Select(match => match.Groups[1].Value))));
+        }
+
+        [Fact]
         public void ExcludedSheetsRowsAndColumnsAreLeftOut()
         {
             string book = Workbook();

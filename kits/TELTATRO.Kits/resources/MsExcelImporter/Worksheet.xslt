@@ -93,7 +93,15 @@
         <xsl:if test="@ss:MergeAcross"><xsl:attribute name="colspan"><xsl:value-of select="@ss:MergeAcross + 1"/></xsl:attribute></xsl:if>
         <xsl:if test="@ss:MergeDown"><xsl:attribute name="rowspan"><xsl:value-of select="@ss:MergeDown + 1"/></xsl:attribute></xsl:if>
         <xsl:if test="ss:Data">
-          <xsl:variable name="value" select="common:Format(string(ss:Data/@ss:Type), $sheet, $row, $column, string(ss:Data))"/>
+          <!-- Format takes the row as the chunks place it: with a kept header and a row limit,
+               each chunk's LimitRowsCount places start with the header. -->
+          <xsl:variable name="place">
+            <xsl:choose>
+              <xsl:when test="common:get_LimitRows() and common:get_PersistFirstRowAsHeader() and $row &gt; 1"><xsl:value-of select="$row + floor(($row - 2) div (common:get_LimitRowsCount() - 1))"/></xsl:when>
+              <xsl:otherwise><xsl:value-of select="$row"/></xsl:otherwise>
+            </xsl:choose>
+          </xsl:variable>
+          <xsl:variable name="value" select="common:Format(string(ss:Data/@ss:Type), $sheet, number($place), $column, string(ss:Data))"/>
           <xsl:choose>
             <xsl:when test="@ss:HRef"><a href="{importer:Resolve(string(@ss:HRef))}"><xsl:value-of select="$value"/></a></xsl:when>
             <xsl:otherwise><xsl:value-of select="$value"/></xsl:otherwise>
