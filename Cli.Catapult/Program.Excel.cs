@@ -262,9 +262,17 @@ namespace Cli.Catapult
 
             private CatapultImportExcelFile ImportDocument => (CatapultImportExcelFile)ImportFile;
 
+            /// <summary>
+            /// The controllers made for the import, cleaned up with it (their conversions of the
+            /// workbooks, their importer's temporary files).
+            /// </summary>
+            private readonly List<ImporterController> mControllers = new List<ImporterController>();
+
             protected override IImporterController CreateImporterController(ExecContext execContext)
             {
-                return new ImporterController(null) { ExecContext = execContext, RunWithoutUI = true };
+                var controller = new FinishController { ExecContext = execContext, RunWithoutUI = true };
+                mControllers.Add(controller);
+                return controller;
             }
 
             public override bool ScanSourceFiles()
@@ -273,6 +281,7 @@ namespace Cli.Catapult
                 if (files.Count == 0)
                     return false;
                 var controller = new ImporterController(null) { ExecContext = ExecContext, RunWithoutUI = true, TempFolder = TempFolder, SourceFiles = ImportDocument.Files, ImportDocument = ImportDocument };
+                mControllers.Add(controller);
                 if (!Reimport)
                 {
                     var sourceUrl = new Url(Path.Combine(Path.GetTempPath(), files[0].GetFileNameAndExtension()));
@@ -314,7 +323,38 @@ namespace Cli.Catapult
             public override void CleanUp()
             {
                 base.CleanUp();
+                foreach (var controller in mControllers)
+                    controller.CleanUp();
                 FileSystem.Shared.TryDeleteFolder(TempFolder);
+            }
+
+            /// <summary>
+            /// 041's controller as the wizard's Finish runs it: into an existing project, the
+            /// confirmation comes first (ConfirmDeleteOld, which RunWithoutUI skips; its dialog of
+            /// changed files answered with Replace, as a user pressing OK does), so that the
+            /// previous import's files go and the project's other files are kept.
+            /// </summary>
+            private class FinishController : ImporterController
+            {
+                public FinishController() : base(null)
+                {
+                }
+
+                public override async Task<bool> ImportAsync()
+                {
+                    EventHandler replace = (o, e) => { if (o is TELTATRO.CatapultImportUserInterfaceKit.ConfirmDeleteDialog dialog) dialog.BeginInvoke((Action)(() => PressOK(dialog))); };
+                    Dialog.DialogShown += replace;
+                    try
+                    {
+                        if (!ConfirmDeleteOld())
+                            return false;
+                    }
+                    finally
+                    {
+                        Dialog.DialogShown -= replace;
+                    }
+                    return await base.ImportAsync();
+                }
             }
         }
     }

@@ -579,26 +579,16 @@ namespace TELTATRO.CatapultMsExcelImportKit
         var subdoc = new XmlDocument();
         subdoc.Load(sourceUrl.ToString());
         var worksheetNodes = subdoc.DocumentElement.LookupDecendants("Worksheet");
-        var numberSuffix = new Regex("(?<number>[0-9]*$)");
         foreach (XmlNode worksheetNode in worksheetNodes)
         {
           var sheetName = mCommonFunctions.Sanify(worksheetNode.GetAttribute("ss:Name", true, null)?.Value);
-          var baseName = sheetName;
           var worksheet = importFolder.AddFile(sheetName + "." + toInsert);
           var counter = 0;
-          // When a name clashes, any trailing digits are dropped and a counter is appended. For
-          // example, Sheet2 clashing becomes Sheet1, then Sheet2, and so on, until it is unused.
+          // When a name clashes, a counter is appended as Process names the file. For example,
+          // Sheet1 clashing becomes Sheet1_1, then Sheet1_2, and so on, until it is unused.
           while (allPages.Contains(worksheet))
           {
-            if (numberSuffix.IsMatch(sheetName))
-            {
-              var number = numberSuffix.Match(baseName).Groups["number"].Value;
-              if (!string.IsNullOrEmpty(number))
-              {
-                baseName = baseName.Replace(number, string.Empty);
-              }
-            }
-            worksheet = importFolder.AddFile(String.Format("{0}{1}.{2}", baseName, (counter = counter + 1), toInsert));
+            worksheet = importFolder.AddFile(String.Format("{0}_{1}.{2}", sheetName, (counter = counter + 1), toInsert));
           }
           string dictionaryKey = sourceUrl.GetFileName();
           if (!mCommonFunctions.AnticipatedTocUrls.ContainsKey(dictionaryKey))
@@ -698,21 +688,20 @@ namespace TELTATRO.CatapultMsExcelImportKit
           // Generate Table Styles, Images and Shapes
           if ((ImportDocument as CatapultImportExcelFile).PreserveSourceStyles)
           {
-            var styles = GenerateTableStyles(wrapper, CurrentInputFileOrigin, TemporaryProject.TableStyleFolder, generateHeaders: mCommonFunctions.PersistFirstRowAsHeader, keepSourceLinks: mCommonFunctions.KeepSourceLinks);
+            var styleFolder = Url.GenerateTemporaryDirectory("MsExcelTableStyles");
+            var styles = GenerateTableStyles(wrapper, CurrentInputFileOrigin, styleFolder, generateHeaders: mCommonFunctions.PersistFirstRowAsHeader, keepSourceLinks: mCommonFunctions.KeepSourceLinks);
             foreach (var tmp in styles)
             {
-              // Each generated style is moved aside and then back under a unique name. This frees
-              // its original path so GetUniqueFilename can choose a name that does not clash.
-              Url backup = new Url(tmp);
-              backup.Extension = "away";
-              FileSystem.Shared.MoveFile(tmp, backup);
-              Url finished = GetUniqueFilename(tmp);
-              FileSystem.Shared.Move(backup, finished);
+              // Each generated style is written aside and then moved in under a unique name, so
+              // that a same-named style of an earlier workbook keeps its own file.
+              Url finished = GetUniqueFilename(TemporaryProject.TableStyleFolder.AddFile(tmp.GetFileNameAndExtension()));
+              FileSystem.Shared.Move(tmp, finished);
               // The key is the owning sheet name, which GenerateTableStyles stores in Tag. Process
               // looks up a sheet's stylesheet by this key.
               mTableCssRef[tmp.Tag.ToString()] = finished;
               OutputUrls.Add(finished);
             }
+            FileSystem.Shared.TryDeleteFolder(styleFolder);
           }
 
           var chartsAsType = (ImportDocument as CatapultImportExcelFile).SaveChartsAsType;

@@ -206,6 +206,72 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void SameNamedSheetsAndTableStylesOfSeveralWorkbooksKeepTheirOwnFiles()
+        {
+            // Both workbooks have the sheets Prices (a table in the style "Orchard") and Notes.
+            string harvest = Workbook("Harvest.xlsx"), crop = Workbook("Crop.xlsx");
+            string output;
+            using (var console = new ConsoleOutput())
+            {
+                Assert.Equal(0, Run(console, "import", "excel", harvest, crop, "--project", Project, "--new", "Office/DontUseExcel=true"));
+                output = console.Out;
+            }
+            var toc = new XmlDocument();
+            toc.Load(Output("Project/TOCs/Harvest.fltoc"));
+            var links = toc.DocumentElement.ChildNodes.Cast<XmlElement>().Select(e => e.GetAttribute("Link")).ToList();
+            Assert.Equal(new[] { "/Content/Harvest/Prices.htm", "/Content/Harvest/Notes.htm", "/Content/Harvest/Prices_1.htm", "/Content/Harvest/Notes_1.htm" }, links);
+            Assert.All(links, link => Assert.True(File.Exists(Output(link.Substring(1)))));
+            foreach (var topic in new[] { "Prices.htm|Orchard.css|Harvest.xlsx", "Prices_1.htm|Orchard_1.css|Crop.xlsx" }.Select(t => t.Split('|')))
+            {
+                Assert.Contains("url('../Resources/TableStyles/" + topic[1] + "')", File.ReadAllText(Output("Content/Harvest/" + topic[0])));
+                Assert.Contains(topic[2], File.ReadAllText(Output("Content/Resources/TableStyles/" + topic[1])));
+            }
+            var listed = output.Split('\n').Where(line => line.StartsWith("  ")).Select(line => line.Trim()).ToList();
+            Assert.Contains("Content/Resources/TableStyles/Orchard.css", listed);
+            Assert.All(listed, file => Assert.True(File.Exists(Output(file)), file));
+        }
+
+        [Fact]
+        public void AnImportKeepsTheProjectsFilesAndAReimportReplacesTheLastOnes()
+        {
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "import", "excel", Workbook("Orchard.xlsx"), "--project", Project, "--new", "Office/DontUseExcel=true"));
+            Directory.CreateDirectory(Output("Content/Fruit"));
+            File.WriteAllText(Output("Content/Fruit/Prices.htm"), "<html><body><p>Written by hand</p></body></html>");
+            string book = Workbook();
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "import", "excel", book, "--project", Project));
+            Assert.Contains("Written by hand", File.ReadAllText(Output("Content/Fruit/Prices.htm")));
+            Assert.Contains("Apple", File.ReadAllText(Output("Content/Fruit/Prices_1.htm")));
+            Assert.Contains("/Content/Fruit/Prices_1.htm", File.ReadAllText(Output("Project/TOCs/Fruit.fltoc")));
+
+            // The workbook loses its sheet Notes; a topic of the last import was changed since
+            // (the confirmation lists it, and Replace is pressed).
+            using (var changed = new XLWorkbook(book))
+            {
+                changed.Worksheet("Notes").Delete();
+                changed.Save();
+            }
+            File.WriteAllText(Output("Content/Fruit/Prices_1.htm"), "<html><body><p>Changed</p></body></html>");
+            using (var console = new ConsoleOutput())
+                Assert.Equal(0, Run(console, "import", "excel", Output("Project/Imports/Fruit.flimpxls"), "--project", Project));
+            Assert.False(File.Exists(Output("Content/Fruit/Notes.htm")));
+            Assert.Contains("Apple", File.ReadAllText(Output("Content/Fruit/Prices_1.htm")));
+            Assert.Contains("Written by hand", File.ReadAllText(Output("Content/Fruit/Prices.htm")));
+        }
+
+        [Fact]
+        public void AFailedImportLeavesNoConversionBesideTheWorkbook()
+        {
+            using (var console = new ConsoleOutput())
+            {
+                Assert.Equal(1, Run(console, "import", "excel", Workbook(), "--project", Project, "--new", "Office/DontUseExcel=true", "SaveChartsAsType=Foo"));
+                Assert.Contains("'Foo'", console.Error);
+            }
+            Assert.Empty(Directory.GetFiles(_dir, "*.xml"));
+        }
+
+        [Fact]
         public void ExcludedSheetsRowsAndColumnsAreLeftOut()
         {
             string book = Workbook();
