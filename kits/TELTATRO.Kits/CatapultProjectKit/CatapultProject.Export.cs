@@ -284,7 +284,8 @@ namespace TELTATRO.CatapultProjectKit
                 case "HomeUrl":
                 case "Jump1Url":
                 case "Jump2Url":
-                    return TryLoadPrimaryTarget()?.LookupAttribute(name) ?? LookupSystemVariable("DefaultUrl");
+                    var target = TryLoadPrimaryTarget();
+                    return target?.LookupAttribute(name) ?? target?.LookupAttribute("DefaultUrl") ?? "";
                 case "Date":
                     return DateTime.Now.ToShortDateString();
                 case "Time":
