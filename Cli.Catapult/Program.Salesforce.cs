@@ -34,7 +34,7 @@ namespace Cli.Catapult
                 S.Get(900, "Logs in to Salesforce on the login page of the login dialog (or with the password grant) and keeps the tokens."), (args, ct) => LoginSalesforceAsync(ParseServiceNowArguments(args, 0))));
             _commands.Add(new Command("logout salesforce", "logout salesforce [Host=<login host>] [Sandbox=True]",
                 S.Get(901, "Logs out of Salesforce: revokes the refresh token and forgets the credentials."), LogoutSalesforceAsync));
-            _commands.Add(new Command("options salesforce", "options salesforce [Host=<login host>] [ArticleType=<name>] [Channels=Pkb,Csp] [Categories=<group>:<category>,...] [<Setting>=<value> ...]",
+            _commands.Add(new Command("options salesforce", "options salesforce [Host=<login host>] [Sandbox=True] [ArticleType=<name>] [Channels=Pkb,Csp] [Categories=<group>:<category>,...] [<Setting>=<value> ...]",
                 S.Get(902, "Shows the destination options with the org's article types, rich text fields, record types and libraries; prints the chosen settings."), (args, ct) => Task.FromResult(SalesforceOptions(ParseServiceNowArguments(args, 0)))));
             _commands.Add(new Command("publish salesforce", "publish salesforce <output-folder> [Host=<login host>] ArticleType=<name> [Project=<flprj>] [<Setting>=<value> ...]",
                 S.Get(903, "Publishes an output folder to Salesforce Knowledge as articles."), PublishSalesforceAsync));
@@ -63,7 +63,7 @@ namespace Cli.Catapult
             string host = UseSalesforceHost(values, out bool sandbox);
             string user = Required(values, "User"), password = Required(values, "Password");
             if (values.TryGetValue("Grant", out var grant) && grant == "password")
-                return await LoginSalesforceWithPasswordAsync(host, user, password);
+                return await LoginSalesforceWithPasswordAsync(host, user, password, sandbox);
 
             var browsers = new ConsoleWebBrowserProvider();
             var previous = WebBrowserProvider.Shared;
@@ -121,7 +121,7 @@ namespace Cli.Catapult
         /// Another user name is refused (the transporter would take the password for a refresh
         /// token).
         /// </summary>
-        private static async Task<int> LoginSalesforceWithPasswordAsync(string host, string user, string password)
+        private static async Task<int> LoginSalesforceWithPasswordAsync(string host, string user, string password, bool sandbox)
         {
             try
             {
@@ -132,7 +132,7 @@ namespace Cli.Catapult
                 Console.Error.WriteLine(S.Get(923, "The password grant takes a user name that is a mail address, not '{0}'."), user);
                 return 1;
             }
-            var transporter = new SalesforceFileTransporter();
+            var transporter = new SalesforceFileTransporter { SandboxLogin = sandbox };
             try
             {
                 await transporter.InitializeAsync(user, password);

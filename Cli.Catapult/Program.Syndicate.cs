@@ -32,7 +32,7 @@ namespace Cli.Catapult
                 S.Get(800, "Logs in on the Syndicate web sign-in and keeps the session token."), (args, ct) => Task.FromResult(LoginSyndicate(ParseServiceNowArguments(args, 0)))));
             _commands.Add(new Command("options syndicate", "options syndicate Host=<host> [Folder=<path>] [DocumentName=<name>] [DocumentDescription=<text>]",
                 S.Get(801, "Shows the destination options, browses the service's folders (Folder= is chosen) and prints the settings."), (args, ct) => Task.FromResult(SyndicateOptions(ParseServiceNowArguments(args, 0)))));
-            _commands.Add(new Command("publish syndicate", "publish syndicate <output-folder> Host=<host> Target=<file.fltar> [Folder=<path>] [DocumentName=<name>] [DocumentDescription=<text>]",
+            _commands.Add(new Command("publish syndicate", "publish syndicate <output-folder> Host=<host> [Project=<file.flprj>] [Target=<file.fltar>] [Folder=<path>] [DocumentName=<name>] [DocumentDescription=<text>]",
                 S.Get(802, "Publishes an output to Syndicate as a new document, or as a new version of the document of that name."), PublishSyndicateAsync));
         }
 

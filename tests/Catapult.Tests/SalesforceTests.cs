@@ -86,6 +86,17 @@ namespace Catapult.Tests
                 Assert.False(safe.LookupCredential(server.Host, "services/oauth2/authorize", out _, out _));
                 using (var client = new SalesforceClient())
                     await Assert.ThrowsAsync<SalesforceHttpWebException>(() => client.InitializeAsync(refreshToken, (Action<string, string>)null));
+
+                // The sandbox password grant signs in on the sandbox login host, not the production one.
+                Environment.SetEnvironmentVariable("SALESFORCE_LOGIN_HOST", null);
+                var wrongSandboxGrant = Login(server, "wrong", "Sandbox=True", "Grant=password");
+                Assert.Equal(1, wrongSandboxGrant.ExitCode);
+                Assert.Contains("Please enter Salesforce credentials in the destination file.", wrongSandboxGrant.Error);
+                var sandboxGrant = Login(server, "password", "Sandbox=True", "Grant=password");
+                Assert.True(sandboxGrant.ExitCode == 0, sandboxGrant.Out + sandboxGrant.Error);
+                safe.Load();
+                Assert.True(safe.LookupCredential(server.Host, "services/oauth2/authorize", out var sandboxUser, out _));
+                Assert.Equal(Admin, sandboxUser);
             }
         }
 
