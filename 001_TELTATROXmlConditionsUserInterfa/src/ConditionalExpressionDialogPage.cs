@@ -389,7 +389,7 @@ namespace TELTATRO.XmlConditionsUserInterfaceKit
         /// </summary>
         private void Inner_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (mAdvanced.Checked && e.ColumnIndex == mTable.Inner.Columns["Tag"].Index && e.RowIndex >= 0)
+            if (mAdvanced.Checked && e.ColumnIndex == mTable.Inner.Columns["Tag"].Index && e.RowIndex >= 0 && mTable.Inner.Rows[e.RowIndex].Tag != null)
             {
                 string tag = mTable.Inner.Rows[e.RowIndex].Tag.ToString();
                 tag = Token.Escape(tag);
