@@ -101,10 +101,9 @@ public static class NodeExtensions
     static void DrawGroupUnaryOperatorNode(GroupUnaryOperatorNode node, ExpressionDisplayContext cxt)
     {
         Graphics g = cxt.Graphics;
-        // LeftMost and RightMost are called on Operand before the null check below, so a group
-        // with no operand fails here.
-        Node leftNode = node.Operand.LeftMost();
-        Node rightNode = node.Operand.RightMost();
+        // A group with no operand places its parentheses around its own zero-width bounds.
+        Node leftNode = node.Operand?.LeftMost() ?? node;
+        Node rightNode = node.Operand?.RightMost() ?? node;
         var y = leftNode.Bounds.Y + (leftNode.Bounds.Height / 2 - (int)(node.TextSize.Height / 2.0));
         // The parenthesis is drawn just left of the leftmost operand, in room the layout is
         // expected to leave; TextSize holds the measured width of "(".
