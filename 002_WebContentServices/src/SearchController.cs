@@ -1167,6 +1167,7 @@ namespace Web.ContentServices
                             .Order(HighlighterOrder.Score) //highlight only the best scored fragments
                             .PreTags(searchSettings.HighlightPreTags)
                             .PostTags(searchSettings.HighlightPostTags)
+                            .Encoder(HighlighterEncoder.Html)
                             .Fields(
                                 f => f.Field(field)
                             )
@@ -1218,6 +1219,7 @@ namespace Web.ContentServices
                             .Order(HighlighterOrder.Score) //highlight only the best scored fragments
                             .PreTags(searchSettings.HighlightPreTags)
                             .PostTags(searchSettings.HighlightPostTags)
+                            .Encoder(HighlighterEncoder.Html)
                             .Fields(
                                 f => f.Field(field)
                             )
