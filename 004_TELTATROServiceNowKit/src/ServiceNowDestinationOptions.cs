@@ -293,6 +293,7 @@ namespace TELTATRO.ServiceNowKit
         }
       }
 
+      Dialog.ClearList(sync_attribute_DefaultKnowledgeBase);
       foreach (KnowledgeBaseResponse knowledgeBase in knowledgeBases)
       {
         Dialog.AddList(sync_attribute_DefaultKnowledgeBase, knowledgeBase.SysId, knowledgeBase.Title);
@@ -321,6 +322,7 @@ namespace TELTATRO.ServiceNowKit
       {
         // The "(empty)" entry with an empty value is always offered, so that an empty category is
         // a valid choice for every knowledge base.
+        Dialog.ClearList(sync_attribute_ServiceNowDefaultCategory);
         Dialog.AddList(sync_attribute_ServiceNowDefaultCategory, String.Empty, S._("(empty)"));
         if (_categories.TryGetValue(selectedKbSysId, out var categories))
         {
