@@ -194,8 +194,8 @@ namespace TELTATRO.ServiceNowKit
                     this.User = csld.Username;
                     this.Password = csld.Password;
 
-                    // Taken here and released only by the worker; on cancel it is never taken, so
-                    // the later wait returns at once and the method reports success.
+                    // Taken here and released only by the worker; on cancel it is never taken, and
+                    // the method returns false without waiting.
                     s.WaitOne();
 
                     /* initialize access to get token */
@@ -270,6 +270,8 @@ namespace TELTATRO.ServiceNowKit
                             }
                         }).Start();
                 }
+                else
+                    return false;
             }
 
             s.WaitOne();
