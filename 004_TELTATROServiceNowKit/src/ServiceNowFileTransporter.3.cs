@@ -456,8 +456,7 @@ namespace TELTATRO.ServiceNowKit
         Url target = new Url(file);
         if (!string.IsNullOrEmpty(sys_id))
         {
-          ToAbsolute(target);
-          if (target.DoesFileExist())
+          if (!string.IsNullOrEmpty(attachment) && ToAbsolute(target).DoesFileExist())
           {
             // Attachment ids are stored as one comma-separated attribute, the same format
             // SetFileUploadStatus writes.
