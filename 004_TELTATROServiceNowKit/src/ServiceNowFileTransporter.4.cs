@@ -321,7 +321,10 @@ namespace TELTATRO.ServiceNowKit
         children.Add(CreateCategoryNode(child, node));
 
       if (!IsReplacingMergeNode(mergeNode))
+      {
+        (node as LinkTreeModel).Children.AddRange(children);
         nodes.Add(node);
+      }
       else
         nodes.AddRange(children);
 
