@@ -147,7 +147,7 @@ namespace TELTATRO.ServiceNowKit
                 List<KnowledgeKeywordLinkResponse> links = keywordLinks.Values.FirstOrDefault() ?? new List<KnowledgeKeywordLinkResponse>();
                 foreach (IUrl u in keywords.Keys)
                 {
-                    foreach (KnowledgeKeywordResponse kw in keywords[u])
+                    foreach (KnowledgeKeywordResponse kw in keywords[u].ToList())
                     {
                         KnowledgeKeywordResponse keywordResponse;
                         string trimmed = kw.Keyword.Trim();
@@ -211,7 +211,7 @@ namespace TELTATRO.ServiceNowKit
                 List<TagEntryResponse> tes = tagEntries.Values.FirstOrDefault() ?? new List<TagEntryResponse>();
                 foreach (IUrl u in tags.Keys)
                 {
-                    foreach (TagResponse tag in tags[u])
+                    foreach (TagResponse tag in tags[u].ToList())
                     {
                         TagResponse tagResponse;
                         string trimmed = tag.Name.Trim();
