@@ -1490,7 +1490,7 @@ namespace TELTATRO.MsWordAsposeKit
 
                             // empty rest of id runs
                             Node onCurRun = firstRun.NextSibling;
-                            bool stopUsing = true;
+                            bool stopUsing = endIdRun != firstRun;
                             while (stopUsing)
                             {
                                 // The loop stops after it has emptied endIdRun. If endIdRun is
@@ -2639,17 +2639,19 @@ namespace TELTATRO.MsWordAsposeKit
             }
 
             List<string> hiddenTextItems = new List<string>();
+            int totalShift = 0;
 
             foreach (int start in visibleStarts)
             {
                 int runShift = 0; // optioned because we're building a different string than text to examine
-                if (lastEnd != start)
+                int shiftedStart = start - totalShift;
+                if (lastEnd != shiftedStart)
                 {
                     string firstPart = lastEnd == 0 ? string.Empty : text.Substring(0, lastEnd);
-                    string nextPart = text.Substring(lastEnd, start - lastEnd);
+                    string nextPart = text.Substring(lastEnd, shiftedStart - lastEnd);
 
                     // add new text with first part, replace second part with atomic
-                    text = firstPart + TagHelpers.AtomicMarker + text.Substring(start);
+                    text = firstPart + TagHelpers.AtomicMarker + text.Substring(shiftedStart);
 
                     hiddenTextItems.Add(nextPart);
                     // The hidden part collapses into one atomic marker, so later tags and the next
@@ -2664,8 +2666,9 @@ namespace TELTATRO.MsWordAsposeKit
                     hiddentextId++;
                 }
 
-                lastEnd = start + subResultStarts[start].Length;
+                lastEnd = shiftedStart + subResultStarts[start].Length;
                 lastEnd -= runShift;
+                totalShift += runShift;
             }
 
             // final portion
