@@ -137,7 +137,7 @@ namespace TELTATRO.MsExcelKit
                 {
                     // Column 1 must be set before column 2, because the change handler fills the
                     // Reference items that the language value must be among.
-                    dgvMapping.Rows[cell.Column].Cells[1].Value = "Term";
+                    dgvMapping.Rows[cell.Column].Cells[1].Value = LocalizedStrings.Get(5, "Term");
                     dgvMapping.Rows[cell.Column].Cells[2].Value = lang.Language;
                 }
                 else
@@ -186,7 +186,7 @@ namespace TELTATRO.MsExcelKit
                             var currentValue = cell.Value == null ? null : cell.Value.ToString();
                             // For example, if columns A and C are Term, the items become "All",
                             // "A", "C".
-                            var rows = dgvMapping.Rows.Cast<DataGridViewRow>().Where(r => r.Cells[1].Value != null && r.Cells[1].Value.ToString() == "Term").ToList().Select(r => r.Cells[0].Value.ToString());
+                            var rows = dgvMapping.Rows.Cast<DataGridViewRow>().Where(r => r.Cells[1].Value != null && r.Cells[1].Value.ToString() == LocalizedStrings.Get(5, "Term")).ToList().Select(r => r.Cells[0].Value.ToString());
                             var items = rows.ToList();
                             items.Insert(0, "All");
                             cell.Items.Clear();
