@@ -35,7 +35,7 @@ namespace TELTATRO.MsExcelKit
             mWeightDict[System.Drawing.FontStyle.Regular] = "normal";
             mWeightDict[System.Drawing.FontStyle.Bold] = "bold";
             mTextDecorationDict[System.Drawing.FontStyle.Regular] = "normal";
-            mTextDecorationDict[System.Drawing.FontStyle.Strikeout] = "strikethough";
+            mTextDecorationDict[System.Drawing.FontStyle.Strikeout] = "line-through";
             mTextDecorationDict[System.Drawing.FontStyle.Underline] = "underline";
         }
 
@@ -74,10 +74,14 @@ namespace TELTATRO.MsExcelKit
         /// </summary>
         public static string ToTableTextDecorationString(this System.Drawing.FontStyle style)
         {
-            // Looks up the whole value, not single flags. Only a style that is exactly Regular,
-            // Strikeout or Underline is found; any combination gives "normal".
-            if (mTextDecorationDict.ContainsKey(style))
-                return mTextDecorationDict[style];
+            // Checks each flag separately, so a combined style such as Bold | Underline still gives
+            // "underline".
+            foreach (var fontStyleFlag in AllStyles)
+            {
+                var style_trimmed = style & fontStyleFlag;
+                if (style_trimmed != System.Drawing.FontStyle.Regular && mTextDecorationDict.ContainsKey(style_trimmed))
+                    return mTextDecorationDict[style_trimmed];
+            }
             return "normal";
         }
     }
