@@ -126,9 +126,10 @@ namespace TELTATRO.MsExcelKit {
 			int rowOffset = 0;
 			foreach(Worksheet ws in CurrentWorkBook.Worksheets) {
 				Aspose.Cells.Range range = ws.Cells.MaxDisplayRange;
+				if (range == null) { continue; }
 				Aspose.Cells.Range targetRange = CurrentWorkBook.Worksheets[0].Cells.CreateRange((range.FirstRow + rowOffset), range.FirstColumn, range.RowCount, range.ColumnCount);
 				targetRange.Copy(range);
-				rowOffset += range.RowCount + 1;
+				rowOffset += range.FirstRow + range.RowCount + 1;
 			}
 			while(CurrentWorkBook.Worksheets.Count > 1) {
 				CurrentWorkBook.Worksheets.RemoveAt(1);
@@ -351,7 +352,7 @@ namespace TELTATRO.MsExcelKit {
 			string baseType = isHeader ? "Header" : "Footer";
 			// The lazy groups pair each opening tag with the nearest closing tag of the same type.
 			// Runs are concatenated in document order, rebuilding the script.
-			Regex re = new Regex(string.Format(@"<{0} Format=""(.*?)"">(.*?)</{1}>", baseType, baseType));
+			Regex re = new Regex(string.Format(@"<{0} Format=""(.*?)"">(.*?)</{1}>", baseType, baseType), RegexOptions.Singleline);
 			Match m = re.Match(tagged);
 
 			while(m.Success) {
@@ -476,7 +477,7 @@ namespace TELTATRO.MsExcelKit {
 								}
 								else if (!string.IsNullOrWhiteSpace(cell.StringValue)) {
 									XmlNodeCreator htmlNode = new XmlNodeCreator("temp");
-									string htmlContent = StringHelpers.HtmlDecode(cell.HtmlString.Replace("<Br>", "<Br/>"));
+									string htmlContent = cell.HtmlString.Replace("<Br>", "<Br/>").Replace("&nbsp;", "\u00A0");
 									htmlNode.Node.InnerXml = htmlContent;
 									ts = TokenizedString.CreateFromTagged(htmlNode.Node.ChildNodes.Count == 1 ? StringHelpers.HtmlDecode(htmlNode.Node.FirstChild.InnerXml) : StringHelpers.HtmlDecode(htmlContent));
 								}
@@ -952,7 +953,7 @@ namespace TELTATRO.MsExcelKit {
 			if (style.Font.IsStrikeout) { fs |= FontStyle.Strikeout; }
 			if (style.Font.Underline != FontUnderlineType.None) { fs |= FontStyle.Underline; }
 			// FontConverter parses "Name, 11.0pt". F1 formatting gives exactly one decimal place.
-			ret.Font = (System.Drawing.Font)fc.ConvertFromInvariantString(string.Format("{0}, {1:F1}pt",
+			ret.Font = (System.Drawing.Font)fc.ConvertFromInvariantString(string.Format(CultureInfo.InvariantCulture, "{0}, {1:F1}pt",
 				style.Font.Name, style.Font.Size));
 			ret.FontColor = style.Font.Color;
 			ret.FontStyle = fs;
@@ -985,7 +986,7 @@ namespace TELTATRO.MsExcelKit {
 				Pattern = MsExcelPatternType.None,
 				PatternColor = Color.White,
 				Borders = CreateDefaultBordersData(),
-				Font = (System.Drawing.Font)fc.ConvertFromInvariantString(string.Format("{0}, {1:F1}pt",
+				Font = (System.Drawing.Font)fc.ConvertFromInvariantString(string.Format(CultureInfo.InvariantCulture, "{0}, {1:F1}pt",
 							fnt.Name, fnt.Size)),
 				FontColor = Color.Black,
 				FontSubscript = false,
