@@ -109,7 +109,7 @@ namespace TELTATRO.SvgKit
                 if (IsRelativeFontSize(GetUninheritedFontSize(element)))
                 {
                     var px = ComputeFontSizePoints(element);
-                    Stylesheet.SetLocalStyle(element, "font-size", Value.Format(px.ToString(), Unit.pt));
+                    Stylesheet.SetLocalStyle(element, "font-size", Value.Format(px.ToString(System.Globalization.CultureInfo.InvariantCulture), Unit.pt));
                 }
 
                 // Next is taken before recursing because the child may be replaced or have a
@@ -133,10 +133,11 @@ namespace TELTATRO.SvgKit
 
             // A missing parent, which happens above the root, yields the stylesheet default.
             var computed = Stylesheet.DefaultFontSize;
-            // On a cache miss, TryGetValue sets computed to 0, so any unit not handled below
-            // caches 0.
+            // On a cache miss, computed starts from the parent's size, so any unit not handled
+            // below inherits it.
             if (element == null || FontSizeCache.TryGetValue(element, out computed))
                 return computed;
+            computed = parentFontSizePoints();
 
             var fontSize = GetUninheritedFontSize(element);
 
@@ -145,8 +146,8 @@ namespace TELTATRO.SvgKit
                 case Unit.em:
                 case Unit.ex:
                 {
-                    // em and ex take the parent's size without applying fontSize's own number.
-                    computed = parentFontSizePoints();
+                    // em scales the parent's size by its number; ex takes the parent's size as is.
+                    computed = parentFontSizePoints() * (fontSize.Unit == Unit.em ? fontSize.NumberValue : 1f);
                     break;
                 }
 
@@ -157,8 +158,8 @@ namespace TELTATRO.SvgKit
                     break;
                 }
 
-                // An unknown keyword leaves computed at its initial value, which is the default
-                // size unless TryGetValue has reset it.
+                // An unknown keyword leaves computed at its initial value, which is the parent's
+                // size.
                 case Unit.ident:
                 {
                     switch (fontSize.Token)
@@ -222,7 +223,9 @@ namespace TELTATRO.SvgKit
                 {
                     // rem is relative to the root element, not the viewport: 2rem with a 12pt root
                     // gives 24pt.
-                    computed = ComputeFontSizePoints(SvgDoc.DocumentElement) * fontSize.NumberValue;
+                    computed = (element == SvgDoc.DocumentElement
+                        ? parentFontSizePoints()
+                        : ComputeFontSizePoints(SvgDoc.DocumentElement)) * fontSize.NumberValue;
                     break;
                 }
                 case Unit.px:
