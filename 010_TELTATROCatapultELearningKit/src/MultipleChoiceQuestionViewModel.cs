@@ -71,6 +71,14 @@ namespace TELTATRO.CatapultELearningKit
 						{
 							BoxView.TryRunSetNodeTorbeTraAttributeOperation(ansBox.SourceNode, "correctAnswer", null, nameof(IsMultiResponseQuestion));
 						}
+						if (ansBox.SourceName == "div")
+						{
+							foreach (var childAnsBox in ansBox.ChildBoxes)
+							{
+								if (childAnsBox.UsedDisplayType == CssKit.CssDisplayType.math)
+									BoxView.TryRunSetNodeTorbeTraAttributeOperation(childAnsBox.SourceNode, "correctAnswer", null, nameof(IsMultiResponseQuestion));
+							}
+						}
 					}
 				}
 				BoxView.TryRunSetNodeTorbeTraAttributeOperation(MultipleChoiceBox.SourceNode, "isMultiResponse", value ? "true" : null, nameof(IsMultiResponseQuestion));
