@@ -30,9 +30,10 @@ namespace Service.ProductException.Client
 		}
 
 		public ProductExceptionServiceClient()
-			:
-			this("https://exceptions.example/Service.ProductException/ProductExceptionService.asmx")
-		{ }
+		{
+			// The generated proxy takes its URL from the application's configured setting.
+			mService = new ProductExceptionService();
+		}
 
 		public ProductExceptionServiceClient(string urlSource)
 		{

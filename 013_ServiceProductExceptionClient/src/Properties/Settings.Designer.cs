@@ -15,7 +15,7 @@ namespace Service.ProductException.Client.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/Service.ProductException/ProductExceptionService.asmx")]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://exceptions.example/Service.ProductException/ProductExceptionService.asmx")]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
         public string Client_Service_ProductException_Service_ProductException_ProductExceptionService {
             get {
