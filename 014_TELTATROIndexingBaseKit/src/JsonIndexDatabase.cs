@@ -47,7 +47,7 @@ namespace TELTATRO.IndexingBaseKit
 
         public override void Save(bool saveXmlWithBom, List<double> pageRankings = null, float relevanceWeight = 0.0f, string searchType = null, int nGramSize = 0, bool removeExtension = false)
         {
-            SaveChunked(-1, saveXmlWithBom, pageRankings, relevanceWeight, searchType, nGramSize);
+            SaveChunked(-1, saveXmlWithBom, pageRankings, relevanceWeight, searchType, nGramSize, removeExtension);
         }
 
         public override UrlList SaveChunked(int chunkSize, bool saveXmlWithBom, List<double> pageRankings = null, float relevanceWeight = 0.0f, string searchType = null, int nGramSize = 0, bool removeExtension = false)
