@@ -22,11 +22,11 @@ public class AuthToken
     public string? IssuedAtLiteral { get; set; }
 
     /// <summary>
-    /// Parses issued_at as a Windows file time in UTC; a missing or non-numeric value throws on
+    /// Parses issued_at as milliseconds since the Unix epoch in UTC; a missing or non-numeric value throws on
     /// read.
     /// </summary>
     [IgnoreDataMember]
-    public DateTime IssuedAt => DateTime.FromFileTimeUtc( long.Parse( IssuedAtLiteral! ) );
+    public DateTime IssuedAt => DateTimeOffset.FromUnixTimeMilliseconds( long.Parse( IssuedAtLiteral! ) ).UtcDateTime;
     
     [DataMember( Name = "instance_url" )]
     public string? InstanceUrlLiteral { get; set; }
