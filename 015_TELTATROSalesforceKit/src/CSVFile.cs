@@ -78,13 +78,20 @@ namespace TELTATRO.SalesforceKit
         public static Stream Save(CSVData data)
         {
             string file = Path.GetTempFileName();
-            CSVFile.Save(data, file);
-            using (FileStream stream = File.OpenRead(file))
+            try
             {
-                byte[] buffer = new byte[stream.Length];
-                stream.Read(buffer, 0, buffer.Length);
+                CSVFile.Save(data, file);
+                using (FileStream stream = File.OpenRead(file))
+                {
+                    byte[] buffer = new byte[stream.Length];
+                    stream.Read(buffer, 0, buffer.Length);
 
-                return new MemoryStream(buffer);
+                    return new MemoryStream(buffer);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 
