@@ -122,7 +122,7 @@ namespace TELTATRO.SalesforceKit
     /// Gets the locale.
     /// </summary>
     [IgnoreDataMember]
-    public CultureInfo Locale => new CultureInfo(this.LocaleLiteral);
+    public CultureInfo Locale => this.LocaleLiteral == null ? null : new CultureInfo(this.LocaleLiteral.Replace('_', '-'));
 
     /// <summary>
     /// Gets or sets the UTC offset.
