@@ -72,7 +72,7 @@ namespace TELTATRO.SalesforceKit
                 foreach (string dependicy in GetMedia(file.Key))
                 {
                     local = articleUri.MakeRelativeUri(new Uri(dependicy));
-                    files[dependicy] = local.ToString();
+                    files[dependicy] = System.Web.HttpUtility.UrlDecode(local.ToString());
                     if (!order.Contains(dependicy))
                     {
                         order.Add(dependicy);
@@ -126,6 +126,7 @@ namespace TELTATRO.SalesforceKit
                                 target.Write(buffer, 0, buffer.Length);
                             }
                             Archive.CreateEntryFromFile(tpath, files[file]);
+                            File.Delete(tpath);
                         }
                     }
                     else
