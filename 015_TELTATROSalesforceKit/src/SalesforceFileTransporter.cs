@@ -1072,12 +1072,11 @@ namespace TELTATRO.SalesforceKit
 							List<string> desiredCategories = categoryMapping.Value;
 							HashSet<string> categoriesInGroup = null;
 							// When the article has no selections in this group, every desired
-							// category in the group is added. foundArticle stays false for the
-							// groups after it as well.
-							if (foundArticle && !groupCategoryMap.TryGetValue(group, out categoriesInGroup)) foundArticle = false;
+							// category in the group is added. Each group is checked on its own.
+							bool foundGroup = foundArticle && groupCategoryMap.TryGetValue(group, out categoriesInGroup);
 							foreach (string category in desiredCategories)
 							{
-								if (!foundArticle || !categoriesInGroup.Contains(category))
+								if (!foundGroup || !categoriesInGroup.Contains(category))
 								{
 									add.Add(new Dictionary<string, string>() { { "DataCategoryGroupName", group }, { "DataCategoryName", category }, { "ParentId", id } });
 								}
@@ -1608,6 +1607,7 @@ namespace TELTATRO.SalesforceKit
 			BulkJobInfo jobInfo = await Client.CreateBulkJobAsync(ArticleType, OperationEnum.Upsert, ContentType.ZippedJson, "Id");
 
 			List<BulkBatchInfo> batchInfos = new List<BulkBatchInfo>();
+			List<IUrl> batchArchivePaths = new List<IUrl>();
 
 			// post the input files as batches of zip archives to the job
 			Dictionary<IUrl, UrlList> archived = new Dictionary<IUrl, UrlList>();
@@ -1636,6 +1636,7 @@ namespace TELTATRO.SalesforceKit
 					Publisher.ExecContext.LogOutput(String.Format(S.Get(53, "Creating bulk batch for '{0}'."), ArchivePaths[i]));
 					BulkBatchInfo batchInfo = await Client.CreateBulkBatchAsync(jobInfo.Id, FileSystem.Shared.ReadBytesFromDisk(ArchivePaths[i]), ContentType.ZippedJson);
 					batchInfos.Add(batchInfo);
+					batchArchivePaths.Add(ArchivePaths[i]);
 				}
 			}
 
@@ -1658,9 +1659,9 @@ namespace TELTATRO.SalesforceKit
 			{
 				List<BulkBatchResult> results = await Client.GetBulkBatchResultAsync(jobInfo.Id, batchInfo.Id);
 				// Batch results are tied to files by position. batchInfos only gets an entry for
-				// archives that have records, so batch++ walks ArchivePaths in step only while no
-				// archive before it was skipped.
-				UrlList urls = archived[ArchivePaths[batch++]];
+				// archives that have records, so each batch is matched to the archive it was
+				// created from.
+				UrlList urls = archived[batchArchivePaths[batch++]];
 
 				int archiveId = 0;
 
