@@ -895,7 +895,7 @@ namespace TELTATRO.CorePcl
                     // read over all the delimiters
                     while ((i = sreader.Peek()) != -1)
                     {
-                        if (char.IsWhiteSpace((char)i))
+                        if (char.IsWhiteSpace((char)i) || i == delimiter)
                         {
                             sreader.Read();
                             continue;
