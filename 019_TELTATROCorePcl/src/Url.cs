@@ -135,15 +135,15 @@ namespace TELTATRO.CorePcl
                     x = x + "/";
                 }
             }
-            // No UriKind is given, so a relative result throws here.
-            _internalUri = new Uri(x);
+            // Relative results are accepted, as in the string constructor.
+            _internalUri = new Uri(x, UriKind.RelativeOrAbsolute);
             _originalStr = x;
         }
 
         public void AppendFile(string file)
         {
             string x = AddSegment(_originalStr, file);
-            _internalUri = new Uri(x);
+            _internalUri = new Uri(x, UriKind.RelativeOrAbsolute);
             _originalStr = x;
         }
 
