@@ -131,8 +131,8 @@ namespace TELTATRO.ElasticPcl
 			List<T> deleteList = topics.FindAll(x => x.Delete);
 			var deleteDocIndexList = new List<T>();
 			// Each flagged document is looked up by its HashId as _id, and only the copies the
-			// index returns are bulk-deleted. Flagged entries are removed from the caller's list
-			// only when at least one of them was found. The list passed in is changed here, which
+			// index returns are bulk-deleted. Flagged entries are always removed from the caller's
+			// list. The list passed in is changed here, which
 			// is why UpdateIndexAsync must call this before UpdateTopicsAsync.
 			if (deleteList.Count > 0)
 			{
@@ -162,9 +162,10 @@ namespace TELTATRO.ElasticPcl
 					}
 				}
 
+				topics.RemoveAll(x => x.Delete);
+
 				if (deleteDocIndexList.Count > 0)
 				{
-					topics.RemoveAll(x => x.Delete);
 					await BulkDeleteAsync(searchSettings, deleteDocIndexList);
 				}
 			}
@@ -964,8 +965,8 @@ ctx._type = '_doc';
 		{
 			string topicDocumentIndex = NestHelpers.GetDocumentTypeIndex(searchSettings.ContentServicesSettings.Index, DocumentType.Topic);
 
-			// The topic index is closed before the mapping is put and opened again only if the put
-			// is acknowledged. True means the new ngram fields were added, and the caller then
+			// The topic index is closed before the mapping is put and opened again afterwards.
+			// True means the new ngram fields were added, and the caller then
 			// re-indexes.
 			if (CloseDocumentIndex(topicDocumentIndex))
 			{
@@ -978,6 +979,8 @@ ctx._type = '_doc';
 				{
 					return OpenDocumentIndex(topicDocumentIndex);
 				}
+
+				OpenDocumentIndex(topicDocumentIndex);
 			}
 
 			return false;
@@ -990,14 +993,13 @@ ctx._type = '_doc';
 			// indexed documents visible to the query.
 			Client.Indices.Refresh(topicIndex);
 
-			// Updated is never negative on a returned response, so this result does not show
-			// whether any document failed.
+			// The result is true only when the response is valid and no document failed.
 			var response = await Client.UpdateByQueryAsync<Topic>(u => u
 				.Index(topicIndex)
 				.MatchAll()
 			);
 
-			return response.Updated >= 0;
+			return response.IsValid && !response.Failures.Any();
 		}
 
 		async Task<bool> NGramFieldExists(ElasticSearchSettings searchSettings, Fields fields)
@@ -1114,7 +1116,7 @@ ctx._type = '_doc';
 
 				// Analysis settings can only be changed on a closed index, so each per-type index
 				// is closed, updated and opened in turn. The method stops at the first close or
-				// update failure.
+				// update failure, reopening the index after an update failure.
 				if (!CloseDocumentIndex(docIndex))
 				{
 					return false;
@@ -1122,6 +1124,7 @@ ctx._type = '_doc';
 
 				if (!await UpdateDocumentIndex(searchSettings, docIndex))
 				{
+					OpenDocumentIndex(docIndex);
 					return false;
 				}
 
