@@ -416,21 +416,21 @@ namespace TELTATRO.ElasticPcl
 
 				result.FragCharLimit = Convert.ToInt32(xElement.Attribute("FragCharLimit")?.Value);
 				result.FragsPerResult = Convert.ToInt32(xElement.Attribute("FragsPerResult")?.Value);
-				// Missing attributes here also overwrite the field defaults with false or 0. For
-				// example, a file without AutocompleteEnabled turns autocomplete off, even though
-				// the field starts as true.
+				// Missing attributes here also overwrite the field defaults with false or 0, except
+				// AutocompleteEnabled, the autocomplete result counts and GlobalThreshold, which keep
+				// their field defaults when absent.
 				result.AutoFuzziness = Convert.ToBoolean(xElement.Attribute("AutoFuzzy")?.Value);
 				// This stays null when the attribute is absent; it is not converted.
 				result.Fuzziness = xElement.Attribute("Fuzziness")?.Value;
 				result.Slop = Convert.ToInt32(xElement.Attribute("Slop")?.Value);
 				result.Stemming = Convert.ToBoolean(xElement.Attribute("Stemming")?.Value);
 				result.Synonyms = Convert.ToBoolean(xElement.Attribute("Synonyms")?.Value);
-				result.AutocompleteEnabled = Convert.ToBoolean(xElement.Attribute("AutocompleteEnabled")?.Value);
+				result.AutocompleteEnabled = Convert.ToBoolean(xElement.Attribute("AutocompleteEnabled")?.Value ?? result.AutocompleteEnabled.ToString());
 				result.AutocompleteProjectContent = Convert.ToBoolean(xElement.Attribute("AutocompleteProjectContent")?.Value);
 				result.AutocompleteSearchHistory = Convert.ToBoolean(xElement.Attribute("AutocompleteSearchHistory")?.Value);
-				result.AutocompleteTotalResults = Convert.ToInt32(xElement.Attribute("AutocompleteTotalResults")?.Value);
-				result.AutocompletePersonalResults = Convert.ToInt32(xElement.Attribute("AutocompletePersonalResults")?.Value);
-				result.GlobalThreshold = Convert.ToInt32(xElement.Attribute("GlobalThreshold")?.Value);
+				result.AutocompleteTotalResults = Convert.ToInt32(xElement.Attribute("AutocompleteTotalResults")?.Value ?? result.AutocompleteTotalResults.ToString());
+				result.AutocompletePersonalResults = Convert.ToInt32(xElement.Attribute("AutocompletePersonalResults")?.Value ?? result.AutocompletePersonalResults.ToString());
+				result.GlobalThreshold = Convert.ToInt32(xElement.Attribute("GlobalThreshold")?.Value ?? result.GlobalThreshold.ToString());
 				return result;
 			}
 		  }
