@@ -257,15 +257,8 @@ namespace TELTATRO.ElasticPcl
             var chunkFileUrl = new Url( new Url( FileSystem.AcquireDirectory( destFolder.ToFileSystemPath() ) ) );
             chunkFileUrl.AppendFile( destFile );
 
-            try
-            {
-                var json = JsonConvert.SerializeObject( chunk.ToArray(), Formatting.Indented );
-                File.WriteAllText( chunkFileUrl.ToFileSystemPath(), json );
-            }
-            catch ( Exception )
-            {
-                return null;
-            }
+            var json = JsonConvert.SerializeObject( chunk.ToArray(), Formatting.Indented );
+            File.WriteAllText( chunkFileUrl.ToFileSystemPath(), json );
 
             var pathsToLog = new HashSet<Url>();
             var outputUrl = GetDocumentOutputFolder<T>();
