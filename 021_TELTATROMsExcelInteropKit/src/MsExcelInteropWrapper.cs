@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Text;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
@@ -69,6 +70,8 @@ namespace TELTATRO.MsExcelInteropKit
                 // References be finalised before the tracked ones are released.
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
+
+                mApplication?.Quit();
 
                 foreach (var reference in References)
                 {
@@ -302,9 +305,9 @@ namespace TELTATRO.MsExcelInteropKit
 
                         chart.Export(tmp.ToFileSystemPath(), cef, false);
 
-                        // A chart sheet has no worksheet, so its name is taken from the chart's
-                        // parent sheet.
-                        string sheetName = sheet == null ? chart.Parent.Name : sheet.Name;
+                        // A chart sheet has no worksheet, so its name is taken from the chart
+                        // sheet itself.
+                        string sheetName = sheet == null ? chart.Name : sheet.Name;
 
                         // Export can leave no file or an empty one without throwing; such charts
                         // are skipped and only traced.
@@ -345,6 +348,7 @@ namespace TELTATRO.MsExcelInteropKit
                                 mah.References.Add(ch);
                                 // The embedded chart is selected before export; keep this order
                                 // when changing the loop.
+                                ((_Worksheet)ws).Activate();
                                 chartObject.Select();
 
                                 extractChartShape(ch, ws);
@@ -479,19 +483,19 @@ namespace TELTATRO.MsExcelInteropKit
                 BorderWeight = MsExcelBorderWeight.Thin
             };
 
-            var lineStyle = border.LineStyle is DBNull
-                ? LineStyle.xlLineStyleNone
-                : (LineStyle)border.LineStyle;
-
-            // A border with no line gets invert -1, passed to the colour conversion so its colour
-            // is treated differently from a drawn border.
-            var invert =
-                lineStyle == LineStyle.xlLineStyleNone
-                    ? -1
-                    : 0;
-
             try
             {
+                var lineStyle = border.LineStyle is DBNull
+                    ? LineStyle.xlLineStyleNone
+                    : (LineStyle)border.LineStyle;
+
+                // A border with no line gets invert -1, passed to the colour conversion so its colour
+                // is treated differently from a drawn border.
+                var invert =
+                    lineStyle == LineStyle.xlLineStyleNone
+                        ? -1
+                        : 0;
+
                 result = new MsExcelBorderData
                 {
                     Color = border.Color is DBNull
@@ -595,9 +599,8 @@ namespace TELTATRO.MsExcelInteropKit
                     fontStyle |= FontStyle.Strikeout;
                 }
 
-                // Underline is compared through dynamic binding, so the comparison result is cast
-                // back to bool.
-                if (!(tse.Font.Underline is DBNull) && (bool)(tse.Font.Underline != XlUnderlineStyle.xlUnderlineStyleNone))
+                // Underline is read as an integer and compared with the no-underline value.
+                if (!(tse.Font.Underline is DBNull) && (int)tse.Font.Underline != (int)XlUnderlineStyle.xlUnderlineStyleNone)
                 {
                     fontStyle |= FontStyle.Underline;
                 }
@@ -606,9 +609,9 @@ namespace TELTATRO.MsExcelInteropKit
                 // written with one decimal, for example "Calibri, 11.0pt".
                 result.Font = tse.Font.Name is DBNull 
                     ? converter.ConvertFromInvariantString(
-                            $"{tse.Application.StandardFont}, {tse.Application.StandardFontSize:F1}pt") as
+                            string.Format(CultureInfo.InvariantCulture, "{0}, {1:F1}pt", tse.Application.StandardFont, tse.Application.StandardFontSize)) as
                           System.Drawing.Font
-                    : converter.ConvertFromInvariantString(string.Format("{0}, {1:F1}pt", tse.Font.Name, tse.Font.Size)) as System.Drawing.Font;
+                    : converter.ConvertFromInvariantString(string.Format(CultureInfo.InvariantCulture, "{0}, {1:F1}pt", tse.Font.Name, tse.Font.Size)) as System.Drawing.Font;
                 result.FontColor = tse.Font.Color is DBNull ? Color.Transparent : ((double)tse.Font.Color).ToABGRColor(0);
                 result.FontSuperscript = tse.Font.Superscript is DBNull ? false : (bool)tse.Font.Superscript;
                 result.FontSubscript = tse.Font.Subscript is DBNull ? false : (bool)tse.Font.Subscript;
@@ -619,7 +622,7 @@ namespace TELTATRO.MsExcelInteropKit
                 // Any failure reading the font falls back to the standard font with no colour or
                 // script; FontStyle keeps its default here.
                 result.Font = converter.ConvertFromInvariantString(
-                    $"{tse.Application.StandardFont}, {tse.Application.StandardFontSize:F1}pt") as System.Drawing.Font;
+                    string.Format(CultureInfo.InvariantCulture, "{0}, {1:F1}pt", tse.Application.StandardFont, tse.Application.StandardFontSize)) as System.Drawing.Font;
                 result.FontColor = Color.Transparent;
                 result.FontSuperscript = false;
                 result.FontSubscript = false;

@@ -114,6 +114,15 @@ namespace Microsoft.Office.Interop.Excel
         /// The worksheets of the active workbook.
         /// </summary>
         public IEnumerable Worksheets => ActiveWorkbook == null ? new object[0] : ActiveWorkbook.Sheets.Cast<object>().OfType<Worksheet>().ToArray();
+
+        /// <summary>
+        /// Closes the open workbooks without saving them.
+        /// </summary>
+        public void Quit()
+        {
+            foreach (Workbook workbook in Workbooks.Cast<Workbook>().ToList())
+                workbook.Close(false);
+        }
     }
 
     public class Workbooks : IEnumerable
@@ -178,7 +187,12 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Worksheet
+    public interface _Worksheet
+    {
+        void Activate();
+    }
+
+    public class Worksheet : _Worksheet
     {
         private readonly A.Worksheet mSheet;
 
@@ -191,6 +205,11 @@ namespace Microsoft.Office.Interop.Excel
         public Workbook Parent { get; }
 
         public string Name => mSheet.Name;
+
+        /// <summary>
+        /// Makes the sheet's workbook the active one.
+        /// </summary>
+        public void Activate() => Parent.Application.ActiveWorkbook = Parent;
 
         /// <summary>
         /// The drawings of the sheet: none are read by the stand-in.
