@@ -70,6 +70,8 @@ namespace TELTATRO.XmlTextPptxKit
 		{
 			Url = url;
 
+			_runningPageIndex = 0;
+
 			_writer = new PptxPresentationWriter(url);
 
 			_writer.ExecContext = ExecContext;
