@@ -81,7 +81,7 @@ namespace TELTATRO.CloudApiKit.Models.Project
          get
          {
             if (IsFileSize) return null;
-            return PropertyValue.ToString();
+            return PropertyValue?.ToString();
          }
       }
    }
