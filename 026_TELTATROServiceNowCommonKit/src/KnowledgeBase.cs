@@ -17,14 +17,18 @@ namespace TELTATRO.ServiceNowCommonKit
         public string Template { get; set; }
 
         /// <summary>
-        /// The serialized flag lives here. The EnableSocialQA property below is independent
-        /// storage, not derived from this literal.
+        /// The serialized flag lives here. The EnableSocialQA property below reads and writes
+        /// this literal.
         /// </summary>
         [DataMember(Name = "enable_socialqa", EmitDefaultValue = false)]
         public string EnableSocialQALiteral { get; set; }
 
         [IgnoreDataMember]
-        public bool EnableSocialQA { get; set; }
+        public bool EnableSocialQA
+        {
+            get => Convert.ToBoolean(EnableSocialQALiteral);
+            set => EnableSocialQALiteral = value ? "true" : "false";
+        }
 
         [DataMember(Name = "icon", EmitDefaultValue = false)]
         public string Icon { get; set; }
