@@ -1339,11 +1339,11 @@ namespace TELTATRO.ServiceNowCommonKit
         }
 
         /// <summary>
-        /// Insert an article translation.
+        /// Update an article translation.
         /// </summary>
         public async Task<KnowledgeBaseArticleResponse> UpdateKnowledgeArticleTranslationAsync(string tid, string title, string body, CultureInfo lang)
         {
-            return await InsertKnowledgeArticleAsync(new KnowledgeBaseArticleRequest
+            return await UpdateKnowledgeArticleAsync(new KnowledgeBaseArticleRequest
             {
                 SysId = tid,
                 Text = body,
