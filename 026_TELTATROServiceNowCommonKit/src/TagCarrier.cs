@@ -24,13 +24,12 @@ public class Tag<T> : SysCommon<T>
   public Color Color
   {
     #pragma warning disable CS8602
-    // Throws on a null literal. "#FF0000" parses to 0xFF0000, whose alpha byte is 0, so the result
-    // is a fully transparent red; an unknown name gives an empty colour.
-    get => ColorLiteral.StartsWith("#") ? Color.FromArgb(int.Parse(ColorLiteral.Substring(1), System.Globalization.NumberStyles.HexNumber)) : Color.FromName(ColorLiteral);
+    // Throws on a null literal. "#FF0000" parses to 0xFF0000 and is returned as an opaque red;
+    // an unknown name gives an empty colour.
+    get => ColorLiteral.StartsWith("#") ? Color.FromArgb(255, Color.FromArgb(int.Parse(ColorLiteral.Substring(1), System.Globalization.NumberStyles.HexNumber))) : Color.FromName(ColorLiteral);
     #pragma warning restore CS8602
-    // Writes ARGB hex without "#", e.g. opaque red becomes "FFFF0000", which the getter then reads
-    // as a name rather than hex.
-    set => ColorLiteral = value.ToArgb().ToString("X");
+    // Writes "#RRGGBB" hex, e.g. opaque red becomes "#FF0000", which the getter reads back as hex.
+    set => ColorLiteral = "#" + (value.ToArgb() & 0xFFFFFF).ToString("X6");
   }
 
   /// <summary>The icon of the label</summary>
@@ -38,13 +37,17 @@ public class Tag<T> : SysCommon<T>
   public string? Icon { get; set; }
 
   /// <summary>
-  /// Global is a separate auto-property and is never read from or written to this literal.
+  /// Global reads from and writes to this literal.
   /// </summary>
   [DataMember(Name = "global", EmitDefaultValue = false)]
   public string? GlobalLiteral { get; set; }
   /// <summary>Indicates if the user or the tag is the owner of the label</summary>
   [IgnoreDataMember]
-  public bool Global { get; set; } = false;
+  public bool Global
+  {
+    get => Convert.ToBoolean(GlobalLiteral, CultureInfo.InvariantCulture);
+    set => GlobalLiteral = value.ToString().ToLower(CultureInfo.InvariantCulture);
+  }
 
   [DataMember(Name = "type", EmitDefaultValue = false)]
   public string? TagType { get; set; }
@@ -132,10 +135,10 @@ public class Tag<T> : SysCommon<T>
   {
     #pragma warning disable CS8602
     get => BackgroundColorLiteral.StartsWith("#") ? 
-      Color.FromArgb(int.Parse(BackgroundColorLiteral.Substring(1), System.Globalization.NumberStyles.HexNumber)) : 
+      Color.FromArgb(255, Color.FromArgb(int.Parse(BackgroundColorLiteral.Substring(1), System.Globalization.NumberStyles.HexNumber))) : 
       Color.FromName(BackgroundColorLiteral);
     #pragma warning restore CS8602
-    set => BackgroundColorLiteral = value.ToArgb().ToString("X");
+    set => BackgroundColorLiteral = "#" + (value.ToArgb() & 0xFFFFFF).ToString("X6");
   }
 
   /// <summary>The label name. This is the only text that appears in the selecting interface.</summary>
