@@ -100,10 +100,19 @@ namespace TELTATRO.XmlFormatUserInterfaceKit
 
 								// A pending entry in the dialog's bag beats the override set's
 								// value, which in turn beats the source definition. A bag entry
-								// that holds null falls through to the override or source value.
+								// that holds null marks a reset and yields the parent source's definition.
 								if (RootDialog.NewPropertyBag.Keys.Contains(path))
 								{
 									val = RootDialog.NewPropertyBag[path];
+
+									if (val == null && overrideSource != null && overrideSource.ParentSource != null)
+									{
+										VariableDefinition pVar = overrideSource.ParentSource.LookupVariable(def.LongName);
+										if (pVar != null)
+										{
+											definition = pVar.Definition;
+										}
+									}
 								}
 
 								if (val != null)
