@@ -16,6 +16,8 @@ namespace TELTATRO.XmlFormatUserInterfaceKit
 
 		private string PrevText { get; set; }
 
+		private DataGridViewCell PrevTextCell { get; set; }
+
 		#endregion
 
 		/// <summary>
@@ -48,6 +50,13 @@ namespace TELTATRO.XmlFormatUserInterfaceKit
 
 			if (((VariableType)EditingControlDataGridView.CurrentRow.Cells["VariableType"].Value) != VariableType.None)
 			{
+				// The control is reused across cells, so the kept value belongs to one cell only.
+				if (PrevTextCell != EditingControlDataGridView.CurrentCell)
+				{
+					PrevText = null;
+					PrevTextCell = EditingControlDataGridView.CurrentCell;
+				}
+
 				// Runs only when the text differs both from the last accepted format and from the
 				// stored cell value, so setting Text below does not reopen the dialog.
 				if (PrevText != Text && EditingControlDataGridView.CurrentCell.Value != null && (EditingControlDataGridView.CurrentCell.Value.ToString() != Text))
