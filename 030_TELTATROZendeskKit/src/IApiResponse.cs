@@ -25,13 +25,13 @@ namespace TELTATRO.ZendeskKit
 		public Uri ContentUrl { get; set; }
 
 		/// <summary>
-		/// The wire form is the media type string. Getting it while ContentType is null throws, and
+		/// The wire form is the media type string. Getting it while ContentType is null yields null, and
 		/// setting it parses the value, so a malformed or null content type fails deserialization.
 		/// </summary>
 		[DataMember(Name = "content_type", EmitDefaultValue = false)]
 		public string ContentTypeLiteral
 		{
-			get => ContentType.MediaType;
+			get => ContentType?.MediaType;
 			set => ContentType = new System.Net.Mime.ContentType(value);
 		}
 
