@@ -15,7 +15,7 @@ namespace TELTATRO.ZendeskKit
 		/// <summary>
 		/// End users
 		/// </summary>
-		[Description("signed_in_users ")]
+		[Description("signed_in_users")]
 		SignedInUsers
 	}
 
