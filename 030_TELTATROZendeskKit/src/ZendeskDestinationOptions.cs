@@ -403,6 +403,18 @@ public partial class ZendeskDestinationOptions : TELTATRO.AppKit.DialogPanel, TE
 
         // Reached only after the try block ran to the end, which requires a non-empty category
         // list, so the null-forgiving operator and categories[0] below cannot fail.
+        try
+        {
+            this.Dialog.InSetControl++;
+            this.Dialog.ClearList(this.sync_attribute_DefaultCategory);
+            this.Dialog.ClearList(this.sync_attribute_UserVisibility);
+            this.Dialog.ClearList(this.sync_attribute_DefaultSection);
+        }
+        finally
+        {
+            this.Dialog.InSetControl--;
+        }
+
         foreach(var category in categories!)
         {
             this.Dialog.AddList(this.sync_attribute_DefaultCategory, category.Id.ToString(), category.Name);
