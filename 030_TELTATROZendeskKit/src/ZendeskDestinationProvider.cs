@@ -159,7 +159,10 @@ namespace TELTATRO.ZendeskKit
 					passwordSafe.Save();
 					// Stores the domain the user actually signed in to, so later host lookups use
 					// it instead of the placeholder.
-					Options.ClickUrl = $"https://{dialog.EnteredDomain}";
+					if (Options != null)
+					{
+						Options.ClickUrl = $"https://{dialog.EnteredDomain}";
+					}
 					return true;
 				}
 

@@ -177,8 +177,11 @@ public class SyndicateDestinationProvider : DestinationProvider
                 safe.AddCredential(publisher.Host, publisher.Directory, publisher.User, publisher.Password);
                 safe.Save();
 
-                // Options must exist here, since the host is written back to it unconditionally.
-                this.Options.ClickUrl = "https://" + publisher.Host;
+                // Options is null when no options pane was created before the login.
+                if (this.Options != null)
+                {
+                    this.Options.ClickUrl = "https://" + publisher.Host;
+                }
                 return true;
             }
         }
@@ -257,7 +260,7 @@ public class SyndicateDestinationProvider : DestinationProvider
             dialog.SetOwner();
             dialog.ShowDialog();
             // isAuthenticated is set only by the Authenticated handler with a non-null token.
-            if (isAuthenticated)
+            if (isAuthenticated && this.Options != null)
             {
                 this.Options.ClickUrl = $"{dialog.AuthorizationUri.Uri.Scheme}://{dialog.AuthorizationUri.Uri.Authority}";
             }
