@@ -1603,10 +1603,10 @@ namespace TELTATRO.ZendeskKit
           var catName = GetTocNodeTitle(tocEntry, curFile);
           LocaleToCatNames[lang].Add(catName);
           LocaleToSectionDefinitions[lang][catName] = new List<string>();
-          var linkedToc = tocEntry.SelectSingleNode("Link");
+          var linkedToc = tocEntry.SelectSingleNode("@Link");
           if (linkedToc != null)
           {
-            var tocItemPath = curFile.AddFile(linkedToc.Value);
+            var tocItemPath = Publisher.ProjectFolder.AddFile(linkedToc.Value);
             if (tocItemPath.HasExtensionIn("fltoc"))
             {
               var doc = new XmlDocument();
