@@ -24,7 +24,7 @@ namespace TELTATRO.PptxKit
 
             // A known bookmark with a missing or out-of-range page index sets no link at all, it
             // does not fall back to the external URL.
-            if (bookmarkMap != null && bookmarkMap.TryGetValue(fragment, out var bookmarkInfo))
+            if (bookmarkMap != null && fragment != null && bookmarkMap.TryGetValue(fragment, out var bookmarkInfo))
             {
                 var pageIndex = bookmarkInfo.PageIndex;
 
