@@ -220,6 +220,7 @@ public class PptxDrawContext : DrawInnerContext, IPptxDrawContext {
 		var x0 = w <= 0 ? x + w : x;
 		var y0 = h <= 0 ? y + h : y;
 		var line = _slide.Shapes.AddAutoShape(ShapeType.Line, x0, y0, Math.Abs(w), Math.Abs(h));
+		line.Frame = new ShapeFrame(x0, y0, Math.Abs(w), Math.Abs(h), NullableBool.False, (w < 0) != (h < 0) ? NullableBool.True : NullableBool.False, 0);
 		line.LineFormat.Style = LineStyle.Single;
 		line.LineFormat.Width = pen.Width;
 		line.LineFormat.DashStyle = pen.DashStyle.ToLineDashStyle();
@@ -241,15 +242,15 @@ public class PptxDrawContext : DrawInnerContext, IPptxDrawContext {
 	
 	/// <summary>
 	/// Fills the points' bounding box with a rectangle and does not draw the polygon's exact shape.
-	/// The min and max start at the transform origin, so the box always includes the point (0,0).
+	/// The min and max start at the first point.
 	/// </summary>
 	public void FillPolygon(Brush brush, PointF[] points) {
 		if (points == null || points.Length == 0) {
 			return;
 		}
 		
-		float x = 0.0f;
-		float y = 0.0f;
+		float x = points[0].X;
+		float y = points[0].Y;
 
 		float xmin = 0.0f;
 		float ymin = 0.0f;
@@ -443,15 +444,20 @@ public class PptxDrawContext : DrawInnerContext, IPptxDrawContext {
 				IVideoFrame videoFrame = null;
 				var url = new Url(XmlObjectTagWrapper.LookupMediaUrl(srcNode), UrlParseOptions.None, UriKind.RelativeOrAbsolute);
 				// Online videos are embedded through their embed URL. The thumbnail is downloaded
-				// at once, and a failed download throws out of this method.
+				// at once, and a failed download only logs a warning.
 				if (url != null && url.IsHttp) {
 					var embedUrl = XmlObjectTagWrapper.GetEmbedUrl(url);
 					var imgUrl = XmlObjectTagWrapper.GetYouTubeThumbnailUrl(XmlObjectTagWrapper.GetVideoId(url));
 					videoFrame = _slide.Shapes.AddVideoFrame(bounds.X, bounds.Y, bounds.Width, bounds.Height, embedUrl != null ? embedUrl.ToString() : null);
 					videoFrame.ApplySettings(srcNode);
 					if (imgUrl != null && !imgUrl.IsEmpty) {
-						using var webClient = new System.Net.WebClient();
-						videoFrame.PictureFormat.Picture.Image = _presentation.Images.AddImage(webClient.DownloadData(imgUrl.ToString()));
+						try {
+							using var webClient = new System.Net.WebClient();
+							videoFrame.PictureFormat.Picture.Image = _presentation.Images.AddImage(webClient.DownloadData(imgUrl.ToString()));
+						}
+						catch {
+							this.ExecContext.LogLine("Warning: Could not load thumbnail for online video `" + url.ToString() + "' into output.");
+						}
 					}
 				}
 				// The frame is pushed even when it is null, so EndStructure still pops exactly one

@@ -138,7 +138,7 @@ namespace Aspose.Slides
                     var auto = (AutoShape)shape;
                     return new XElement(P + "sp",
                         new XElement(P + "nvSpPr", name, new XElement(P + "cNvSpPr"), new XElement(P + "nvPr")),
-                        new XElement(P + "spPr", new XElement(A + "xfrm", Offset(shape), Extent(shape)),
+                        new XElement(P + "spPr", new XElement(A + "xfrm", Flip("flipH", shape.Frame.FlipH), Flip("flipV", shape.Frame.FlipV), Offset(shape), Extent(shape)),
                             new XElement(A + "prstGeom", new XAttribute("prst", auto.ShapeType == ShapeType.Line ? "line" : "rect"), new XElement(A + "avLst")),
                             Fill(auto.FillFormat), Line(A + "ln", auto.LineFormat)));
             }
@@ -290,6 +290,8 @@ namespace Aspose.Slides
                 return stream.ToArray();
             }
         }
+
+        private static XAttribute Flip(string name, NullableBool flip) => flip == NullableBool.True ? new XAttribute(name, 1) : null;
 
         private static XElement Offset(IShape shape) => new XElement(A + "off", new XAttribute("x", ToEmu(shape.X)), new XAttribute("y", ToEmu(shape.Y)));
         private static XElement Extent(IShape shape) => new XElement(A + "ext", new XAttribute("cx", ToEmu(shape.Width)), new XAttribute("cy", ToEmu(shape.Height)));

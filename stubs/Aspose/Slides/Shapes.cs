@@ -12,24 +12,48 @@ namespace Aspose.Slides
         float Y { get; }
         float Width { get; }
         float Height { get; }
+        ShapeFrame Frame { get; set; }
         string AlternativeText { get; set; }
     }
 
-    public abstract class Shape : IShape
+    /// <summary>
+    /// A shape's place and size, and whether it is flipped.
+    /// </summary>
+    public class ShapeFrame
     {
-        protected Shape(float x, float y, float width, float height)
+        public ShapeFrame(float x, float y, float width, float height, NullableBool flipH, NullableBool flipV, float rotationAngle)
         {
             X = x;
             Y = y;
             Width = width;
             Height = height;
-            HyperlinkManager = new HyperlinkManager(this);
+            FlipH = flipH;
+            FlipV = flipV;
+            Rotation = rotationAngle;
         }
 
         public float X { get; }
         public float Y { get; }
         public float Width { get; }
         public float Height { get; }
+        public NullableBool FlipH { get; }
+        public NullableBool FlipV { get; }
+        public float Rotation { get; }
+    }
+
+    public abstract class Shape : IShape
+    {
+        protected Shape(float x, float y, float width, float height)
+        {
+            Frame = new ShapeFrame(x, y, width, height, NullableBool.NotDefined, NullableBool.NotDefined, 0);
+            HyperlinkManager = new HyperlinkManager(this);
+        }
+
+        public float X => Frame.X;
+        public float Y => Frame.Y;
+        public float Width => Frame.Width;
+        public float Height => Frame.Height;
+        public ShapeFrame Frame { get; set; }
         public string AlternativeText { get; set; }
         public Hyperlink HyperlinkClick { get; set; }
         public HyperlinkManager HyperlinkManager { get; }
