@@ -267,7 +267,7 @@ namespace TELTATRO.CatapultImportWpfKit
 
 				// The selection is copied before removal, because removing items from the bound
 				// list clears them from SelectedItems.
-				var copy = new List<Url>(ImportFiles.SelectedItems.Cast<Url>());
+				var copy = new List<Url>(ImportFiles.SelectedItems.Cast<Url>().OrderBy(u => files.IndexOf(u)));
 
 				// Items are removed from the highest index down, so the lower indices stay valid.
 				for (int i = indicies.Count - 1; i >= 0; i--)
