@@ -307,7 +307,8 @@ namespace Cli.Catapult
 
             protected override bool SetImporterSettings(IImporterController importerController, PropertyBag propertyBag, string targetName, string targetFolder, bool isNewProject)
             {
-                base.SetImporterSettings(importerController, propertyBag, targetName, targetFolder, isNewProject);
+                if (!base.SetImporterSettings(importerController, propertyBag, targetName, targetFolder, isNewProject))
+                    return false;
                 var controller = (ImporterController)importerController;
                 controller.ImportDocument = ImportDocument;
                 if (!isNewProject)

@@ -116,6 +116,11 @@ namespace TELTATRO.CatapultImportWpfKit
                     OpenProject(targetName, targetFolder);
                 }
 
+                if (WorkingProject == null)
+                {
+                    return false;
+                }
+
                 importerController.DeleteOld = true;
                 // The temporary build folder sits under the project's own temp folder, so each run
                 // gets a new directory named from "Project".
@@ -212,10 +217,10 @@ namespace TELTATRO.CatapultImportWpfKit
                 sourceControlProviderDir, this.WorkingProject.BaseUrl, sourceControlProviderType,
                 Application.Shared.PrimaryEditor);
 
-            if (!provider.LoginWithUI())
+            if (provider == null || !provider.LoginWithUI())
             {
                 execContext.LogException("Failed to connect to source control.");
-                provider.Dispose();
+                provider?.Dispose();
             }
             else
             {
@@ -296,15 +301,21 @@ namespace TELTATRO.CatapultImportWpfKit
             // Disable events
             Editor caller = Application.Shared.PrimaryEditor;
             // This is a counter, so nested imports stack. The increment must be matched by the
-            // decrement below, and an exception from ImportAsync would skip that decrement.
+            // decrement below, which runs even if ImportAsync throws.
             if (caller != null)
                 caller.DisableFileSystemEvents++;
 
             // execute finally section of wizard task
-            var result = await importerController.ImportAsync();
-
-            if (caller != null)
-                caller.DisableFileSystemEvents--;
+            bool result;
+            try
+            {
+                result = await importerController.ImportAsync();
+            }
+            finally
+            {
+                if (caller != null)
+                    caller.DisableFileSystemEvents--;
+            }
 
             this.NewProjectFileUrl = isNewProject ? importerController.NewProjectFileUrl : WorkingProject.SourceUrl;
 
@@ -315,8 +326,8 @@ namespace TELTATRO.CatapultImportWpfKit
         /// Builds the new project in TempFolder\Project\&lt;name&gt; from the empty template. It
         /// copies the project file, the topics (without .scc/.css/.htm) and the project data
         /// (without .scc/.fltoc), keeps only the selected target, sets the language and the user's
-        /// primary target, and adjusts skins and stylesheets. Any exception is swallowed, so
-        /// callers cannot tell a partial copy from success.
+        /// primary target, and adjusts skins and stylesheets. On any exception it logs the error
+        /// and sets WorkingProject to null.
         /// </summary>
         protected void CreateProject()
         {
@@ -486,6 +497,8 @@ namespace TELTATRO.CatapultImportWpfKit
             }
             catch (Exception e)
             {
+                execContext.LogException(e.Message);
+                this.WorkingProject = null;
             }
         }
 
@@ -529,8 +542,8 @@ namespace TELTATRO.CatapultImportWpfKit
 
         /// <summary>
         /// Loads &lt;folder&gt;\&lt;name&gt;.&lt;extension&gt;, first creating it from the empty
-        /// template if it does not exist, and clears its read-only flag. Exceptions are swallowed,
-        /// which leaves WorkingProject as it was before the failure point.
+        /// template if it does not exist, and clears its read-only flag. On an exception it logs
+        /// the error and sets WorkingProject to null.
         /// </summary>
         protected void OpenProject(string name, string folder)
         {
@@ -563,6 +576,8 @@ namespace TELTATRO.CatapultImportWpfKit
             }
             catch (Exception e)
             {
+                this.ExecContext.LogException(e.Message);
+                this.WorkingProject = null;
             }
         }
 

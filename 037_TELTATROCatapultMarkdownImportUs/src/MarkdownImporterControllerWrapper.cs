@@ -112,7 +112,8 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
             string targetFolder, bool isNewProject)
         {
             var markdownImporter = (MarkdownImporterController)importer;
-            base.SetImporterSettings(markdownImporter, propertyBag, targetName, targetFolder, isNewProject);
+            if (!base.SetImporterSettings(markdownImporter, propertyBag, targetName, targetFolder, isNewProject))
+                return false;
 
             markdownImporter.ImportDocument = ImportDocument;
 

@@ -55,7 +55,8 @@ namespace TELTATRO.CatapultConfluenceImportUserInterfaceKit
         {
             var importerController = (ConfluenceImporterController)importer;
 
-            base.SetImporterSettings(importerController, propertyBag, targetName, targetFolder, isNewProject);
+            if (!base.SetImporterSettings(importerController, propertyBag, targetName, targetFolder, isNewProject))
+                return false;
 
             importerController.ImportDocument = ImportDocument;
 
