@@ -405,13 +405,13 @@ namespace TELTATRO.CatapultImportWpfKit
                         break;
                     case Unit.Cm:
                     case Unit.CH:
-                        fontSize = Value.GetFloatValue(style.Height) * fs.NumberValue;
+                        fontSize = fs.GetPointValue();
                         break;
                     case Unit.Mm:
                     case Unit.In:
                     case Unit.Pc:
                     case Unit.Px:
-                        fontSize = Value.GetFloatValue(style.Height) * fs.NumberValue;
+                        fontSize = fs.GetPointValue();
                         break;
                     case Unit.FontSizeUnit:
                         if (fs.IsLength)
