@@ -278,6 +278,8 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
                         }
                     }
                 }
+
+                MdFiles.Clear();
             });
 
             if (!mRunWithoutUI)
@@ -350,7 +352,7 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
             urls.AddUnique(CatapultProject.SourceUrl.ToUrl());
             urls.AddUnique(ImportDocument.SourceUrl.ToUrl());
 
-            var editor = Application.Shared.PrimaryEditor;
+            var editor = Application.Shared?.PrimaryEditor;
 
             // as we will need to delete other (settings) files, we need to make sure we are able to
             if (editor != null)
