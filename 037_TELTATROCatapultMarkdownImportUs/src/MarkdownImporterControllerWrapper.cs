@@ -69,7 +69,7 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
                 return true;
             }
 
-            _sourceFilesCache = cache;
+            _sourceFilesCache = null;
 
             // Earlier temp copies are deleted before the scan writes new ones.
             if (MdFiles != null)
@@ -96,6 +96,7 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
                 {
                     SourceFiles = MarkdownImporterController.SourceFiles;
                     MdFiles = MarkdownImporterController.MdFiles;
+                    _sourceFilesCache = cache;
                     return true;
                 }
 
