@@ -468,7 +468,7 @@ namespace TELTATRO.CatapultMarkdownImportUserInterfaceKit
         return new KeyValuePair<string, string>(targetTag, StyleMappingType.Paragraph.ToString());
       }
       // If the input is just text, the HTML automatically assumes it is <p>. We want to map it automatically to p.
-      return new KeyValuePair<string, string>(!string.IsNullOrEmpty(defValue) ? defValue : style, StyleMappingType.Paragraph.ToString());
+      return new KeyValuePair<string, string>(defValue != null ? defValue : style, StyleMappingType.Paragraph.ToString());
     }
     #endregion
   }
