@@ -48,12 +48,11 @@ namespace TELTATRO.ZendeskKit
         }
 
         /// <summary>
-        /// Goes through the format overload, so braces in the text must be balanced or
-        /// string.Format throws.
+        /// The text is logged as it is, without formatting, so it may hold braces.
         /// </summary>
         public void LogCurrentFileError(string text)
         {
-            LogError(text);
+            Error(text, t => { ExecContext?.Log("error", t);});
         }
 
         /// <summary>
@@ -112,7 +111,10 @@ namespace TELTATRO.ZendeskKit
         /// </summary>
         public void RaiseCurrentFileException(string text, int errorID)
         {
-            LogError(text, errorID);
+            Error(text, t => 
+            { 
+                ExecContext?.Log("error", new LogEntry { Message = t, ErrorID = errorID }); 
+            });
         }
 
         public void RaiseException(string msg, int errorID)

@@ -46,7 +46,7 @@ namespace TELTATRO.MitaFen
         /// </summary>
         public void LogCurrentFileWarning(string text, int errorID) => Warn(text, t => ExecContext?.LogWarning(text, errorID));
         
-        public void LogCurrentFileError(string text) => LogError(text);
+        public void LogCurrentFileError(string text) => Error(text, t => ExecContext?.Log("error", t));
 
         /// <summary>
         /// The message is formatted before the duplicate check, so the same template with different
@@ -71,7 +71,7 @@ namespace TELTATRO.MitaFen
         /// <summary>
         /// Nothing is thrown here; the error is only logged once.
         /// </summary>
-        public void RaiseCurrentFileException(string text, int errorID) => LogError(text, errorID);
+        public void RaiseCurrentFileException(string text, int errorID) => Error(text, t => ExecContext?.Log("error", new LogEntry {Message = t, ErrorID = errorID}));
         
         public void RaiseException(string msg, int errorID) => LogError(msg, errorID);
     }
