@@ -219,10 +219,17 @@ namespace TELTATRO.MitaFen
             if (Url.TryParse(sync_attribute_ClickUrl.Text, out url))
             using (var client = new SyndicateClient { Root = url })
 			{
-				var config = await client.GetAuthConfigAsync();
-				if (Uri.TryCreate(config?.LoginUrl, UriKind.Absolute, out var loginUri) &&
-					(loginUri.Scheme == Uri.UriSchemeHttps || loginUri.Scheme == Uri.UriSchemeHttp))
-					System.Diagnostics.Process.Start(config.LoginUrl);
+				try
+				{
+					var config = await client.GetAuthConfigAsync();
+					if (Uri.TryCreate(config?.LoginUrl, UriKind.Absolute, out var loginUri) &&
+						(loginUri.Scheme == Uri.UriSchemeHttps || loginUri.Scheme == Uri.UriSchemeHttp))
+						System.Diagnostics.Process.Start(config.LoginUrl);
+				}
+				catch (Exception ex)
+				{
+					Dialog.UA.ConfirmOK(ex.Message);
+				}
 			}
 		}
 
