@@ -226,6 +226,14 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
                 {
                     foreach (XmlNode row in XmlNodeWrapper.LookupChildren(table, "Row"))
                     {
+                        var rowIndex = XmlNodeWrapper.GetAttribute(row, "ss:Index", true)?.Value;
+                        if (!string.IsNullOrEmpty(rowIndex) && int.TryParse(rowIndex, out int rowInd))
+                        {
+                            while (indexer < rowInd)
+                            {
+                                headers[(indexer++) - 1] = string.Empty;
+                            }
+                        }
                         XmlNode cell = XmlNodeWrapper.LookupChild(row, "Cell");
                         var index = XmlNodeWrapper.GetAttribute(cell, "ss:Index", true)?.Value;
                         // A first cell that carries ss:Index does not start at column A, so that
