@@ -371,7 +371,7 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
 				// exclusions. Automated toggles and restores from saved settings leave them alone.
 				if (e.Node.Checked && !mAutomatedToggle && !mInitializingExclusions && !string.IsNullOrEmpty(ws))
 				{
-					mExcludedRowsAndColumns.RemoveAll(u => u.GetArgument("Worksheet", string.Empty).Equals(ws));
+					mExcludedRowsAndColumns.RemoveAll(u => u.ToFileSystemPath().Equals(node.Url.ToFileSystemPath()) && u.GetArgument("Worksheet", string.Empty).Equals(ws));
 				}
 
 				// Unchecking a sheet excludes every row and column up to the current bounds, so
@@ -554,7 +554,7 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
 						// purely through unchecked nodes.
 						if (!string.IsNullOrEmpty(u.GetArgument("ColumnNumber", string.Empty)) ||
 							!string.IsNullOrEmpty(u.GetArgument("RowNumber", string.Empty))) {
-							mExcludedRowsAndColumns.Add(u);
+							mExcludedRowsAndColumns.AddUnique(u);
 						}
 					}
 				}
@@ -655,10 +655,10 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
 					if (url.Tag == null)
 					{
 						IUrl temp = Url.GenerateTemporary("xml");
-						url.Tag = temp;
 						var saver = ComponentLoader.TryLoadMsExcelWrapper(Registry.Shared.GetBool("Office/DontUseExcel", false));
 						if(saver != null)
 						{
+							url.Tag = temp;
 							saver.SaveToXml(url, temp);
 							MsExcelImporter.PatchIfRootNSMissing(temp);
 						}
