@@ -212,8 +212,9 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
             {
                 foreach (Url sf in mSourceFiles)
                 {
-                    // delete any leftover source files
-                    if (sf.DoesFileExist())
+                    // delete any leftover source files; only conversions carry their workbook in
+                    // Tag, an XML source is the user's own file
+                    if (sf.DoesFileExist() && sf.Tag != null)
                     {
                         FileSystem.Shared.TryDeleteFile(sf);
                     }

@@ -603,7 +603,7 @@ namespace TELTATRO.CatapultMsExcelImportUserInterfaceKit
                     // that are already gone are skipped.
                     foreach (Url u in ExcelImporter.SourceUrls)
                     {
-                        if (u.DoesFileExist())
+                        if (u.DoesFileExist() && !SourceFiles.Contains(u))
                         {
                             FileSystem.Shared.TryDeleteFile(u);
                         }
