@@ -415,11 +415,11 @@ namespace TELTATRO.XmlFormatUserInterfaceKit
 		{
 			if (path.TryGetAt(0) == "variable")
 			{
-				string setName = path.TryGetAt(2);
+				string variableName = path.TryGetAt(2);
 				string varName = path.TryGetAt (3);
 				foreach (DataGridViewRow r in mVariables.Rows)
 				{
-					if (r.Cells["Variable"].Value.ToString() == setName)
+					if (r.Cells["Variable"].Value.ToString() == variableName)
 					{
 						// InSetControl is raised around these writes so the dialog does not treat
 						// them as user edits and record them again. It must be lowered before the
@@ -430,7 +430,7 @@ namespace TELTATRO.XmlFormatUserInterfaceKit
 						{
 							r.Cells["Value"].Value = val;
 							
-							r.Cells["Comment"].Value = GetDisplayedComment(null, setName, val as string);
+							r.Cells["Comment"].Value = GetDisplayedComment(null, variableName, val as string);
 						}
 						else
 						{
