@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Xml;
 using Cli.Catapult;
+using TELTATRO.AppKit;
 using TELTATRO.CatapultMarkdownImportKit;
 using TELTATRO.CatapultMarkdownImportUserInterfaceKit;
 using TELTATRO.CatapultProjectKit;
@@ -187,6 +188,7 @@ namespace Catapult.Tests
                 Assert.Equal(1, Run(console, "import", "markdown", bad, "--project", Project, "--new"));
                 Assert.Contains("Error 150058", console.Error);
             }
+            Assert.Equal(0, Application.Shared.PrimaryEditor.DisableFileSystemEvents);
         }
 
         [Fact]

@@ -159,6 +159,21 @@ namespace ContentServices.Tests
             Assert.Contains(after, r => r.Type == SearchResultType.GlobalHistory && r.Input == "pruning");
         }
 
+        // Job 3: auto encodes stored history in its highlight
+        [Fact]
+        public async Task Auto_html_encodes_the_highlighted_search_history()
+        {
+            string index = await PublishedAsync();
+            // The query endpoint stores history normalised to words, so the raw input is stored directly.
+            (await _cs.Es.PutAsJsonAsync($"{index}_global-search/_doc/g1?refresh=true", new { input = "fish & chips", count = 2 })).EnsureSuccessStatusCode();
+
+            var results = await GetJsonAsync<List<SearchResult>>($"/search/auto?index={index}&input=fish");
+
+            var history = Assert.Single(results, r => r.Input == "fish & chips");
+            Assert.Contains("&amp;", history.InputHighlighted);
+            Assert.DoesNotContain("& ", history.InputHighlighted);
+        }
+
         // Job 4: viewindex and pagedhits
         [Fact]
         public async Task View_index_and_paged_hits_show_the_documents_of_a_category()
