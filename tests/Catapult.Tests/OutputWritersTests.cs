@@ -149,6 +149,22 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void OneSaverSavesASecondPresentationFromItsFirstSlide()
+        {
+            var saver = new BoxLayoutPptxSaver { ExecContext = new ExecContext() };
+            foreach (string topic in new[] { File("Two.htm", "<html><body><p>One.</p><p style=\"page-break-before: always\">Two.</p></body></html>"), File("One.htm", "<html><body><p>Only.</p></body></html>") })
+            {
+                var document = new BoxDocument(BoxDocument.Mode.Compiler);
+                document.Load(new Url(topic));
+                saver.Save(document.GetLayout(new BoxLayoutSettings()));
+            }
+            using (var two = PresentationDocument.Open(Path.Combine(_dir, "Two.pptx"), false))
+                Assert.Equal(2, two.PresentationPart.SlideParts.Count());
+            using (var one = PresentationDocument.Open(Path.Combine(_dir, "One.pptx"), false))
+                Assert.Contains("Only.", one.PresentationPart.SlideParts.Single().Slide.InnerText);
+        }
+
+        [Fact]
         public void RefusesAnSvgOutputOtherThanPngOrPdfAndASizedOneOtherThanPng()
         {
             string gif = Path.Combine(_dir, "pic.gif"), pdf = Path.Combine(_dir, "sized pic.pdf");

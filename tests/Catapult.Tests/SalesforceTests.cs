@@ -279,6 +279,33 @@ namespace Catapult.Tests
             }
         }
 
+        /// <summary>
+        /// Published again with a Products category before the Regions one the articles already
+        /// have: the Products selection is added and the Regions one is left as it is.
+        /// </summary>
+        [Fact]
+        public async Task ALaterCategoryGroupKeepsItsSelectionWhenAnEarlierGroupIsAdded()
+        {
+            using (var server = new StandInServer("salesforce"))
+            {
+                LoginOrFail(server);
+                string sample = CopySample("Salesforce");
+                string output = Path.Combine(sample, "Output", "CleanXHTML");
+                string[] publish = { "publish", "salesforce", output, "Host=" + server.Host, "Project=" + Path.Combine(sample, "Sample.flprj"),
+                    "ArticleType=Knowledge__kav", "RichTextField=Body__c" };
+
+                var first = Run(publish.Append("Categories=Regions:Europe").ToArray());
+                Assert.True(first.ExitCode == 0, first.Out + first.Error);
+                File.WriteAllText(Path.Combine(output, "Install.htm"), File.ReadAllText(Path.Combine(output, "Install.htm")).Replace("Run the installer", "Run the new installer"));
+                var second = Run(publish.Append("Categories=Products:Mobile_Phones,Regions:Europe").ToArray());
+                Assert.True(second.ExitCode == 0, second.Out + second.Error);
+
+                string install = (await QueryAsync(server, "select Id from Knowledge__kav where Title = 'Installing'")).Single()["Id"];
+                var selections = await QueryAsync(server, $"select DataCategoryGroupName, DataCategoryName from Knowledge__DataCategorySelection where ParentId = '{install}'");
+                Assert.Equal(new[] { "Products/Mobile_Phones", "Regions/Europe" }, selections.Select(s => s["DataCategoryGroupName"] + "/" + s["DataCategoryName"]).OrderBy(s => s));
+            }
+        }
+
         private static SalesforceFileTransporter Transporter(string folder, string urlGenerator = "simple")
         {
             var transporter = new SalesforceFileTransporter { Publisher = new Publisher { SourceFolder = new Url(folder + "/"), Target = new CatapultTargetFile() } };
