@@ -194,6 +194,14 @@ namespace Catapult.Tests
             var text = document.GetElementsByTagName("text")[0];
             Assert.Equal(new[] { "Hello ", "big", " ", "world" }, text.ChildNodes.Cast<XmlElement>().Select(n => n.InnerText));
             Assert.Equal("preserve", ((XmlElement)text.ChildNodes[2]).GetAttribute("xml:space"));
+
+            // A group without a size of its own passes its parent's on; rem on the root takes the default.
+            document.LoadXml("<svg xmlns=\"http://www.w3.org/2000/svg\" font-size=\"20px\"><g><g style=\"font-size: 150%\"><text>a</text></g></g></svg>");
+            SvgRasterizer.Shared.RenderToPng(document, new Url(Path.Combine(_dir, "nested.png")));
+            Assert.Equal("font-size: 22.5pt", ((XmlElement)document.GetElementsByTagName("g")[1]).GetAttribute("style"));
+            document.LoadXml("<svg xmlns=\"http://www.w3.org/2000/svg\" style=\"font-size: 2rem\"><text>a</text></svg>");
+            SvgRasterizer.Shared.RenderToPng(document, new Url(Path.Combine(_dir, "rem.png")));
+            Assert.Equal("font-size: 24pt", document.DocumentElement.GetAttribute("style"));
         }
 
         [Fact]
