@@ -111,10 +111,7 @@ namespace TELTATRO.ZendeskKit
         /// </summary>
         public void RaiseCurrentFileException(string text, int errorID)
         {
-            Error(text, t => 
-            { 
-                ExecContext?.Log("error", new LogEntry { Message = t, ErrorID = errorID }); 
-            });
+            LogError(new LogEntry { Message = text, ErrorID = errorID });
         }
 
         public void RaiseException(string msg, int errorID)

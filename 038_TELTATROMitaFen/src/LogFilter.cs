@@ -71,7 +71,7 @@ namespace TELTATRO.MitaFen
         /// <summary>
         /// Nothing is thrown here; the error is only logged once.
         /// </summary>
-        public void RaiseCurrentFileException(string text, int errorID) => Error(text, t => ExecContext?.Log("error", new LogEntry {Message = t, ErrorID = errorID}));
+        public void RaiseCurrentFileException(string text, int errorID) => LogError(new LogEntry {Message = text, ErrorID = errorID});
         
         public void RaiseException(string msg, int errorID) => LogError(msg, errorID);
     }
