@@ -151,9 +151,9 @@ namespace Cli.Catapult
         }
 
         /// <summary>
-        /// The provider's logout (cookies, then the revocation it starts in the background), then
-        /// what the host does after it: the credentials are forgotten. The command waits for that
-        /// revocation, then until the refresh token no longer signs in.
+        /// The provider's logout (the credentials forgotten, cookies, then the revocation it starts
+        /// in the background). The command waits for that revocation, then until the refresh token
+        /// no longer signs in.
         /// </summary>
         private async Task<int> LogoutSalesforceAsync(string[] args, CancellationToken cancellationToken)
         {
@@ -180,9 +180,6 @@ namespace Cli.Catapult
                 WebBrowserProvider.Shared = previous;
                 SalesforceClient.Revoking -= revoking;
             }
-            safe.Load();
-            safe.RemoveCredential(host, SalesforceDirectory);
-            safe.Save();
 
             bool revoked = user != null && user.Contains("@");
             for (int i = 0; i < 50 && !revoked; i++)

@@ -299,6 +299,8 @@ public class SalesforceDestinationProvider : DestinationProvider
         // A missing credential leaves refreshToken empty, which the revoke step skips.
         safe.Load();
         safe.LookupCredential( GetHostName( isSandbox ), directory, out _, out var refreshToken );
+        safe.RemoveCredential( GetHostName( isSandbox ), directory );
+        safe.Save();
 
         // Clear Salesforce cookies from the shared cookie container so that
         // the next login prompt shows the login page instead of silently reusing the session.
