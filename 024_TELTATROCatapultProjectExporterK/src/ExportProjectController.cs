@@ -136,7 +136,7 @@ namespace TELTATRO.CatapultProjectExporterKit {
             // only.
             IUrl propUrl = FileSystem.Shared.GetFilePropertyFile(targetFile);
             if ((propUrl != null) && propUrl.DoesFileExist()
-                && mOptions.ExportType != ExportOutputType.FolderNWTargetFolder)
+                && (mOptions == null || mOptions.ExportType != ExportOutputType.FolderNWTargetFolder))
             {
                 AddFileExport(propUrl.ToUrl(), fileTargets);
             }
@@ -159,7 +159,7 @@ namespace TELTATRO.CatapultProjectExporterKit {
 			ExecContext.SetStatus(ExporterStrings.Get(125, "Copying references..."));
 			ExecContext.LogOutput(ExporterStrings.Get(126, "Copying references..."));
 			ExecContext.SetProgress(0, fileTargets.Count);
-            if (options.ExportType == ExportOutputType.FolderNWTargetFolder)
+            if (options != null && options.ExportType == ExportOutputType.FolderNWTargetFolder)
             {
                 ExportNewARProjectFiles(fileTargets, options);
             }
@@ -199,8 +199,8 @@ namespace TELTATRO.CatapultProjectExporterKit {
 
                         conditionedToc.Save(pair.Value);
                     }
-                    else if ((options.TargetConvertSnippets && pair.Key.HasExtensionIn((CatapultSnippetFile.Extension)))
-                    || (options.TargetConvertVariables && pair.Key.HasExtensionIn((CatapultVariableSetFile.Extension))))
+                    else if (options != null && ((options.TargetConvertSnippets && pair.Key.HasExtensionIn((CatapultSnippetFile.Extension)))
+                    || (options.TargetConvertVariables && pair.Key.HasExtensionIn((CatapultVariableSetFile.Extension)))))
                     {
                         // Skipped without IncProgress, so the progress count ends below the total
                         // when such files are dropped.
@@ -1282,6 +1282,7 @@ namespace TELTATRO.CatapultProjectExporterKit {
             // The background job records its exception here so it can be reported on the UI thread
             // after the dialog closes. Any result other than OK counts as failure.
             Exception exportException = null;
+            bool exported = false;
             using (var dlg = new ThreadProgressDialog())
             {
                 dlg.InitLocalizedStrings();
@@ -1292,7 +1293,7 @@ namespace TELTATRO.CatapultProjectExporterKit {
                 {
                     try
                     {
-                        ExportingAllProjectFiles(options,
+                        exported = ExportingAllProjectFiles(options,
                         project, exportPath, exportProjectPath, packageController, initController, dlg.ExecContext);
                     }
                     catch (Exception ex)
@@ -1324,7 +1325,7 @@ namespace TELTATRO.CatapultProjectExporterKit {
                             FileSystem.Shared.SendFile("default", exportProjectPath.ToFolder());
                         }
                     }
-                    return true;
+                    return exported;
                 }
 
                 return false;
@@ -1387,14 +1388,14 @@ namespace TELTATRO.CatapultProjectExporterKit {
 			} else if (options.ExportType == ExportOutputType.Folder) {
 				ProcessExportProjectFile(exportProjectPath);
 			} else if (options.ExportType == ExportOutputType.Package || options.ExportType == ExportOutputType.FolderNWTargetFolder) {
-				ProcessExportProjectZip(options, exportProjectPath, ua, packageController, initController, exec);
+				return ProcessExportProjectZip(options, exportProjectPath, ua, packageController, initController, exec);
 			}
 			return true;
 		}
         
 		/// <summary>
-		/// Sets the template comment, strips central and source-control information and deletes the
-		/// Users folder. The project is saved only when it was bound.
+		/// Sets the template comment, strips central and source-control information, saves the
+		/// project and deletes the Users folder.
 		/// </summary>
 		private static bool ProcessExportProjectTemplate(
 			ExportProjectOptions options, IUrl projectPath)
@@ -1406,8 +1407,8 @@ namespace TELTATRO.CatapultProjectExporterKit {
                 if (project.SourceControlBound)
                 {
 					project.RemoveSourceControl(true);
-					project.Save();
                 }
+				project.Save();
 
 				// Delete the Users folder to get rid of source control binding info.
 				if (project.UsersFolder.DoesDirectoryExist()) {
@@ -2555,7 +2556,7 @@ namespace TELTATRO.CatapultProjectExporterKit {
                 } 
                 else
                 {
-                    if (Target.IsPrinterBased)
+                    if (Target != null && Target.IsPrinterBased)
                         return null;
                     else
                         return ExporterStrings.Get(167, "<The variable System.Title is not defined in this context>");
@@ -2584,7 +2585,7 @@ namespace TELTATRO.CatapultProjectExporterKit {
                 if (CurrentExportFile != null) {
                     return CurrentExportFile.SourceUrl.Name;
                 } else {
-                    if (Target.IsPrinterBased)
+                    if (Target != null && Target.IsPrinterBased)
                         return null;
                     else 
                         return ExporterStrings.Get(168, "<The variable System.SourceFile is not defined in this context>");

@@ -76,6 +76,11 @@ namespace Catapult.Tests
                 Assert.Equal("/Project/TOCs/Master.fltoc", project.GetProjectProperty("MasterToc"));
             Assert.True(File.Exists(Out("Copy/Content/PrintOnly.htm")));
             Assert.True(File.Exists(Out("Copy/Project/VariableSets/General.flvar")));
+
+            // A package that cannot be written (a folder has its name) fails the export.
+            Directory.CreateDirectory(Out("Orchard.flprjzip"));
+            using (var console = new ConsoleOutput())
+                Assert.Equal(1, Export(console, "--type", "all", "--output", "package"));
         }
 
         [Fact]
@@ -103,7 +108,7 @@ namespace Catapult.Tests
         [Fact]
         public void FlattenedSystemVariablesResolveInATargetsTocAndWithoutATarget()
         {
-            Write("Orchard/Project/TOCs/Master.fltoc", "<CatapultTree Version=\"1\"><TocEntry Title=\"[%=System.LinkedTitle%]\" Link=\"/Content/Welcome.htm\" /><TocEntry Title=\"Online\" Link=\"/Content/Online.htm\" /></CatapultTree>");
+            Write("Orchard/Project/TOCs/Master.fltoc", "<CatapultTree Version=\"1\"><TocEntry Title=\"[%=System.LinkedTitle%]\" Link=\"/Content/Welcome.htm\" /><TocEntry Title=\"[%=System.Title%]\" Link=\"/Content/Online.htm\" /></CatapultTree>");
             Write("Orchard/Project/Targets/HTML5.fltar", "<CatapultTarget Type=\"WebHelp2\" MasterToc=\"/Project/TOCs/Master.fltoc\" DefaultUrl=\"https://orchard.example/\" Jump1Text=\"Shop\" />");
             Write("Orchard/Content/Online.htm", $"<html {Ns}><body><p>[%=System.HomeUrl%] [%=System.Jump1Text%] [%=System.Jump2Text%]|</p></body></html>");
             using (var console = new ConsoleOutput())
@@ -113,6 +118,8 @@ namespace Catapult.Tests
             }
             Assert.Contains("Title=\"Welcome\"", File.ReadAllText(Out("Orchard/Project/TOCs/Master.fltoc")));
             Assert.Contains("<p>https://orchard.example/ Shop |</p>", File.ReadAllText(Out("Plain/Content/Online.htm")));
+            // A TOC is no topic: without a target, System.Title gets the placeholder too.
+            Assert.Contains("Title=\"&lt;The variable System.Title is not defined in this context&gt;\"", File.ReadAllText(Out("Plain/Project/TOCs/Master.fltoc")));
         }
 
         [Fact]
@@ -136,6 +143,12 @@ namespace Catapult.Tests
             using (var project = Open(ProjectFile))
             using (var controller = new ExportProjectController(project, options, null, new Url(Out("plan/")), new ExecContext(TextWriter.Null, TextWriter.Null)))
                 references = controller.FindAllTargetReferences(options);
+            // Without options (as the missing-file export builds it) a target's files are copied
+            // with their property files.
+            using (var project = Open(ProjectFile))
+            using (var controller = new ExportProjectController(project, null, null, new Url(Out("copy/")), new ExecContext(TextWriter.Null, TextWriter.Null)))
+                controller.CopyTarget(project.TryLoadTarget(project.GetPrimaryTargetUrl()), new Url(Out("copy/")), "");
+            Assert.True(File.Exists(Out("copy/Content/Welcome.htm.props")));
             var names = references.Keys.Select(url => url.GetFileNameAndExtension()).ToList();
             Assert.Contains("Welcome.htm", names);
             Assert.Contains("Online.htm", names);
@@ -165,9 +178,12 @@ namespace Catapult.Tests
                 Assert.Contains("Content/Online.htm", entries);
                 Assert.DoesNotContain("Content/Welcome.htm", entries);
             }
-            // The template's project file is saved again only when it was bound to source control.
+            // The template's project file is saved with its description.
             using (var template = Open(Out("Starter/Orchard.flprj")))
+            {
                 Assert.Equal("/Project/TOCs/Master.fltoc", template.GetProjectProperty("MasterToc"));
+                Assert.Equal("Starter", template.GetProjectProperty("Comment"));
+            }
             Assert.True(File.Exists(Out("Starter/Content/Online.htm")));
         }
 
