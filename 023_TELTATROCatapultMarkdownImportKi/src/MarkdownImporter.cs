@@ -355,11 +355,11 @@ namespace TELTATRO.CatapultMarkdownImportKit
                     }
                     else if (tagName == "li" && ImportDocument.ConvertSimpleLists)
                     {
-                        // Assumes every li has at least one child; Markdig writes text-only items
-                        // as plain text inside li, which is gathered into a new p up to the first
-                        // nested list.
+                        // Markdig writes text-only items as plain text inside li, which is
+                        // gathered into a new p up to the first nested list; an empty li gets an
+                        // empty p.
                         var firstChildNode = currentNode.ChildNodes[0];
-                        if (firstChildNode.Name != "p")
+                        if (firstChildNode?.Name != "p")
                         {
                             firstChildNode = doc.CreateElement("p");
                             for (int i = 0; i < currentNode.ChildNodes.Count; i++)
@@ -1070,7 +1070,7 @@ namespace TELTATRO.CatapultMarkdownImportKit
 		}
 		public override void CleanUp()
 		{
-			Directory.Delete(TemporaryProject.TempFolder?.ToFileSystemPath());
+			Directory.Delete(TemporaryProject.TempFolder?.ToFileSystemPath(), true);
 			MdFiles.Clear();
 		}
 

@@ -269,6 +269,15 @@ namespace Catapult.Tests
         }
 
         [Fact]
+        public void SimpleListsGiveEachItemAParagraphAndAnEmptyItemAnEmptyOne()
+        {
+            string topic = Import("- one\n-\n- three\n", f => f.ConvertSimpleLists = true).Values.Single();
+            var items = new XmlDocument();
+            items.LoadXml(topic);
+            Assert.Equal(new[] { "one", "", "three" }, items.GetElementsByTagName("li").Cast<XmlElement>().Select(li => ((XmlElement)li.SelectSingleNode("p")).InnerText.Trim()));
+        }
+
+        [Fact]
         public void CodeBlocksMapTheirLanguageAndSamePageBookmarksStayOnThePage()
         {
             var topics = Import("# T\n\n<a name=\"here\"></a>\nSee [here](#here).\n\n```js\nf();\n```\n\n```cobol\nX.\n```\n");
