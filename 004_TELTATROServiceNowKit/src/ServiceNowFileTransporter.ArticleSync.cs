@@ -219,8 +219,8 @@ namespace TELTATRO.ServiceNowKit
 
 					List<string> allUsedKeywords = new List<string>();
 
-					// Default keywords count as used and are never pruned. The comparison here is
-					// case sensitive.
+					// Default keywords count as used and are never pruned. The comparison ignores
+					// case, as the keywords were matched when they were created.
 					allUsedKeywords.AddRange(DefaultKeywords);
 					foreach (List<string> currentItem in Keywords.Values)
 					{
@@ -231,7 +231,7 @@ namespace TELTATRO.ServiceNowKit
 
 					foreach (KnowledgeKeywordResponse existingKeyword in kws)
 					{
-						if (!allUsedKeywords.Contains(existingKeyword.Keyword))
+						if (!allUsedKeywords.Contains(existingKeyword.Keyword, StringComparer.OrdinalIgnoreCase))
 						{
 							// Links are matched by substring search in the comma separated sys_id
 							// list.
@@ -406,7 +406,7 @@ namespace TELTATRO.ServiceNowKit
 					allUsedTags.AddRange(DefaultTags);
 					foreach (List<string> currentItem in Tags.Values)
 					{
-						allUsedTags.AddRange(currentItem);
+						allUsedTags.AddRange(currentItem.Select(t => t.Trim()));
 					}
 
 					ExecContext.SetProgress(0, tags.Count);
@@ -650,9 +650,8 @@ namespace TELTATRO.ServiceNowKit
 			{
 				string cleanName = topic.Split(new string[] { "|" }).LastOrDefault()?.Split(new string[] { "#" })?.FirstOrDefault();
 
-				// When the entry has no "#", fragment equals the whole entry. The ternary
-				// therefore appends "#" + fragment only when fragment equals cleanName, which is
-				// the case where "#" is present but nothing follows the file name part.
+				// When the entry has no "#", fragment equals the whole entry; it is appended only
+				// to an entry that has one.
 				string fragment = topic.Split(new string[] { "#" }).LastOrDefault();
 
 				IUrl match = RelToRemote.Keys.Where(u => u.GetFileNameAndExtension().EqualsIgnoreCase(cleanName)).FirstOrDefault();
@@ -661,7 +660,7 @@ namespace TELTATRO.ServiceNowKit
 				{
 					IUrl link = RelToRemote[match];
 
-					patched[i] = (fragment != cleanName ?
+					patched[i] = (!topic.Contains("#") ?
 						topic.Split(new string[] { "|" }).FirstOrDefault() + "|" + link.GetFileNameAndExtension() :
 						topic.Split(new string[] { "|" }).FirstOrDefault() + "|" + link.GetFileNameAndExtension() + "#" + fragment);
 				}

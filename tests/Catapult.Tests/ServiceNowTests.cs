@@ -194,6 +194,15 @@ namespace Catapult.Tests
                 var updated = articles.Single(a => a.ShortDescription == "Installing");
                 Assert.Equal(installing.Number, updated.Number);
                 Assert.Contains("Run the new installer", updated.Text);
+
+                // Stale keywords and tags are pruned: "setup", now written "Setup" and " setup",
+                // stays.
+                foreach (var (topic, term) in new[] { ("Install.htm", ";Setup"), ("Reference/Settings.htm", "; setup") })
+                    File.WriteAllText(Path.Combine(sample, "Content", topic), File.ReadAllText(Path.Combine(sample, "Content", topic)).Replace(";setup", term));
+                var third = Run(publish.Concat(new[] { "PruneKeywords=True", "PruneTags=True" }).ToArray());
+                Assert.True(third.ExitCode == 0, third.Out + third.Error);
+                Assert.Contains(await client.GetKnowledgeKeywordsAsync(), k => k.Keyword == "setup");
+                Assert.Contains(await client.GetTagsAsync(), t => t.Name == "setup");
             }
         }
 
