@@ -29,7 +29,7 @@ namespace TELTATRO.ZendeskKit
         public Locale TicketingCurrentLocale { get; private set; }
 
         /// <summary>
-        /// Reads the wait the server asked for from the last response's "Respond-After" header.
+        /// Reads the wait the server asked for from the last response's "Retry-After" header.
         /// Values outside 0 to 120 seconds, missing or non-numeric headers give null, so the caller
         /// falls back to its own back-off instead of stalling for an unbounded time.
         /// </summary>
@@ -37,7 +37,7 @@ namespace TELTATRO.ZendeskKit
         {
             get
             {
-                if (ResponseHeaders.TryGetValue("Respond-After", out var vals) && vals.Length > 0 && int.TryParse(vals[0], out int seconds))
+                if (ResponseHeaders.TryGetValue("Retry-After", out var vals) && vals.Length > 0 && int.TryParse(vals[0], out int seconds))
                 {
                     if (seconds >= 0 && seconds <= 120)
                         return seconds;

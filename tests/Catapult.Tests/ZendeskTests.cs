@@ -225,10 +225,13 @@ namespace Catapult.Tests
                 }
                 var client = new ZendeskClient { Root = new Url("https://" + server.Host), Token = token.AccessToken };
                 int waits = 0;
-                client.WaitRequired += () => waits++;
+                int? asked = null;
+                // The wait the server asks for (Retry-After: 1) is read before each delay.
+                client.WaitRequired += () => { waits++; asked = client.RetryAfterResponseHeader; };
                 var segments = await client.GetUserSegmentsAsync();
                 Assert.Equal(new[] { "Agents and admins", "Signed-in users" }, segments.Select(s => s.Name).OrderBy(n => n));
                 Assert.True(waits > 0);
+                Assert.Equal(1, asked);
             }
         }
 
