@@ -959,6 +959,8 @@ namespace Web.ContentServices
 
 					return Ok();
 				}
+
+				return BadRequest();
 			}
 		}
 

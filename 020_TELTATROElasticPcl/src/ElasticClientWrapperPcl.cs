@@ -268,13 +268,13 @@ namespace TELTATRO.ElasticPcl
 
 		void CheckResponse(BulkResponse response, string mode)
 		{
-			// Failures are only logged, never thrown, so callers still get true from
-			// UpdateTopicsAsync.
+			// Failures are logged and thrown, so UpdateIndexAsync and UpdateTopicsAsync do not
+			// return true for them.
 			if (!response.IsValid)
 			{
 				LogError($"{mode} of topics was invalid");
 				LogError(response.DebugInformation);
-				return;
+				throw new InvalidOperationException($"{mode} of topics was invalid");
 			}
 
 			if (response.Errors)
@@ -286,7 +286,7 @@ namespace TELTATRO.ElasticPcl
 					LogError(itemWithError.Error.ToString());
 				}
 
-				return;
+				throw new InvalidOperationException(response.ItemsWithErrors.Count().ToString() + $" error(s) occurred during the {mode} of topics.");
 			}
 		}
 

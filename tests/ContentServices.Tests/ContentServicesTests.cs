@@ -94,6 +94,20 @@ namespace ContentServices.Tests
             Assert.Equal(3, (await EsHitsAsync(index + "_topic", new { match_all = new { } })).Count);
         }
 
+        [Fact]
+        public async Task An_upsert_whose_topics_the_index_refuses_fails()
+        {
+            string index = ContentServicesFixture.NewIndex();
+            var files = ContentServicesFixture.TargetFiles(index);
+            // A topic without content: the attachment pipeline refuses it.
+            int chunk = files.FindIndex(f => f.path.Contains("SerializedData") && !f.path.Contains("MicroContent"));
+            var topics = JsonNode.Parse(files[chunk].bytes);
+            topics[0]["Content"] = null;
+            files[chunk] = (files[chunk].path, Encoding.UTF8.GetBytes(topics.ToJsonString()));
+
+            Assert.Equal(HttpStatusCode.InternalServerError, (await _cs.PublishAsync(index, files)).StatusCode);
+        }
+
         // Job 3: query
         [Fact]
         public async Task Query_returns_highlighted_topics_and_the_micro_content_text_and_records_the_search()
