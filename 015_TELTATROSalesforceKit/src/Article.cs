@@ -1,6 +1,7 @@
 namespace TELTATRO.SalesforceKit
 {
   using System;
+  using System.Collections.Generic;
   using System.Runtime.Serialization;
   using TELTATRO.CoreKit;
 
@@ -98,12 +99,12 @@ namespace TELTATRO.SalesforceKit
     /// Gets or sets the layout items.
     /// </summary>
     [DataMember(Name = @"layoutItems", EmitDefaultValue = false)]
-    public ArticleField LayoutItems { get; set; }
+    public List<ArticleField> LayoutItems { get; set; }
 
     /// <summary>
     /// Gets or sets the categories.
     /// </summary>
     [DataMember(Name = @"categories", EmitDefaultValue = false)]
-    public ArticleField Categories { get; set; }
+    public List<ArticleField> Categories { get; set; }
   }
 }

@@ -55,8 +55,7 @@ namespace TELTATRO.CloudApiKit.Domain
     }
 
     /// <summary>
-    /// Start file or extension per output type. Several are empty strings, and EPUB carries the
-    /// same value as PDF.
+    /// Start file or extension per output type. Several are empty strings.
     /// </summary>
     public struct OutputTypeExtensions
     {
@@ -70,7 +69,7 @@ namespace TELTATRO.CloudApiKit.Domain
 
         public const string PDF = ".pdf";
 
-        public const string EPUB = ".pdf";
+        public const string EPUB = ".epub";
 
         public const string HtmlHelp = ".chm";
 
