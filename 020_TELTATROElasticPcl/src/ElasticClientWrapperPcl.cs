@@ -272,21 +272,23 @@ namespace TELTATRO.ElasticPcl
 			// return true for them.
 			if (!response.IsValid)
 			{
-				LogError($"{mode} of topics was invalid");
+				string invalid = $"{mode} of topics was invalid";
+				LogError(invalid);
 				LogError(response.DebugInformation);
-				throw new InvalidOperationException($"{mode} of topics was invalid");
+				throw new InvalidOperationException(invalid);
 			}
 
 			if (response.Errors)
 			{
-				LogError(response.ItemsWithErrors.Count().ToString() + $" error(s) occurred during the {mode} of topics.");
+				string errors = response.ItemsWithErrors.Count().ToString() + $" error(s) occurred during the {mode} of topics.";
+				LogError(errors);
 
 				foreach (BulkResponseItemBase itemWithError in response.ItemsWithErrors.ToList())
 				{
 					LogError(itemWithError.Error.ToString());
 				}
 
-				throw new InvalidOperationException(response.ItemsWithErrors.Count().ToString() + $" error(s) occurred during the {mode} of topics.");
+				throw new InvalidOperationException(errors);
 			}
 		}
 

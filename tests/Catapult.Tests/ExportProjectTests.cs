@@ -143,18 +143,19 @@ namespace Catapult.Tests
             using (var project = Open(ProjectFile))
             using (var controller = new ExportProjectController(project, options, null, new Url(Out("plan/")), new ExecContext(TextWriter.Null, TextWriter.Null)))
                 references = controller.FindAllTargetReferences(options);
-            // Without options (as the missing-file export builds it) a target's files are copied
-            // with their property files.
-            using (var project = Open(ProjectFile))
-            using (var controller = new ExportProjectController(project, null, null, new Url(Out("copy/")), new ExecContext(TextWriter.Null, TextWriter.Null)))
-                controller.CopyTarget(project.TryLoadTarget(project.GetPrimaryTargetUrl()), new Url(Out("copy/")), "");
-            Assert.True(File.Exists(Out("copy/Content/Welcome.htm.props")));
             var names = references.Keys.Select(url => url.GetFileNameAndExtension()).ToList();
             Assert.Contains("Welcome.htm", names);
             Assert.Contains("Online.htm", names);
             Assert.Contains("Note.flsnp", names);
             Assert.Contains("Master.fltoc", names);
             Assert.DoesNotContain("PrintOnly.htm", names);
+
+            // Without options (as the missing-file export builds it) a target's files are copied
+            // with their property files.
+            using (var project = Open(ProjectFile))
+            using (var controller = new ExportProjectController(project, null, null, new Url(Out("copy/")), new ExecContext(TextWriter.Null, TextWriter.Null)))
+                controller.CopyTarget(project.TryLoadTarget(project.GetPrimaryTargetUrl()), new Url(Out("copy/")), "");
+            Assert.True(File.Exists(Out("copy/Content/Welcome.htm.props")));
 
             using (var console = new ConsoleOutput())
                 Assert.Equal(0, Export(console, "--type", "target", "--target", "HTML5.fltar"));
